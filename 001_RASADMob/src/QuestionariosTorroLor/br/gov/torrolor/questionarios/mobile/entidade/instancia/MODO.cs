@@ -1,0 +1,7 @@
+namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia
+{
+    public enum MODO
+    {
+        INCLUSAO, ALTERACAO
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using br.gov.torrolor.questionarios.mobile.visao.formulario;
+using br.gov.torrolor.questionarios.mobile.entidade.container;
+using RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.sigtap;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
+
+namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
+{
+    public class TFCid10Princ : TFWithLabel
+    {
+        public const String SUBTIPO_CID10_PRINC = "cid10_princ";
+
+        protected override void OnPaint(PaintEventArgs pe)
+        {
+            base.OnPaint(pe);
+        }
+
+        public void setConteudo(InfoAparelhoVO constantes) {
+            this.Text = constantes.cnes;
+        }
+
+        public override String getLabelValue(String txt)
+        {
+            String noCid10 = "";
+
+            List<CidVO> listaOcupacao = DBHelper.getInstance().getListaCidsPorCodigo(txt);
+            if (listaOcupacao.Count > 0)
+            {
+                noCid10 = listaOcupacao[0].noCid;
+            }
+
+            return noCid10;
+
+        }
+    }
+}

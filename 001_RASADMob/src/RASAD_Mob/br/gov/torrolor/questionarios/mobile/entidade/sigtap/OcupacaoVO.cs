@@ -1,0 +1,13 @@
+using Microsoft.WindowsCE.Forms;
+using System.Data.SQLite;
+using RASAD_Mob.br.gov.torrolor.questionarios.mobile.dao;
+
+namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.sigtap
+{
+    public class OcupacaoVO
+    {
+        public static string SUBTIPO_CBO = "cbo";
+        public string coOcupacao= "";
+        public string noOcupacao = "";
+    }
+}

@@ -1,0 +1,740 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using RAASADMobile.Module;
+using RAASADMobile.Objects;
+using RAASADMobile.Properties;
+
+namespace RAASADMobile
+{
+    public partial class FormPrincipal : Form
+    {
+        private static string escaparSql(string valor)
+        {
+            return valor == null ? null : valor.Replace("'", "''");
+        }
+
+        public void buscarArvore()
+        {
+            bool invoke = false;
+            try
+            {
+                int cont = 0;
+                while (treeViewCNES.Nodes.Count > 0)
+                {
+                    treeViewCNES.Nodes.Remove(treeViewCNES.Nodes[cont++]);
+                }
+            }
+            catch (Exception e)
+            {
+                invoke = true;
+                frm.Invoke(new Action(frm.clearNodesFromTree));
+                Console.WriteLine(e.Message);
+            }
+
+            TreeNode TnNova = new TreeNode();
+
+            TnNova.Name = "CNES";
+            TnNova.Text = "Estabelecimentos";
+            TnNova.Tag = "GERAL";
+
+            if (!invoke)
+            {
+                treeViewCNES.Nodes.Add(TnNova);
+                treeViewCNES.Nodes[0].Expand();
+            }
+            else
+            {
+                frm.Invoke(new Action<TreeNode>(frm.addTreeNode), TnNova);
+            }
+
+            string sqlCNES = "SELECT * FROM mob_cnes ORDER BY descricao_cnes";
+
+            DataTable dtCNES = new DataTable();
+            dtCNES = ModuleConnect.ReadSQLCEDataTable(sqlCNES, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+           ImageList imgList = new ImageList();
+            imgList.Images.Add(Resources.ico_cnes);
+            imgList.Images.Add(Resources.ico_equipe);
+            imgList.Images.Add(Resources.ico_device);
+            imgList.Images.Add(Resources.ico_device_green);
+            imgList.Images.Add(Resources.paciente);
+            if(!invoke)
+            {
+                treeViewCNES.ImageList = imgList;
+            }
+            else
+            {
+                frm.Invoke(new Action<ImageList>(frm.addImageList), imgList);
+            }
+            
+
+            for (int i = 0; i < dtCNES.Rows.Count; i++)
+            {
+                TreeNode newNode1 = new TreeNode();
+                newNode1.Name = dtCNES.Rows[i]["num_cnes"].ToString();
+                newNode1.Text = dtCNES.Rows[i]["descricao_cnes"].ToString();
+                newNode1.Tag = "CNES";
+                newNode1.ImageIndex = 0;
+
+                if (!invoke)
+                {
+                    treeViewCNES.Nodes[0].Nodes.Add(newNode1);
+                }
+                else
+                {
+                    frm.Invoke(new Action<TreeNode>(frm.addSubNode), newNode1);
+                }
+
+                string sqlEquipe = "select equipe.* from mob_equipe equipe\r\n" +
+                                   "                    where equipe.co_equipe not in (select eq.id_equipe_emad from mob_emad_emap eq)\r\n" +
+                                   "                    and equipe.cnes_pai = '" + escaparSql(dtCNES.Rows[i]["num_cnes"].ToString()) + "'  ORDER BY nome_equipe";
+                DataTable dtEquipe = new DataTable();
+                dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                for (int j = 0; j < dtEquipe.Rows.Count; j++)
+                {
+                    TreeNode newNode = new TreeNode();
+                    newNode.Name = dtEquipe.Rows[j]["co_equipe"].ToString();
+                    newNode.Text = dtEquipe.Rows[j]["nome_equipe"].ToString() + " (" + dtEquipe.Rows[j]["tipo_equipe"].ToString() + ")";
+                    newNode.Tag = "EQUIPE " + dtEquipe.Rows[j]["tipo_equipe"].ToString().ToUpper();
+                    newNode.ImageIndex = 1;
+                    newNode.SelectedImageIndex = 1;
+
+                    if (!invoke)
+                    {
+                        treeViewCNES.Nodes[0].LastNode.Nodes.Add(newNode);
+                    }
+                    else
+                    {
+                        frm.Invoke(new Action<TreeNode>(frm.addSubSubNode), newNode);
+                    }
+
+                    inserirNoPaciente(invoke, newNode);
+
+
+                    string subSql = "select equipe.* from mob_equipe equipe\r\n" +
+                                    "                        inner join mob_emad_emap emap\r\n" +
+                                    "                        on equipe.co_equipe = emap.id_equipe_emad\r\n" +
+                                    "                        where emap.id_equipe_emap = '" + escaparSql(dtEquipe.Rows[j]["co_equipe"].ToString()) + "'";
+                    DataTable subTable = new DataTable();
+                    subTable = ModuleConnect.ReadSQLCEDataTable(subSql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                    for (int a = 0; a < subTable.Rows.Count; a++)
+                    {
+                        TreeNode subNewNode_1 = new TreeNode();
+                        subNewNode_1.Name = subTable.Rows[a]["co_equipe"].ToString();
+                        subNewNode_1.Text = subTable.Rows[a]["nome_equipe"].ToString() + " (" + subTable.Rows[a]["tipo_equipe"].ToString() + ")";
+                        subNewNode_1.Tag = "EQUIPE " + subTable.Rows[a]["tipo_equipe"].ToString().ToUpper();
+                        subNewNode_1.ImageIndex = 1;
+                        subNewNode_1.SelectedImageIndex = 1;
+
+                        inserirNoPaciente(invoke, subNewNode_1);
+
+                        if (!invoke)
+                        {
+                            newNode.Nodes.Add(subNewNode_1);
+                        }
+                        else
+                        {
+                            List<object> nodesToBeAdded = new List<object>();
+                            nodesToBeAdded.Add(newNode);
+                            nodesToBeAdded.Add(subNewNode_1);
+                            frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
+                        }
+
+                        string subSql2 = "select * from mob_dispositivo where id_equipe = " + subTable.Rows[a]["id_equipe"].ToString();
+                        DataTable subTable2 = ModuleConnect.ReadSQLCEDataTable(subSql2, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                        for (int b = 0; b < subTable2.Rows.Count; b++)
+                        {
+                            TreeNode subNewNode2 = new TreeNode();
+                            subNewNode2.Name = subTable2.Rows[b]["cnes_pai"].ToString();
+                            subNewNode2.Text = subTable2.Rows[b]["serial_equip"].ToString();
+                            subNewNode2.Tag = "DEVICE";
+                            subNewNode2.ImageIndex = 2;
+                            subNewNode2.SelectedImageIndex = 3;
+
+                            if (!invoke)
+                            {
+                                subNewNode_1.Nodes.Add(subNewNode2);
+                            }
+                            else
+                            {
+                                List<object> nodesToBeAdded = new List<object>();
+                                nodesToBeAdded.Add(subNewNode_1);
+                                nodesToBeAdded.Add(subNewNode2);
+                                frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), nodesToBeAdded);
+                            }
+                        }
+                    }
+
+                    string subSql3 = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
+                    DataTable subTable3 = ModuleConnect.ReadSQLCEDataTable(subSql3, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                    for (int b = 0; b < subTable3.Rows.Count; b++)
+                    {
+                        TreeNode subNewNode2 = new TreeNode();
+                        subNewNode2.Name = subTable3.Rows[b]["cnes_pai"].ToString();
+                        subNewNode2.Text = subTable3.Rows[b]["serial_equip"].ToString();
+                        subNewNode2.Tag = "DEVICE";
+                        subNewNode2.ImageIndex = 2;
+                        subNewNode2.SelectedImageIndex = 3;
+
+                        if (!invoke)
+                        {
+                            newNode.Nodes.Add(subNewNode2);
+                        }
+                        else
+                        {
+                            List<object> subNode3 = new List<object>();
+                            subNode3.Add(newNode);
+                            subNode3.Add(subNewNode2);
+                            frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), subNode3);
+                        }
+                    }
+
+                }
+            }
+
+            if (!invoke)
+            {
+                treeViewCNES.Nodes[0].ExpandAll();
+            }
+            else
+            {
+                frm.Invoke(new Action<TreeNode>(frm.expandNode), treeViewCNES.Nodes[0]);
+            }
+
+            procurarSerialAtivo();
+        }
+
+        private void inserirNoPaciente(bool execInvoke, TreeNode newNode1)
+        {
+            if (exibirPacientesArvore)
+            {
+                string sqlPaciente = "select nome, cns from info_paciente where id_equipe = '" + escaparSql(newNode1.Name) + "' order by nome";
+                var dataPacientes = ModuleConnect.ReadSQLCEDataTable(sqlPaciente);
+
+                for (int i = 0; i < dataPacientes.Rows.Count; i++)
+                {
+                    string nome = dataPacientes.Rows[i][0].ToString();
+                    string cns = dataPacientes.Rows[i][1].ToString();
+
+                    TreeNode newNode = new TreeNode();
+                    newNode.Name = cns;
+                    newNode.Text = nome.ToUpper() + " - " + cns;
+                    newNode.Tag = "PACIENTE";
+                    newNode.ImageIndex = 4;
+                    newNode.SelectedImageIndex = 4;
+
+                    if (!execInvoke)
+                    {
+                        newNode1.Nodes.Add(newNode);
+                    }
+                    else
+                    {
+                        List<object> nodesToBeAdded = new List<object>();
+                        nodesToBeAdded.Add(newNode1);
+                        nodesToBeAdded.Add(newNode);
+                        frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
+                    }
+                }
+            }
+        }
+
+        public Paciente recuperarPacientePorCNS(string cns)
+        {
+            string sqlPaciente = "select * from info_paciente where cns = '" + escaparSql(cns) + "'";
+            DataTable dtPaciente = ModuleConnect.ReadSQLCEDataTable(sqlPaciente);
+            Paciente p = new Paciente();
+            if (dtPaciente.Rows.Count > 0)
+            {
+                DataRow row = dtPaciente.Rows[0];
+                p.cns = row["cns"].ToString();
+                p.nome = row["nome"].ToString();
+                p.data_nascimento = row["data_nascimento"].ToString();
+                p.nacionalidade = row["nacionalidade"].ToString();
+                p.raca = row["raca_cor"].ToString();
+                p.etnia = row["etnia"].ToString();
+                p.nome_mae = row["nome_mae"].ToString();
+                p.nome_responsavel = row["nome_responsavel"].ToString();
+                p.municipio = row["municipio_residencia"].ToString();
+                p.uf = row["uf"].ToString();
+                p.codIBGE = row["cd_ibge_municipio"].ToString();
+                p.cep = row["cep"].ToString();
+                p.endereco = row["endereco"].ToString();
+                p.complemento = row["complemento"].ToString();
+                p.tel_celular = row["tel_celular"].ToString();
+                p.tel_contato = row["tel_contato"].ToString();
+                string sexo = row["sexo"].ToString();
+                if (sexo == "M")
+                {
+                    sexo = "Masculino";
+                }
+                else if(sexo == "F")
+                {
+                    sexo = "Feminino";
+                }
+                p.sexo = sexo;
+                p.prontuario = row["nu_prontuario"].ToString();
+                p.cnes = row["cnes"].ToString();
+                p.coEquipe = row["id_equipe"].ToString();
+            }
+
+            return p;
+        }
+
+        public Forms.Estabelecimento recuperarEstabelecimento(string cnes)
+        {
+            string sqlEstabelecimento = "select * from mob_cnes where num_cnes = '" + escaparSql(cnes) + "'";
+            DataTable dtEstabelecimento = ModuleConnect.ReadSQLCEDataTable(sqlEstabelecimento, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            Forms.Estabelecimento e = new Forms.Estabelecimento();
+            if (dtEstabelecimento.Rows.Count > 0)
+            {
+                DataRow row = dtEstabelecimento.Rows[0];
+                e.id = long.Parse(row["id"].ToString());
+                e.codigo = cnes;
+                e.coIbge = row["co_ibge"].ToString();
+                e.descricao = row["descricao_cnes"].ToString();
+                e.uf = row["uf"].ToString();
+            }
+            return e;
+        }
+        public Forms.Equipe recuperarEquipe (string coEquipe)
+        {
+            string sqlEquipe = "select * from mob_equipe where co_equipe = '" + escaparSql(coEquipe) + "'";
+            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            Forms.Equipe e = new Forms.Equipe();
+            if(dtEquipe.Rows.Count > 0)
+            {
+                DataRow row = dtEquipe.Rows[0];
+                e.coEquipe = coEquipe;
+                e.cnesPai = row["cnes_pai"].ToString();
+                e.nomeEquipe = row["nome_equipe"].ToString();
+                e.tipoEquipe = row["tipo_equipe"].ToString();
+                e.idEquipe = long.Parse(row["id_equipe"].ToString());
+            }
+            return e;
+        }
+
+        private void btnNovoDispositivo_Click(object sender, EventArgs e)
+        {
+            if (treeViewCNES.SelectedNode == null)
+            {
+                MessageBox.Show("É preciso selecionar uma equipe", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            string tag = treeViewCNES.SelectedNode.Tag.ToString();
+            if (tag.Contains("EQUIPE"))
+            {
+                string codEquipe = treeViewCNES.SelectedNode.Name.ToString();
+                string sql = "select cnes_pai from mob_equipe where co_equipe = '" + escaparSql(codEquipe) + "'";
+                DataTable result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                if (result.Rows.Count > 0)
+                {
+                    string codCNES= result.Rows[0][0].ToString();
+                    frmNovoDispositivo = new Forms.FormNovoDispositivo(buscarArvore, unblockBtnRecarregar,codCNES, codEquipe);
+                    frmNovoDispositivo.BringToFront();
+                    frmNovoDispositivo.Show();
+                }
+            }
+        }
+
+        public void procurarSerialAtivo()
+        {
+            if (SERIAL_DEVICE_ATIVO != null)
+            {
+                string sql = "SELECT serial_equip FROM mob_dispositivo WHERE serial_equip = '" + escaparSql(SERIAL_DEVICE_ATIVO) + "'";
+                DataTable result = new DataTable();
+                result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                if (result.Rows.Count > 0)
+                {
+                    TreeNodeCollection nodes = treeViewCNES.Nodes;
+                    searchTreeNode(nodes, SERIAL_DEVICE_ATIVO);
+                }
+                else
+                {
+                    showMessage("Dispositivo conectado não cadastrado no RAAS-AD Mobile, clique em novo disposito para cadastrar.");
+                }
+
+                unblockBtnsVincular();
+            }
+
+            unblockBtnsDispositivos(); 
+        }
+
+        public void showMessage(String message)
+        {
+            MessageBox.Show(this, message);
+        }
+
+        private void changeBackgroundTreeColor(TreeNode selectedNode)
+        {
+            treeViewCNES.SelectedNode = selectedNode;
+            treeViewCNES.SelectedNode.BackColor = Color.Yellow;
+            this.Update();
+        }
+
+        private void searchTreeNode(TreeNodeCollection nodes, String value)
+        {
+            try
+            {
+                for (int i = 0; i < nodes.Count; i++)
+                {
+                    if (nodes[i].Text.Contains(value))
+                    {
+                        try
+                        {
+                            treeViewCNES.SelectedNode = nodes[i];
+                            treeViewCNES.SelectedNode.BackColor = Color.Yellow;
+                            break;
+                        }
+                        catch (Exception)
+                        {
+                            frm.Invoke(new Action<TreeNode>(frm.changeBackgroundTreeColor), nodes[i]);
+                            break;
+                        }
+                    }
+                    searchTreeNode(nodes[i].Nodes, value);
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void treeViewCNES_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            buscarSelectedUsers();
+        }
+
+        private void btnNovaEquipe_Click(object sender, EventArgs e)
+        {
+            if(treeViewCNES.SelectedNode == null)
+            {
+                MessageBox.Show("É necessário selecionar elemento na árvore", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (treeViewCNES.SelectedNode.Tag != null)
+            {
+                if (treeViewCNES.SelectedNode.Tag.ToString() == "CNES" || treeViewCNES.SelectedNode.Tag.ToString() == "EQUIPE EMAP")
+                {
+                    string codCNES = "";
+                    string codEquipe = treeViewCNES.SelectedNode.Name.ToString();
+                    string codEquipePai = "";
+
+                    if (treeViewCNES.SelectedNode.Tag.ToString() == "EQUIPE EMAP")
+                    {
+                        string sqlGetCnes = "SELECT cnes_pai FROM mob_equipe WHERE co_equipe = '" + escaparSql(codEquipe) + "'";
+                        DataTable dtGetCnes = new DataTable();
+                        dtGetCnes = ModuleConnect.ReadSQLCEDataTable(sqlGetCnes, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                        if (dtGetCnes.Rows.Count > 0)
+                        {
+                            codCNES = dtGetCnes.Rows[0][0].ToString();
+                            codEquipePai = codEquipe;
+                        }
+                    }
+                    else
+                    {
+                        codCNES = codEquipe;
+                    }
+
+                    frmNovaEquipe = new Forms.FormNovaEquipe(buscarArvore);
+                    frmNovaEquipe.cnesPai = codCNES;
+                    frmNovaEquipe.coEquipe = codEquipePai;
+                    frmNovaEquipe.BringToFront();
+                    frmNovaEquipe.Show();
+                }
+                else
+                {
+                    MessageBox.Show("Selecione um CNES ou uma equipe EMAP para adicionar uma nova equipe.");
+                }
+            }
+            else
+            {
+                MessageBox.Show("Selecione um CNES ou uma equipe EMAP para adicionar uma nova equipe.");
+            }
+        }
+
+        private void btnNovoCNES_Click(object sender, EventArgs e)
+        {
+            frmNovoCNES = new Forms.FormNovoCNES(buscarArvore, buscarPacientesCadastrados);
+            frmNovoCNES.BringToFront();
+            frmNovoCNES.Show();
+        }
+
+        private void btnExcluirTree_Click(object sender, EventArgs e)
+        {
+            string queryDelete = null;
+
+            if (treeViewCNES.SelectedNode == null)
+            {
+                MessageBox.Show("É necessário selecionar o elemento a ser excluído", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            if (treeViewCNES.SelectedNode.Tag == null)
+            {
+                MessageBox.Show("Selecione um item para exclusão");
+                return;
+            }
+
+            if (MessageBox.Show(this, "Deseja realmente remover o componente?", "Remoção de componentes", 
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+            {
+                if (treeViewCNES.SelectedNode.Tag.ToString() == "CNES")
+                {
+                    string codCNES = escaparSql(treeViewCNES.SelectedNode.Name.ToString());
+                    queryDelete = "DELETE FROM mob_cnes WHERE num_cnes = '" + codCNES + "'";
+                    excluirTreeNode(queryDelete);
+
+                    queryDelete = "DELETE FROM mob_equipe WHERE cnes_pai = '" + codCNES + "'";
+                    excluirTreeNode(queryDelete);
+
+                    queryDelete = "DELETE FROM mob_dispositivo WHERE cnes_pai = '" + codCNES + "'";
+                    excluirTreeNode(queryDelete);
+
+                    queryDelete = "DELETE FROM mob_emad_emap WHERE cnes_pai = '" + codCNES + "'";
+                    excluirTreeNode(queryDelete);
+                }
+                else if (treeViewCNES.SelectedNode.Tag.ToString().Contains("EQUIPE"))
+                {
+                    string codEquipe = treeViewCNES.SelectedNode.Name.ToString();
+                    apagarEquipe(codEquipe);
+                }
+                else if (treeViewCNES.SelectedNode.Tag.ToString() == "DEVICE")
+                {
+                    string serialEquip = escaparSql(treeViewCNES.SelectedNode.Text.ToString());
+
+                    queryDelete = "DELETE FROM mob_dispositivo WHERE serial_equip = '" + serialEquip + "'" + " AND cnes_pai = '" + escaparSql(treeViewCNES.SelectedNode.Name.ToString()) + "'";
+                    excluirTreeNode(queryDelete);
+
+                    queryDelete = "DELETE FROM usuario_mobile_vinculado WHERE serial_equip = '" + serialEquip + "'";
+                    excluirTreeNode(queryDelete);
+
+                    buscarMobileUsers();
+                }
+                else if (treeViewCNES.SelectedNode.Tag.ToString() == "PACIENTE")
+                {
+                    string cns = treeViewCNES.SelectedNode.Name.ToString();
+                    deletePacientePorCns(cns);
+                    buscarArvore();
+                }
+            }
+            
+        }
+
+        public void apagarEquipe(string codEquipe)
+        {
+            string queryDelete = "DELETE FROM mob_equipe WHERE co_equipe = '" + escaparSql(codEquipe) + "'";
+            excluirTreeNode(queryDelete);
+
+            queryDelete = "DELETE FROM mob_dispositivo WHERE co_equipe = '" + escaparSql(codEquipe) + "'";
+            excluirTreeNode(queryDelete);
+
+            string sqlGetChilds = "select id_equipe_emad from mob_emad_emap where id_equipe_emap = '" + escaparSql(codEquipe) + "'";
+            DataTable dtGetChilds = ModuleConnect.ReadSQLCEDataTable(sqlGetChilds, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            for(int i = 0; i < dtGetChilds.Rows.Count; i++)
+            {
+                apagarEquipe(dtGetChilds.Rows[i][0].ToString());
+            }
+
+            queryDelete = "delete from mob_emad_emap where id_equipe_emap = '" + escaparSql(codEquipe) + "' or id_equipe_emad = '" + escaparSql(codEquipe) + "'";
+            excluirTreeNode(queryDelete);
+        }
+
+        private void excluirTreeNode(String querySQL)
+        {
+            ModuleConnect.DeleteSQLCE(querySQL, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            buscarArvore();
+        }
+
+        private void btnVincularUsuario_Click(object sender, EventArgs e)
+        {
+            frmVincularUsuario = new Forms.FormVincularUsuario(buscarSelectedUsers);
+            frmVincularUsuario.BringToFront();
+            frmVincularUsuario.serial_equipamento = treeViewCNES.SelectedNode.Text.ToString();
+            frmVincularUsuario.Show();
+        }
+
+        private void btnRemoverVinculo_Click(object sender, EventArgs e)
+        {
+            int selectedRowID = 0;
+            
+
+            if (listaMobileUsersSelect.SelectedRows.Count > 0)
+            {
+                DataGridViewRow vincularMobile = listaMobileUsersSelect.SelectedRows[0];
+                selectedRowID = Convert.ToInt32(vincularMobile.Cells[1].Value.ToString());
+                
+                string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID;
+                ModuleConnect.DeleteSQLCE(queryUsuarioVinculado, (int) ModuleConnect.tipoConexao.SERVIDOR);
+
+                buscarSelectedUsers();
+
+            }
+            else
+            {
+                MessageBox.Show("É necessário selecionar uma linha");
+            }
+        }
+
+        public void buscarAdminUsers() {
+
+            string sql = null;
+            sql = "SELECT * FROM usuario_local";
+            listaUsuariosAdmin.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+ 
+        }
+
+        private void btnUserAdminNovo_Click(object sender, EventArgs e)
+        {
+            frmUserAdmin = new Forms.FormUserAdmin(buscarAdminUsers);
+
+            frmUserAdmin.tipoForm = true;
+
+            frmUserAdmin.BringToFront();
+            frmUserAdmin.Show();
+        }
+
+        private void btnUserAdminEdit_Click(object sender, EventArgs e)
+        {
+            currentRow = new DataGridViewRow();
+            currentRow = listaUsuariosAdmin.SelectedRows[0];
+
+            frmUserAdmin = new Forms.FormUserAdmin(buscarAdminUsers);
+
+            frmUserAdmin.tipoForm = false;
+            frmUserAdmin.editForm[0] = currentRow.Cells[0].Value.ToString();
+            frmUserAdmin.editForm[1] = currentRow.Cells[1].Value.ToString();
+            frmUserAdmin.editForm[2] = currentRow.Cells[2].Value.ToString();
+            frmUserAdmin.editForm[3] = currentRow.Cells[3].Value.ToString();
+            frmUserAdmin.editForm[4] = currentRow.Cells[4].Value.ToString();
+
+            frmUserAdmin.BringToFront();
+            frmUserAdmin.Show();
+        }
+
+        private void btnUserAdminExcluir_Click(object sender, EventArgs e)
+        {
+            if (listaUsuariosAdmin.SelectedRows.Count >= 1)
+            {
+                string sql = null;
+                int selectedRowID = 0;
+                DataGridViewRow adminMobile = listaUsuariosAdmin.SelectedRows[0];
+                selectedRowID = Convert.ToInt32(adminMobile.Cells[0].Value.ToString());
+                sql = "DELETE FROM usuario_local WHERE id=" + selectedRowID;
+                ModuleConnect.DeleteSQLCE(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                buscarAdminUsers();
+            }
+            else
+            {
+                MessageBox.Show("Não existe nenhum usuário para excluir.");
+            }
+        }
+
+        private void btnRemoverUser_Click(object sender, EventArgs e)
+        {
+            int selectedRowID = 0;
+            DataGridViewRow adminMobile = listaMobileUsersSelect.SelectedRows[0];
+            selectedRowID = Convert.ToInt32(adminMobile.Cells[0].Value.ToString());
+            string sql = "DELETE FROM usuario WHERE id=" + selectedRowID;
+            ModuleConnect.DeleteSQLCE(sql);
+            buscarSelectedUsers();
+            
+            string sqlContainer = "DELETE FROM user_container WHERE id_usuario = " + selectedRowID;
+            ModuleConnect.DeleteSQLCE(sqlContainer);
+            
+        }
+
+        private void btnSelecionar_Click(object sender, EventArgs e)
+        {
+            string sql = null;
+            string[] selectedRow = new string[6];
+
+            if (listaMobileUsersSelect.CanSelect)
+            {
+                currentRow = new DataGridViewRow();
+                currentRow = listaMobileUsers.SelectedRows[0];
+
+                selectedRow[3] = currentRow.Cells[3].Value.ToString();
+                selectedRow[4] = currentRow.Cells[4].Value.ToString();
+
+                string sqlMobileDate = getDateMobile();
+
+                selectedRow[3] = selectedRow[3].ToUpper();
+                sql = "INSERT INTO usuario(login,senha,dh_atualizacao) VALUES ('" +
+                    escaparSql(selectedRow[3]) + "','" + escaparSql(selectedRow[4]) + "','" + escaparSql(sqlMobileDate) + "')";
+                ModuleConnect.InsertOrUpdateSQLCE(sql);
+                buscarSelectedUsers();
+                atualizarUsuarioMobile(selectedRow[3]);
+            }
+            else
+            {
+                MessageBox.Show("Selecione um item na lista.");
+            }
+        }
+
+        private void atualizarUsuarioMobile(string selectedLogin)
+        {
+            string sql = "SELECT * FROM usuario WHERE login = '" + escaparSql(selectedLogin) + "'";
+            DataTable result = new DataTable();
+            result = ModuleConnect.ReadSQLCEDataTable(sql);
+            int userId = 0;
+            if (result != null)
+            {
+                userId = Convert.ToInt32(result.Rows[0]["id"].ToString());
+                string sqlContainer = "INSERT INTO user_container(id_usuario,id_container) VALUES(" + userId + ",1)";
+                ModuleConnect.InsertOrUpdateSQLCE(sqlContainer);
+            }
+        }
+
+        private void btnNovoUserMob_Click(object sender, EventArgs e)
+        {
+            frmUserMobile = new Forms.FormUserMobile(buscarMobileUsers);
+
+            frmUserMobile.tipoForm = true;
+            frmUserMobile.BringToFront();
+            frmUserMobile.Show();
+        }
+
+        private void btnEditUserMob_Click(object sender, EventArgs e)
+        {
+            currentRow = new DataGridViewRow();
+            currentRow = listaMobileUsers.SelectedRows[0];
+
+            frmUserMobile = new Forms.FormUserMobile(buscarMobileUsers);
+
+            frmUserMobile.tipoForm = false;
+            frmUserMobile.editForm[0] = currentRow.Cells[0].Value.ToString();
+            frmUserMobile.editForm[1] = currentRow.Cells[1].Value.ToString();
+            frmUserMobile.editForm[2] = currentRow.Cells[2].Value.ToString();
+            frmUserMobile.editForm[3] = currentRow.Cells[3].Value.ToString();
+            frmUserMobile.editForm[4] = currentRow.Cells[4].Value.ToString();
+            frmUserMobile.editForm[5] = currentRow.Cells[5].Value.ToString();
+            frmUserMobile.editForm[6] = currentRow.Cells[6].Value.ToString();
+
+            if (frmUserMobile == null || frmUserMobile.IsDisposed)
+            {
+                frmUserMobile.BringToFront();
+                frmUserMobile.Show();
+            }
+            else
+            {
+                frmUserMobile.Show();
+            }
+        }
+
+        private void textFiltroPacientes_TextChanged(object sender, EventArgs e)
+        {
+            buscarPacientesCadastrados(textFiltroPacientes.Text);
+        }
+    }
+}
