@@ -15,11 +15,9 @@ using System.Data.SqlClient;
 using System.IO.Ports;
 using System.Security.Cryptography;
 using Microsoft.Win32;
-using RAASADMobile.BD;
 using System.Devices;
 using RAASADMobile.Properties;
 using RAASADMobile.PortableDevice;
-using RAASADMobile.Log;
 using RAASADMobile.Objects;
 
 namespace RAASADMobile

@@ -6,21 +6,11 @@ using System.Windows.Forms;
 using RAASADMobile.PortableDevice;
 using RAASADMobile.Module;
 using RAASADMobile.Objects;
-using RAASADMobile.Languages;
-using RAP;
 
 namespace RAASADMobile
 {
     public partial class FormPrincipal : Form
     {
-        public static string SERIAL_DEVICE_ATIVO = null;
-
-        private DataGridViewTextBoxColumn cns;
-        private DataGridViewTextBoxColumn nome;
-        private DataGridViewTextBoxColumn sexo;
-        private DataGridViewTextBoxColumn cnes;
-        
-
         private static string escapaSql(string valor)
         {
             return valor == null ? null : valor.Replace("'", "''");

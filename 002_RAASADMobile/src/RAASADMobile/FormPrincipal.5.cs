@@ -12,11 +12,6 @@ namespace RAASADMobile
 {
     public partial class FormPrincipal : Form
     {
-        private static string escaparSql(string valor)
-        {
-            return valor == null ? null : valor.Replace("'", "''");
-        }
-
         public void buscarArvore()
         {
             bool invoke = false;

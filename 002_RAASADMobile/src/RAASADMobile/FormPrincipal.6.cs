@@ -7,7 +7,6 @@ using RAASADMobile.Forms;
 using RAASADMobile.Objects;
 using System.Devices;
 using RAASADMobile.PortableDevice;
-using RAASADMobile.Exchange;
 using System.Management;
 using System.Drawing.Drawing2D;
 using System.Threading;
@@ -795,21 +794,21 @@ namespace RAASADMobile
         private void btnExcluirTree_MouseHover(object sender, EventArgs e)
         {
             ToolTip toolTip1 = new ToolTip();
-            toolTip1.SetToolTip(this.btnExcTree, "Exclui elemento selecionado");
+            toolTip1.SetToolTip(this.btnExcluirTree, "Exclui elemento selecionado");
 
         }
 
         private void btnNovaEquipe_MouseHover(object sender, EventArgs e)
         {
             ToolTip toolTip1 = new ToolTip();
-            toolTip1.SetToolTip(this.btnNewEquipe, "Adiciona equipe");
+            toolTip1.SetToolTip(this.btnNovaEquipe, "Adiciona equipe");
 
         }
 
         private void btnNovoCNES_MouseHover(object sender, EventArgs e)
         {
             ToolTip toolTip1 = new ToolTip();
-            toolTip1.SetToolTip(this.btnNewCNES, "Adiciona CNES");
+            toolTip1.SetToolTip(this.btnNovoCNES, "Adiciona CNES");
 
         }
 

@@ -10,7 +10,6 @@ using System.Globalization;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.entidade.arquivo;
 using System.Management;
 using RAASADMobile.PortableDevice;
-using RAASADMobile.Device;
 using RAASADMobile.Module;
 
 namespace RAASADMobile
@@ -101,7 +100,7 @@ namespace RAASADMobile
         private void btnEditarElemento_MouseHover(object sender, EventArgs e)
         {
             var toolTip1 = new ToolTip();
-            toolTip1.SetToolTip(this.btnEditElement, "Editar elemento selecionado");
+            toolTip1.SetToolTip(this.btnEditarElemento, "Editar elemento selecionado");
         }
 
         private void btnEditarAtendimento_MouseHover(object sender, EventArgs e)
@@ -185,7 +184,7 @@ namespace RAASADMobile
 
             if (dialogResult == DialogResult.OK)
             {
-                this.realizaBackupInformacoes();
+                realizaBackupInformacoes();
                 ConsolidaAtendimentosProgress consolidaAtendimentosProgress = new ConsolidaAtendimentosProgress();
                 ConsolidaAtendimentosProgress.setReadingFirstTime(false);
                 consolidaAtendimentosProgress.ShowDialog(this);
@@ -196,7 +195,7 @@ namespace RAASADMobile
         private void btnAtualizarMobile_MouseHover(object sender, EventArgs e)
         {
             var toolTip = new ToolTip();
-            toolTip.SetToolTip(this.btnAtualizarApp, "Atualiza versão do software no dispositivo móvel");
+            toolTip.SetToolTip(this.btnAtualizarMobile, "Atualiza versão do software no dispositivo móvel");
         }
 
         private void btnAtualizarMobile_Click(object sender, EventArgs e)
@@ -205,7 +204,7 @@ namespace RAASADMobile
             bool deviceIsAttached = portableDetect.detectDevice();
             if (deviceIsAttached)
             {
-                bool versaoAtualizada = this.subirVersaoNovaMobile(true);
+                bool versaoAtualizada = subirVersaoNovaMobile(true);
                 if (!versaoAtualizada)
                 {
                     MessageBox.Show("O dispositivo já está com a última versão");
@@ -318,11 +317,6 @@ namespace RAASADMobile
                     MessageBox.Show("O aparelho ainda não está cadastrado.");
                 }
             }
-        }
-
-        private static String escapaAspas(String valor)
-        {
-            return valor == null ? null : valor.Replace("'", "''");
         }
 
         private delegate void ButtonDelegate();

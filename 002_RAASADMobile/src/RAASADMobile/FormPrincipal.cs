@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RAASADMobile.Funcoes;
 using RAASADMobile.Forms;
-using RAASADMobile.Entidades;
 using System.Threading;
 
 namespace RAASADMobile

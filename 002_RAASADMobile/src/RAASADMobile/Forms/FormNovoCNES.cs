@@ -251,4 +251,10 @@ namespace RAASADMobile.Forms
 
 
     }
+
+    /* Seletor do banco local (local.sdf) */
+    enum DATABASE
+    {
+        MOBILE = ModuleConnect.LOCAL_DATABASE
+    }
 }

@@ -41,6 +41,13 @@ namespace RAASADMobile.Module
         public const int LOCAL_RECEIVE = 2;
         public const int LOCAL_DATABASE = 3;
 
+        public enum tipoConexao { SERVIDOR = LOCAL_DATABASE }
+
+        public static class ModuleDatabase
+        {
+            public const int Notifica = LOCAL_DATABASE;
+        }
+
         // Funções para Mobile
         public static SqlCeConnection getConnectionSQLCE(int database)
         {
@@ -120,7 +127,7 @@ namespace RAASADMobile.Module
             return ExecuteNonQuerySQLCE(tableName, sql, data, local, true);
         }
 
-        public static Boolean InsertOrUpdateSQLCE(string querySQL, int local)
+        public static Boolean InsertOrUpdateSQLCE(string querySQL, int local = CACHE_DESKTOP)
         {
             Boolean retorno = false;
             SqlCeConnection conn;
@@ -194,7 +201,7 @@ namespace RAASADMobile.Module
         }
 
         // Executa Select e Preenche o Data Table
-        public static DataTable ReadSQLCEDataTable(String querySQL, int local)
+        public static DataTable ReadSQLCEDataTable(String querySQL, int local = CACHE_DESKTOP)
         {
             SqlCeConnection conn = ModuleConnect.getConnectionSQLCE(local);
             SqlCeCommand command = new SqlCeCommand(querySQL, conn);
@@ -320,7 +327,7 @@ namespace RAASADMobile.Module
             ModuleConnect.ClearTable(ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db.DBHelper.DB_TABLE_SERVICO_CLASSIFICACAO, databaseSigtap);
         }
 
-        public static void DeleteSQLCE(string comando, int database)
+        public static void DeleteSQLCE(string comando, int database = CACHE_DESKTOP)
         {
             SqlCeConnection conn = ModuleConnect.getConnectionSQLCE(database);
             SqlCeCommand cmd = new SqlCeCommand(comando, conn);
@@ -340,7 +347,7 @@ namespace RAASADMobile.Module
          */
 
         // FUNÇÕES SQLITE
-        public static long Insert(string tableName, Dictionary<string, object> data, int local, String nameFile)
+        public static long Insert(string tableName, Dictionary<string, object> data, int local, String nameFile = null)
         {
             string columns = "";
             SQLiteParameter[] sqlValores = new SQLiteParameter[data.Count];
@@ -465,7 +472,7 @@ namespace RAASADMobile.Module
             return retorno;
         }
 
-        public static Boolean executeSQLiteInsert(String querySQL, int local, String nameFile)
+        public static Boolean executeSQLiteInsert(String querySQL, int local, String nameFile = null)
         {
             Boolean retorno = false;
             string connString = checkLocalSQLite(local, nameFile);
@@ -518,7 +525,7 @@ namespace RAASADMobile.Module
             return retorno;
         }
 
-        public static DataTable executeSQLiteResult(String querySQL, int local, String nameFile)
+        public static DataTable executeSQLiteResult(String querySQL, int local, String nameFile = null)
         {
             string connString = checkLocalSQLite(local, nameFile);
             SQLiteConnection conn = new SQLiteConnection(connString);
@@ -564,10 +571,16 @@ namespace RAASADMobile.Module
                 connString = "Data Source=" + directory + "\\data\\base\\cachebasedb.db3;Version=3;Compress=True;";
             }
 
-            return connString;
+            return connString.Replace('\\', System.IO.Path.DirectorySeparatorChar);
         }
 
         /*/////////////////////////////////////  FIM Funções para Desktop ////////////////////////////////////////////////////////*/
 
+    }
+
+    /* Seletor do banco SQLite copiado do dispositivo */
+    class CreateConnectionEnum
+    {
+        public const int DATABASE_SQLITE = ModuleConnect.CACHE_MOBILE;
     }
 }

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Data;
 using RAASADMobile.Module;
 using RAASADMobile.PortableDevice;
-using RAASADMobile.InfoAparelho;
-using RAASADMobile.PopUp;
 
 namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 {

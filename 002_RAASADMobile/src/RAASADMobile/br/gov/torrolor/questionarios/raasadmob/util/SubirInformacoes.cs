@@ -1,12 +1,10 @@
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.entidade.arquivo;
 using RAASADMobile.Module;
-using RAASADMobile.Forms.rows;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Windows.Forms;
-using RAASADMobile.Device;
 using RAASADMobile.PortableDevice;
 using RAASADMobile.Forms;
 

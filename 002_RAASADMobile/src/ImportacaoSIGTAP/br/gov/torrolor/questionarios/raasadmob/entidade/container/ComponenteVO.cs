@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Globalization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
 
 namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.container
 {	

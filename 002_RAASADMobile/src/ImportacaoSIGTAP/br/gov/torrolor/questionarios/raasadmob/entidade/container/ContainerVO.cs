@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Globalization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.container

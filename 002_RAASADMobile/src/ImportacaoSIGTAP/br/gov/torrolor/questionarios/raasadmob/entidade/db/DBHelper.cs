@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Data.SqlServerCe;
 using RAASADMobile;
 using RAASADMobile.Module;
-using RAASADMobile.entidade;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;
 
 namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
 {

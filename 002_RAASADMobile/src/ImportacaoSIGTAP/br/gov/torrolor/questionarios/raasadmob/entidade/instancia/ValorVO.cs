@@ -8,6 +8,7 @@
  */
 using System;
 using System.Xml.Serialization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
 using ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.container;
 using ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.instancia;
 

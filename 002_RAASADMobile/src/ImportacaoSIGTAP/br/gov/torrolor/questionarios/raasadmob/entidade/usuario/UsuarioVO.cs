@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.instancia;
 using System.Xml.Serialization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.usuario;
 
 namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.usuario
 {
