@@ -5,7 +5,6 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using System.Data.SqlServerCe;
 using System.Data.SQLite;
 using System.Data;
 using RAASADMobile.Module;

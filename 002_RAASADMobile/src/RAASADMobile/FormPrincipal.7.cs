@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util;
-using System.Data.SqlServerCe;
 using System.Globalization;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.entidade.arquivo;
 using System.Management;

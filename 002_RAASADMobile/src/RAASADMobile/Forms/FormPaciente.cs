@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using RAASADMobile.Module;
 using System.Globalization;
-using System.Data.SqlServerCe;
 using Ionic.Zip;
 using System.Data.Common;
 using System.Data.SQLite;

@@ -3,7 +3,6 @@ using RAASADMobile.Module;
 using System;
 using System.ComponentModel;
 using System.Data;
-using System.Data.SqlServerCe;
 using System.Windows.Forms;
 using RAASADMobile.PortableDevice;
 using RAASADMobile.Forms;
