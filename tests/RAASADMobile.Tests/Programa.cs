@@ -1,0 +1,84 @@
+using System;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace RAASADMobile.Tests
+{
+    // Cada teste roda num processo filho (este executável, ao lado do programa e do seu
+    // ConsolidacaoAtendimentosRes.txt), com os bancos feitos numa pasta temporária a partir dos
+    // scripts que o programa leva: as conexões estáticas do ModuleConnect nascem nela.
+    public static class Programa
+    {
+        public static string criarPasta()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "raasad-" + Guid.NewGuid().ToString("N"));
+            string origem = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "base");
+            Directory.CreateDirectory(Path.Combine(pasta, "data", "base"));
+            foreach (string script in Directory.GetFiles(origem, "*.sql"))
+            {
+                executar(Path.Combine(pasta, "data", "base", Path.GetFileNameWithoutExtension(script) + ".sdf"), File.ReadAllText(script));
+            }
+            return pasta;
+        }
+
+        public static void executar(string banco, string sql)
+        {
+            using (SQLiteConnection conexao = new SQLiteConnection("Data Source=" + banco))
+            {
+                conexao.Open();
+                using (SQLiteCommand comando = new SQLiteCommand(sql, conexao))
+                {
+                    comando.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public static void rodar(string pasta, string cenario)
+        {
+            ProcessStartInfo inicio = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RAASADMobile.Tests.exe") + "\" \"" + pasta + "\" " + cenario);
+            inicio.UseShellExecute = false;
+            inicio.RedirectStandardError = true;
+            inicio.EnvironmentVariables.Remove("RAASAD_DISPOSITIVO");
+            using (Process filho = Process.Start(inicio))
+            {
+                System.Threading.Tasks.Task<string> erro = filho.StandardError.ReadToEndAsync();
+                bool terminou = filho.WaitForExit(60000);
+                if (!terminou)
+                {
+                    filho.Kill();
+                }
+                Assert.True(terminou, cenario + ": o programa não terminou");
+                Assert.True(filho.ExitCode == 0, erro.Result);
+            }
+        }
+
+        public static T campo<T>(object dono, string nome)
+        {
+            return (T)dono.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dono);
+        }
+
+        public static void clicar(object dono, string metodo)
+        {
+            dono.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dono, new object[] { dono, EventArgs.Empty });
+        }
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            Environment.CurrentDirectory = args[0];
+            try
+            {
+                typeof(JanelaPrincipalTests).GetMethod(args[1], BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+                return 0;
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException);
+                return 1;
+            }
+        }
+    }
+}
