@@ -40,7 +40,15 @@ namespace RAASADMobile.Forms
             SplashScreen splash = new SplashScreen();            
             // Gives the splash form a reference to this login form.
             splash.parentForm = this;
-            Application.Run(splash);
+            try
+            {
+                Application.Run(splash);
+            }
+            finally
+            {
+                // Sob o Mono a janela não some com a thread abortada: fecha-a aqui.
+                splash.Dispose();
+            }
         }        
 
         private void btnLoginEntrar_Click(object sender, EventArgs e)
