@@ -30,7 +30,7 @@ namespace RAASADMobile.Tests
             rodar(pasta, nameof(entraComOAdministrador));
         }
 
-        public static void entraComOAdministrador()
+        internal static void entraComOAdministrador()
         {
             FormLogin login = new FormLogin();
             login.Show();
@@ -71,7 +71,7 @@ namespace RAASADMobile.Tests
             rodar(pasta, nameof(abreComAsAbasPreenchidasSemDispositivo));
         }
 
-        public static void abreComAsAbasPreenchidasSemDispositivo()
+        internal static void abreComAsAbasPreenchidasSemDispositivo()
         {
             using (Dialogos dialogos = new Dialogos())
             {
@@ -106,7 +106,7 @@ namespace RAASADMobile.Tests
 
         // Roda Program.Main e, como um usuário, entra com o administrador e sai pela janela principal;
         // só o Environment.Exit(0) do fechamento termina o processo com sucesso.
-        public static void sairDaJanelaPrincipal()
+        internal static void sairDaJanelaPrincipal()
         {
             Thread usuario = new Thread(() =>
             {

@@ -71,7 +71,7 @@ namespace RAASADMobile.Tests
             Environment.CurrentDirectory = args[0];
             try
             {
-                typeof(JanelaPrincipalTests).GetMethod(args[1], BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+                typeof(JanelaPrincipalTests).GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 return 0;
             }
             catch (TargetInvocationException e)
