@@ -46,7 +46,7 @@ namespace RAASADMobile.Forms
             }
             finally
             {
-                // Sob o Mono a janela não some com a thread abortada: fecha-a aqui.
+                // Under Mono the window outlives the aborted thread, so it is closed here.
                 splash.Dispose();
             }
         }        
