@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -71,7 +72,7 @@ namespace RAASADMobile.Tests
             Environment.CurrentDirectory = args[0];
             try
             {
-                typeof(JanelaPrincipalTests).GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                typeof(Programa).Assembly.GetTypes().Select(t => t.GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static)).First(m => m != null).Invoke(null, null);
                 return 0;
             }
             catch (TargetInvocationException e)
