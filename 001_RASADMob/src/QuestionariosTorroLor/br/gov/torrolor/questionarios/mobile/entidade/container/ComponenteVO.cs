@@ -17,8 +17,20 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.co
         public const int NOME = 2;
         private static int ordenacao = ORDEM;
 
-        [XmlAttribute]
+        [XmlIgnore]
         public long? id;
+
+        [XmlAttribute(AttributeName = "id")]
+        public long xmlId
+        {
+            get { return id ?? 0; }
+            set { id = value; }
+        }
+
+        public bool ShouldSerializexmlId()
+        {
+            return id != null;
+        }
 
         [XmlAttribute]
         public string nome;

@@ -21,8 +21,14 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.in
 		/// </summary>
 		[XmlIgnore] 
         public TipoComparacao tipoComparacao;
-        [XmlAttribute()]
+        [XmlIgnore]
         public long? id;
+        [XmlAttribute(AttributeName="id")]
+        public long xmlId {
+            get { return id ?? 0; }
+            set { id = value; }
+        }
+        public bool ShouldSerializexmlId() { return id != null; }
         [XmlElement(IsNullable = true)]
         public string valor;
         [XmlElement(IsNullable = true)]

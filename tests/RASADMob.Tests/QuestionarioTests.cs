@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
+using Xunit;
+
+namespace RASADMob.Tests
+{
+    public class QuestionarioTests
+    {
+        private static IEnumerable<ContainerVO> todos(ContainerVO c)
+        {
+            return new[] { c }.Concat(c.containeres.SelectMany(todos));
+        }
+
+        // The desktop writes the resource as UTF-8 into container.estrutura; the field program
+        // reads it back the way DBHelper.getContainerDetalhadoPorId does.
+        [Fact]
+        public void EstruturaDoRecursoDesserializaComOsIdsDaExportacao()
+        {
+            byte[] estrutura = Encoding.UTF8.GetBytes(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
+            string iStr = Encoding.UTF8.GetString(estrutura, 0, estrutura.Length);
+            XmlSerializer serializer = new XmlSerializer(typeof(InfoRetornoContainerVO));
+            InfoRetornoContainerVO info = (InfoRetornoContainerVO)serializer.Deserialize(XmlReader.Create(new StringReader(iStr)));
+
+            ContainerVO principal = info.container;
+            Assert.Equal(0, info.codigo);
+            Assert.Equal(1, principal.id);
+            Assert.NotEmpty(principal.containeres[0].componentes);
+            Dictionary<long, ContainerVO> containeres = todos(principal).ToDictionary(c => c.id);
+            foreach (long id in new long[] { 4, 5, 6, 8 })
+            {
+                containeres[id].setTipo();
+                Assert.Equal(TipoContainer.RADIO_GROUP, containeres[id].getTipo());
+            }
+            Assert.Contains(containeres[5].componentes, c => c.nome.ToUpper() == "ALTA CLÍNICA");
+
+            List<ComponenteVO> componentes = todos(principal).SelectMany(c => c.componentes).ToList();
+            IEnumerable<long> lidos = Enumerable.Range(1, 9).Concat(Enumerable.Range(25, 11)).Concat(Enumerable.Range(38, 3)).Concat(Enumerable.Range(43, 9)).Select(i => (long)i);
+            Assert.Empty(lidos.Except(componentes.Select(c => c.id.Value)));
+            Assert.Equal(componentes.Count, componentes.Select(c => c.id).Distinct().Count());
+
+            ContainerVO procedimento = todos(principal).Single(c => c.repetivel);
+            procedimento.setTipo();
+            Assert.Equal(TipoContainer.REPETIVEL, procedimento.getTipo());
+            Assert.Equal(Enumerable.Range(43, 9).Select(i => (long?)i), procedimento.componentes.Select(c => c.id).OrderBy(i => i));
+            Assert.Equal("cns", componentes.Single(c => c.id == 32).subtipo);
+            Assert.Equal(15, componentes.Single(c => c.id == 32).tamanhoMaximo);
+        }
+
+        // An answer travels to and from the server as a "valor" element with its id as an attribute.
+        [Fact]
+        public void ValorTrafegaComId()
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(ValorVO));
+            StringWriter texto = new StringWriter();
+            serializer.Serialize(texto, new ValorVO { id = 7, valor = "x", componente = new ComponenteVO { id = 32 } });
+            ValorVO lido = (ValorVO)serializer.Deserialize(new StringReader(texto.ToString()));
+            Assert.Equal(7, lido.id);
+            Assert.Equal(32, lido.componente.id);
+
+            texto = new StringWriter();
+            serializer.Serialize(texto, new ValorVO { valor = "x" });
+            Assert.Null(((ValorVO)serializer.Deserialize(new StringReader(texto.ToString()))).id);
+        }
+    }
+}
