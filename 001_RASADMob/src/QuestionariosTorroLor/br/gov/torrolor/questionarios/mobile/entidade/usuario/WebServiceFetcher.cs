@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using br.gov.torrolor.questionarios.mobile.entidade;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Collections;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
-using br.gov.torrolor.questionarios.mobile.entidade.container;
 using System.Data;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
 using RASAD_Mob;

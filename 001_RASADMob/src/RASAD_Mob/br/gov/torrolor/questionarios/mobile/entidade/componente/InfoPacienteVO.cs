@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.componente;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using br.gov.torrolor.questionarios.mobile.visao.formulario;
-using br.gov.torrolor.questionarios.mobile.entidade.container;
+using RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.container;
 using RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.sigtap;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;

@@ -1,7 +1,5 @@
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.componente;
 
 using System.Windows.Forms;
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.controle;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
 {

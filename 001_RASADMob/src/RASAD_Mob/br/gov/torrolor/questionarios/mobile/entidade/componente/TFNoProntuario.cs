@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.controle;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
 {

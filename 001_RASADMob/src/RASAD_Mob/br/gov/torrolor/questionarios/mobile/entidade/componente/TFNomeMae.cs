@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using br.gov.torrolor.questionarios.mobile.visao.formulario;
-using br.gov.torrolor.questionarios.mobile.entidade.container;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
 using RASAD_Mob;
 

@@ -2,7 +2,6 @@ using System;
 
 using System.Collections.Generic;
 using System.Windows.Forms;
-using br.gov.torrolor.questionarios.mobile.entidade.container;
 using System.Xml.Serialization;
 using RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.sigtap;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;

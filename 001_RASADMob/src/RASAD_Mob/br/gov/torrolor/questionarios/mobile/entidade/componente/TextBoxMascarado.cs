@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.controle;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
 {

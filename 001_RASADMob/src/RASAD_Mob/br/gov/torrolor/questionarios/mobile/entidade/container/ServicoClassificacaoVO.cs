@@ -1,5 +1,4 @@
 using System;
-using br.gov.torrolor.questionarios.mobile.entidade;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.container
 {

@@ -1,6 +1,5 @@
 using Microsoft.WindowsCE.Forms;
 using System.Data.SQLite;
-using RASAD_Mob.br.gov.torrolor.questionarios.mobile.dao;
 
 namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.sigtap
 {
