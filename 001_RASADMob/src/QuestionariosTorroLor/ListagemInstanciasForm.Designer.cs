@@ -179,14 +179,14 @@ namespace QuestionariosTorroLor
                 {
                     string[] projectRows = new string[qtCols];
                     DataTable tbCampos = wsFetcher.getValoresPorInstanciaLocalCompIDListagem(instancia.id, dicCampos, DBHelper.getInstance());
+                    string id = instancia.id + ""; // Instancia id
+                    string data = instancia.dhCriacao.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture); // Instância dt criacao
+                    projectRows[0] = instancia.id + "";
+                    if (lengths[0] < id.Length) lengths[0] = id.Length;
+                    projectRows[2] = data;
+                    if (lengths[2] < data.Length) lengths[2] = data.Length;
                     if (tbCampos.Rows.Count > 0)
                     {
-                        string id = instancia.id + ""; // Instancia id
-                        string data = instancia.dhCriacao.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture); // Instância dt criacao
-                        projectRows[0] = instancia.id + "";
-                        if (lengths[0] < id.Length) lengths[0] = id.Length;
-                        projectRows[2] = data;
-                        if (lengths[2] < data.Length) lengths[2] = data.Length;
                         projectRows[1] = tbCampos.Rows[0]["nome"] + "";
                         if (lengths[1] < projectRows[1].Length) lengths[1] = projectRows[1].Length;
                         projectRows[3] = tbCampos.Rows[0]["cns"] + "";
@@ -321,8 +321,8 @@ namespace QuestionariosTorroLor
                 if (result == DialogResult.Yes)
                 {
                     int instanciaId = int.Parse(lstView.Items[lstView.SelectedIndices[0]].Text);
-                    DBHelper.getInstance().deleteInstanciaNaoEnviada(instanciaId);
-                    lstView.Items.RemoveAt(lstView.SelectedIndices[0]);
+                    if (DBHelper.getInstance().deleteInstanciaNaoEnviada(instanciaId))
+                        lstView.Items.RemoveAt(lstView.SelectedIndices[0]);
                 }
             }
         }

@@ -237,6 +237,9 @@ namespace QuestionariosTorroLor
         private void btnLogar_Click(object sender, System.EventArgs e)
         {
            
+            // Cleared before the threads start; a true value left from an earlier attempt would end
+            // the status loop at once and show the old result.
+            stillRun = false;
             // worker thread vai verificar o usuario e senha
             ThreadLogin login = new ThreadLogin(txtUsuario.Text, txtSenha.Text, this);
             workerThread = new System.Threading.Thread(login.LoginUsuario);

@@ -666,6 +666,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
             try
             { 
                 Dictionary<String, Object> values = new Dictionary<String, Object>();
+                values.Add(COLS_TABLE_USER[Array.IndexOf(COLS_TABLE_USER, "id")], usuario.id);
                 values.Add(COLS_TABLE_USER[Array.IndexOf(COLS_TABLE_USER, "login")], usuario.login.ToUpper());
                 values.Add(COLS_TABLE_USER[Array.IndexOf(COLS_TABLE_USER, "senha")], usuario.senha);
                 values.Add(COLS_TABLE_USER[Array.IndexOf(COLS_TABLE_USER, "dh_atualizacao")], usuario.dhAtualizacao != DateTime.MinValue
