@@ -25,10 +25,11 @@ namespace RASADMob.Tests
     {
         private static readonly string pastaSaida = AppDomain.CurrentDomain.BaseDirectory;
         private const string TITULO = "RAAS - Atenção Domiciliar";
+        private readonly string pasta;
 
         public AcessoTests()
         {
-            string pasta = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            pasta = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(pasta, "Program Files", "raasad_mob", "db"));
             Directory.SetCurrentDirectory(pasta);
             executar(File.ReadAllText(Path.Combine(pastaSaida, "db", "cachedb.sql")));
@@ -40,6 +41,8 @@ namespace RASADMob.Tests
             {
                 f.Dispose();
             }
+            Directory.SetCurrentDirectory(pastaSaida);
+            Directory.Delete(pasta, true);
         }
 
         private static void executar(string sql, byte[] estrutura = null)
@@ -132,11 +135,11 @@ namespace RASADMob.Tests
             Assert.Equal(TITULO, campo<Label>(formularios, "lblFormulario").Text);
         }
 
-        private class Servidor : ResourceManager
+        private class EnderecoServidor : ResourceManager
         {
             private readonly string url;
 
-            public Servidor(string url) : base("RASAD_Mob.Properties.rasadmob", typeof(rasadmob).Assembly)
+            public EnderecoServidor(string url) : base("RASAD_Mob.Properties.rasadmob", typeof(rasadmob).Assembly)
             {
                 this.url = url;
             }
@@ -158,7 +161,7 @@ namespace RASADMob.Tests
             string url = "http://127.0.0.1:" + porta;
             esperar(() => { try { return new WebClient().DownloadString(url + "/containerService/containerIdMaterializado/0"); } catch (WebException) { return null; } });
             FieldInfo recursos = typeof(rasadmob).GetField("resourceMan", BindingFlags.NonPublic | BindingFlags.Static);
-            recursos.SetValue(null, new Servidor(url));
+            recursos.SetValue(null, new EnderecoServidor(url));
             try
             {
                 RAASADMob login = autenticar("usuario.exemplo", "errada");
