@@ -24,7 +24,8 @@ namespace RASADMob.Tests
     public class AcessoTests : IDisposable
     {
         private static readonly string pastaSaida = AppDomain.CurrentDomain.BaseDirectory;
-        private const string TITULO = "RAAS - Atenção Domiciliar";
+        private static readonly string questionario = Path.Combine(pastaSaida, "dados", "containeres", "1.xml");
+        private static readonly string TITULO = (string)XElement.Load(questionario).Attribute("titulo");
         private readonly string pasta;
 
         public AcessoTests()
@@ -109,7 +110,7 @@ namespace RASADMob.Tests
         // with name and CNS, one already sent to the server, one with no answers yet.
         private static ListagemFormularios entrar()
         {
-            string xml = "<info_container codigo=\"0\">" + XElement.Load(Path.Combine(pastaSaida, "dados", "containeres", "1.xml")) + "</info_container>";
+            string xml = "<info_container codigo=\"0\">" + XElement.Load(questionario) + "</info_container>";
             executar("INSERT INTO usuario (id, login, senha, dh_atualizacao, cns, cbo) VALUES (5, 'MARIA', '123', '20150101 00:00:00', '', '');" +
                 "INSERT INTO container (id, titulo, obrigatorio, tipo, descricao, ordem, repetivel, estrutura) VALUES (1, '" + TITULO + "', 1, 0, '', 1, 0, @estrutura);" +
                 "INSERT INTO user_container VALUES (5, 1);" +
