@@ -2,14 +2,16 @@ using System;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
 namespace RAASADMobile.Tests
 {
-    // Cada teste roda num processo filho (este executável, ao lado do programa e do seu
-    // ConsolidacaoAtendimentosRes.txt), com os bancos feitos numa pasta temporária a partir dos
-    // scripts que o programa leva: as conexões estáticas do ModuleConnect nascem nela.
+    // Cada teste roda o seu cenário (um método estático interno, achado pelo nome) num processo filho:
+    // este executável, ao lado do programa e do seu ConsolidacaoAtendimentosRes.txt, que o FormPrincipal
+    // lê da pasta do executável. Os bancos são feitos numa pasta temporária a partir dos scripts que o
+    // programa leva, e as conexões estáticas do ModuleConnect nascem nela.
     public static class Programa
     {
         public static string criarPasta()
@@ -71,7 +73,7 @@ namespace RAASADMobile.Tests
             Environment.CurrentDirectory = args[0];
             try
             {
-                typeof(JanelaPrincipalTests).GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                typeof(Programa).Assembly.GetTypes().Select(t => t.GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static)).First(m => m != null).Invoke(null, null);
                 return 0;
             }
             catch (TargetInvocationException e)
