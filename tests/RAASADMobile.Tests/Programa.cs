@@ -8,9 +8,10 @@ using Xunit;
 
 namespace RAASADMobile.Tests
 {
-    // Cada teste roda num processo filho (este executável, ao lado do programa e do seu
-    // ConsolidacaoAtendimentosRes.txt), com os bancos feitos numa pasta temporária a partir dos
-    // scripts que o programa leva: as conexões estáticas do ModuleConnect nascem nela.
+    // Cada teste roda o seu cenário (um método estático interno, achado pelo nome) num processo filho:
+    // este executável, ao lado do programa e do seu ConsolidacaoAtendimentosRes.txt, que o FormPrincipal
+    // lê da pasta do executável. Os bancos são feitos numa pasta temporária a partir dos scripts que o
+    // programa leva, e as conexões estáticas do ModuleConnect nascem nela.
     public static class Programa
     {
         public static string criarPasta()
