@@ -37,12 +37,16 @@ namespace RAASADMobile.Tests
             }
         }
 
-        public static void rodar(string pasta, string cenario)
+        public static void rodar(string pasta, string cenario, string dispositivo = null)
         {
             ProcessStartInfo inicio = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RAASADMobile.Tests.exe") + "\" \"" + pasta + "\" " + cenario);
             inicio.UseShellExecute = false;
             inicio.RedirectStandardError = true;
             inicio.EnvironmentVariables.Remove("RAASAD_DISPOSITIVO");
+            if (dispositivo != null)
+            {
+                inicio.EnvironmentVariables["RAASAD_DISPOSITIVO"] = dispositivo;
+            }
             using (Process filho = Process.Start(inicio))
             {
                 System.Threading.Tasks.Task<string> erro = filho.StandardError.ReadToEndAsync();

@@ -381,7 +381,7 @@ namespace RAASADMobile
                                                         "0" : inst.Rows[0]["longitude"]);
 
 
-                            ModuleConnect.UpdateSQLCE("instancia", upd, 0, "id = '" + escapaSql(instanciaId) + "'");
+                            ModuleConnect.Update("instancia", upd, "id = '" + escapaSql(instanciaId) + "'", 1, null);
                         }
 
                         String key = "";

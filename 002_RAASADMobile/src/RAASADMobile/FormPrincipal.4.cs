@@ -184,7 +184,7 @@ namespace RAASADMobile
                     {
                         Dictionary<string, Object> values = new Dictionary<string, Object>();
                         values.Add("estrutura", System.Text.Encoding.UTF8.GetBytes(Resources.xml_container));
-                        ModuleConnect.Update("container", values, "", CreateConnectionEnum.DATABASE_SQLITE, null);
+                        ModuleConnect.Update("container", values, "1 = 1", CreateConnectionEnum.DATABASE_SQLITE, null);
                     }
 
                     ConsolidaAtendimentosProgress cAtendProg = new ConsolidaAtendimentosProgress();
@@ -317,7 +317,7 @@ namespace RAASADMobile
                 string login = paraUsuario.Rows[w]["login"].ToString();
                 string senha = paraUsuario.Rows[w]["senha"].ToString();
                 DateTime now = DateTime.Now;
-                string dat = now.ToString();
+                string dat = now.ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture);
                 string cns = paraUsuario.Rows[w]["cns"].ToString();
                 string data_nascimento = null;
                 string cbo = paraUsuario.Rows[w]["cbo"].ToString();

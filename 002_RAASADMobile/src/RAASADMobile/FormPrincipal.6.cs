@@ -174,7 +174,12 @@ namespace RAASADMobile
 
         public void USBInserted(object sender, EventArgs e)
         {
-            System.Threading.Thread.Sleep(10000);
+            if (this.InvokeRequired)
+            {
+                System.Threading.Thread.Sleep(10000);
+                this.Invoke(new EventHandler(USBInserted), sender, e);
+                return;
+            }
             PortableDetect pd = new PortableDetect();
             bool foundDevice = pd.detectDevice();
             if (foundDevice)
@@ -190,6 +195,11 @@ namespace RAASADMobile
 
         public void USBRemoved(object sender, EventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler(USBRemoved), sender, e);
+                return;
+            }
             imgDispositivoSinc.Image = RAASADMobile.Properties.Resources.ico_device_disconnected;
             imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database;
             imgDispositivoRec.Image = RAASADMobile.Properties.Resources.ico_device_NOTrecharge;

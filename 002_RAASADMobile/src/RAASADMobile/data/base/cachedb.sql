@@ -39,3 +39,6 @@ CREATE TABLE sigtap_procedimento_servico (co_procedimento TEXT, co_servico TEXT,
 CREATE TABLE sigtap_servico (co_servico TEXT, no_servico TEXT, dt_competencia TEXT);
 
 CREATE TABLE sigtap_servico_classificacao (co_servico TEXT, co_classificacao TEXT, no_classificacao TEXT, dt_competencia TEXT);
+
+-- The questionnaire that recarregarContaineresFormularios sends to the device (its estrutura is the resource xml_container).
+INSERT INTO container (id, titulo, obrigatorio, tipo, descricao, ordem, repetivel, container_id, estrutura, hidden) VALUES (1, 'RAAS-AD', 1, 0, '', 1, 0, 0, NULL, 0);

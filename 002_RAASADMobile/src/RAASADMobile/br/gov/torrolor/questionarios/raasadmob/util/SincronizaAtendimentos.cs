@@ -53,7 +53,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         {
             SincronizarPacientes pac = new SincronizarPacientes();
             pac.setSerialDeviceAtivo(this.serialDevice);
-            pac.Show(this);
+            pac.Show(formPai);
 
             formPai.Invoke(new Action(formPai.AtualizaStatusSincronizacaoDevice));
             formPai.Invoke(new Action(formPai.buscarArvore));

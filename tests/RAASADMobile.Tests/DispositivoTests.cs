@@ -1,0 +1,271 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuestionariosTorroLor;
+using RAASADMobile.Module;
+using RAASADMobile.PortableDevice;
+using RAASADMobile.Properties;
+using Testes;
+using Xunit;
+using static RAASADMobile.Tests.Programa;
+
+namespace RAASADMobile.Tests
+{
+    // O dispositivo é a pasta "dispositivo" da pasta do teste, com a base feita do db/cachedb.sql do programa de campo.
+    public class DispositivoTests : IDisposable
+    {
+        private readonly string pasta = criarPasta();
+        private string dispositivo => Path.Combine(pasta, "dispositivo");
+        private string banco => Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob", "db", "cachedb.s3db");
+
+        public DispositivoTests()
+        {
+            Directory.CreateDirectory(Path.Combine(pasta, "data", "tmp"));
+            Directory.CreateDirectory(Path.GetDirectoryName(banco));
+            executar(banco, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db", "cachedb.sql")));
+            executar(Path.Combine(pasta, "data", "base", "local.sdf"),
+                "INSERT INTO mob_cnes (num_cnes, descricao_cnes, co_ibge, uf, municipio) VALUES ('1234567', 'Hospital Central', '3550308', 'SP', 'São Paulo');" +
+                "INSERT INTO mob_equipe (cnes_pai, nome_equipe, tipo_equipe, co_equipe) VALUES ('1234567', 'Equipe Um', 'EMAD', '0001');" +
+                "INSERT INTO usuario_mobile (nome_completo, login, senha, cns, cbo) VALUES ('Ana Souza', 'ANA', '1', '700000000000001', '223505');");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(pasta, true);
+        }
+
+        private static string consultar(string banco, string sql)
+        {
+            using (SQLiteConnection conexao = new SQLiteConnection("Data Source=" + banco))
+            {
+                conexao.Open();
+                return Convert.ToString(new SQLiteCommand(sql, conexao).ExecuteScalar());
+            }
+        }
+
+        // As respostas de um atendimento (CNS, CNES, conclusão, mês, nome), em valor (dispositivo) ou form_valor (local).
+        private static string atendimento(string tabela, int id, string cns, string nome, string alteracao)
+        {
+            return "INSERT INTO " + tabela + " (instancia_id, componente_id, valor, dh_criacao, dh_alteracao) VALUES " +
+                string.Join(",", new[] { "32,'" + cns, "2,'1234567", "5,'", "3,'01/2015", "35,'" + nome }.Select(v => "(" + id + "," + v + "','20150101 08:00:00','" + alteracao + "')")) + ";";
+        }
+
+        // O programa acha data\tmp e mobile ao lado do executável: aqui, na pasta do teste.
+        private static FormPrincipal abrir(bool cadastrado = true)
+        {
+            string atual = Environment.CurrentDirectory;
+            const BindingFlags estatico = BindingFlags.NonPublic | BindingFlags.Static;
+            typeof(ModuleConnect).GetField("directory", estatico).SetValue(null, atual);
+            typeof(PortableSincronize).GetField("DIRETORIO_SAIDA", estatico).SetValue(null, atual + @"\data\tmp\");
+            typeof(PortableRecharge).GetField("DIRETORIO_SAIDA", estatico).SetValue(null, atual + @"\data\tmp\");
+            typeof(PortableRecharge).GetField("DIRETORIO_MOBILE", estatico).SetValue(null, atual + @"\mobile\");
+            if (cadastrado)
+            {
+                string serial = new PortableDetect().getSerial();
+                executar(Path.Combine("data", "base", "local.sdf"), "INSERT INTO mob_dispositivo (cnes_pai, id_equipe, serial_equip, co_equipe) VALUES ('1234567', 1, '" + serial + "', '0001');" +
+                    "INSERT INTO usuario_mobile_vinculado (id_user_mobile, serial_equip) VALUES (1, '" + serial + "');");
+            }
+            FormPrincipal principal = new FormPrincipal();
+            principal.Show();
+            return principal;
+        }
+
+        // O Mono finaliza ao sair os controles que ficaram, e falha nos já pintados: as janelas saem dispostas.
+        private static void fechar()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                f.Dispose();
+            }
+        }
+
+        private static void esperar(Func<bool> pronto)
+        {
+            for (int i = 0; i < 1500 && !pronto(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(pronto());
+        }
+
+        [Fact]
+        public void DetectaODispositivoEMostraSeuEstado()
+        {
+            executar(banco, "UPDATE status SET id_status = 2; INSERT INTO instancia (dh_criacao) VALUES ('20150102 10:00:00');");
+            rodar(pasta, nameof(dispositivoDetectado), dispositivo);
+        }
+
+        internal static void dispositivoDetectado()
+        {
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal principal = abrir();
+                Func<string> estado = () => campo<ToolStripStatusLabel>(principal, "toolStripStatusLabel1").Text + " " +
+                    principal.labelSincQtd.Text + campo<Button>(principal, "btnSincronize").Enabled + campo<Button>(principal, "btnRecarregar").Enabled;
+                Assert.Equal("Dispositivo conectado: Clique em sincronizar para baixar o conteudo 1TrueFalse", estado());
+
+                // os eventos do dispositivo chegam por outra thread
+                Action<EventHandler> evento = tratador =>
+                {
+                    Thread t = new Thread(() => tratador(null, EventArgs.Empty));
+                    t.Start();
+                    esperar(() => !t.IsAlive);
+                };
+                Control.CheckForIllegalCrossThreadCalls = true;
+                evento(principal.USBRemoved);
+                Assert.Equal("Nenhum dispositivo conectado. 0FalseFalse", estado());
+                evento(principal.USBInserted);
+                Assert.Equal("Dispositivo conectado: Clique em sincronizar para baixar o conteudo 1TrueFalse", estado());
+                Assert.Empty(dialogos.textos);
+                fechar();
+            }
+        }
+
+        // Um atendimento novo entra; um mais novo que o local em aberto o atualiza; um mais velho, não.
+        [Fact]
+        public void RecebeOsAtendimentosDoDispositivo()
+        {
+            executar(banco, "UPDATE status SET id_status = 2;" +
+                "INSERT INTO info_aparelho (cnes, competencia, equipe, serial) VALUES ('1234567', '2015/01', '0001', 'S');" +
+                "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');" +
+                "INSERT INTO instancia (id, dh_criacao, dh_alteracao) VALUES (1, '20150102 10:00:00', ''), (2, '20150101 08:00:00', '20150120 10:00:00'), (3, '20150101 09:00:00', '20150105 10:00:00');" +
+                atendimento("valor", 1, "898001", "JOSE DA SILVA", "") + atendimento("valor", 2, "898002", "MARIA LIMA", "20150120 10:00:00") +
+                atendimento("valor", 3, "898003", "PEDRO SOUZA", "20150105 10:00:00"));
+            string local = Path.Combine(pasta, "data", "base", "local.sdf");
+            executar(local, "INSERT INTO form_instancia (id, dh_criacao, dh_alteracao, status) VALUES (1, '20150101 08:00:00', '20150115 10:00:00', 1), (2, '20150101 09:00:00', '20150115 10:00:00', 1);" +
+                atendimento("form_valor", 1, "898002", "MARIA", "20150115 10:00:00") + atendimento("form_valor", 2, "898003", "PEDRO", "20150115 10:00:00"));
+
+            rodar(pasta, nameof(atendimentosRecebidos), dispositivo);
+
+            Assert.Equal("MARIA LIMA,PEDRO,JOSE DA SILVA", consultar(local, "SELECT group_concat(valor) FROM form_valor WHERE componente_id = 35"));
+            Assert.Equal("2,1,1", consultar(local, "SELECT group_concat(status) FROM form_instancia"));
+            Assert.Equal("JOSE DA SILVA", consultar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "SELECT nome FROM info_paciente WHERE cns = '898001'"));
+            Assert.Equal("3", consultar(banco, "SELECT id_status FROM status"));
+        }
+
+        internal static void atendimentosRecebidos()
+        {
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal principal = abrir();
+                clicar(principal, "btnSincronize_Click");
+                esperar(() => !Application.OpenForms.OfType<Form>().Any(f => f.Name == "SincronizarPacientes"));
+                Assert.Equal(new[] { "Dispositivo Sincronizado com sucesso." }, dialogos.textos);
+                fechar();
+            }
+        }
+
+        [Fact]
+        public void RecarregaODispositivo()
+        {
+            executar(banco, "UPDATE status SET id_status = 3;");
+            executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"),
+                "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');");
+            executar(Path.Combine(pasta, "data", "base", "local.sdf"), "INSERT INTO form_instancia (id, dh_criacao, status, usuario_id, container_id) VALUES (1, '20150101 08:00:00', 1, 1, 1);" +
+                atendimento("form_valor", 1, "898001", "JOSE DA SILVA", ""));
+
+            rodar(pasta, nameof(dispositivoRecarregado), dispositivo);
+
+            Assert.Equal("ANA 1|1", consultar(banco, "SELECT login || ' ' || senha || '|' || id_container FROM usuario, user_container WHERE id = id_usuario"));
+            Assert.Equal(Resources.xml_container, consultar(banco, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
+            Assert.Equal("1234567 JOSE DA SILVA", consultar(banco, "SELECT info_aparelho.cnes || ' ' || nome FROM info_aparelho, info_paciente"));
+            Assert.Equal("898001", consultar(banco, "SELECT valor FROM instancia JOIN valor ON instancia_id = instancia.id WHERE componente_id = 32"));
+        }
+
+        // Depois, o programa de campo entra na base recarregada com o usuário vinculado e lista o questionário.
+        internal static void dispositivoRecarregado()
+        {
+            using (Dialogos dialogos = new Dialogos())
+            {
+                FormPrincipal principal = abrir();
+                clicar(principal, "btnRecarregar_Click");
+                Assert.Contains("Dispositivo recarregado com sucesso.", dialogos.textos);
+            }
+            string pastaCampo = Path.Combine("Program Files", "raasad_mob", "db");
+            Directory.CreateDirectory(pastaCampo);
+            File.Copy(Path.Combine("dispositivo", "Arquivos de Programas", "RAASAD_Mob", "db", "cachedb.s3db"), Path.Combine(pastaCampo, "cachedb.s3db"));
+            RAASADMob login = new RAASADMob();
+            login.Show();
+            campo<TextBox>(login, "txtUsuario").Text = "ana";
+            campo<TextBox>(login, "txtSenha").Text = "1";
+            clicar(login, "btnLogar_Click");
+            esperar(() => Application.OpenForms.OfType<ListagemFormularios>().Any(f => f.Visible));
+            Assert.Equal("RAAS-AD", Application.OpenForms.OfType<ListagemFormularios>().First().containerSel.titulo);
+            fechar();
+        }
+
+        [Fact]
+        public void AtualizaOProgramaDeCampoNoDispositivo()
+        {
+            executar(banco, "INSERT INTO container (titulo, estrutura) VALUES ('RAAS-AD', 'antiga');");
+            File.WriteAllText(Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob", "versao_aplicacao.txt"), "versao_sist_mobile=0.1\n");
+            Directory.CreateDirectory(Path.Combine(pasta, "mobile"));
+            File.WriteAllText(Path.Combine(pasta, "mobile", "RASADMob.exe"), "programa novo");
+
+            rodar(pasta, nameof(programaDeCampoAtualizado), dispositivo);
+
+            string aplicacao = Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob");
+            Assert.Equal("programa novo", File.ReadAllText(Path.Combine(aplicacao, "RASADMob.exe")));
+            Assert.Equal("versao_sist_mobile=" + Resources.versao_sist_mobile, File.ReadAllLines(Path.Combine(aplicacao, "versao_aplicacao.txt"))[0]);
+            Assert.Equal(Resources.xml_container, consultar(banco, "SELECT CAST(estrutura AS TEXT) FROM container"));
+        }
+
+        internal static void programaDeCampoAtualizado()
+        {
+            using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
+            {
+                clicar(abrir(), "btnAtualizarMobile_Click");
+                Assert.Equal("Dispositivo atualizado com sucesso", dialogos.textos.Last());
+                fechar();
+            }
+        }
+
+        [Fact]
+        public void LimpaABaseDoDispositivo()
+        {
+            executar(banco, "UPDATE status SET id_status = 3; INSERT INTO info_aparelho (cnes) VALUES ('7654321');" +
+                "INSERT INTO info_paciente (cns, nome) VALUES ('898001', 'JOSE'); INSERT INTO instancia (dh_criacao) VALUES ('20150102 10:00:00');" +
+                atendimento("valor", 1, "898001", "JOSE", ""));
+
+            rodar(pasta, nameof(baseDoDispositivoLimpa), dispositivo);
+
+            Assert.Equal("0 0 0 1234567 1 RAAS-AD", consultar(banco, "SELECT (SELECT count(*) FROM instancia) || ' ' || (SELECT count(*) FROM valor) || ' ' || " +
+                "(SELECT count(*) FROM info_paciente) || ' ' || (SELECT group_concat(cnes) FROM info_aparelho) || ' ' || (SELECT id_status FROM status) || ' ' || (SELECT group_concat(titulo) FROM container)"));
+        }
+
+        internal static void baseDoDispositivoLimpa()
+        {
+            using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
+            {
+                FormPrincipal principal = abrir();
+                clicar(principal, "btnLimparBaseMobile_Click");
+                Assert.Equal("Base do dispositivo limpa com sucesso", dialogos.textos.Last());
+                Assert.Equal("Dispositivo conectado: Aparelho com base zerada e pronto para uso", campo<ToolStripStatusLabel>(principal, "toolStripStatusLabel1").Text);
+                fechar();
+            }
+        }
+
+        [Fact]
+        public void DispositivoNaoCadastradoNaoERecarregado()
+        {
+            rodar(pasta, nameof(dispositivoNaoCadastrado), dispositivo);
+
+            Assert.Equal("0", consultar(banco, "SELECT count(*) FROM usuario"));
+        }
+
+        internal static void dispositivoNaoCadastrado()
+        {
+            using (Dialogos dialogos = new Dialogos())
+            {
+                clicar(abrir(false), "btnRecarregar_Click");
+                Assert.Contains("Dispositivo não cadastrado. Favor cadastrá-lo.", dialogos.textos);
+                fechar();
+            }
+        }
+    }
+}
