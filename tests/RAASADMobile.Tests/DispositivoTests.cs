@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using QuestionariosTorroLor;
+using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util;
 using RAASADMobile.Module;
 using RAASADMobile.PortableDevice;
 using RAASADMobile.Properties;
@@ -154,7 +155,7 @@ namespace RAASADMobile.Tests
             {
                 FormPrincipal principal = abrir();
                 clicar(principal, "btnSincronize_Click");
-                esperar(() => !Application.OpenForms.OfType<Form>().Any(f => f.Name == "SincronizarPacientes"));
+                esperar(() => !Application.OpenForms.OfType<SincronizarPacientes>().Any());
                 Assert.Equal(new[] { "Dispositivo Sincronizado com sucesso." }, dialogos.textos);
                 fechar();
             }
@@ -195,7 +196,9 @@ namespace RAASADMobile.Tests
             campo<TextBox>(login, "txtSenha").Text = "1";
             clicar(login, "btnLogar_Click");
             esperar(() => Application.OpenForms.OfType<ListagemFormularios>().Any(f => f.Visible));
-            Assert.Equal("RAAS-AD", Application.OpenForms.OfType<ListagemFormularios>().First().containerSel.titulo);
+            ListagemFormularios formularios = Application.OpenForms.OfType<ListagemFormularios>().First();
+            Assert.Equal("RAAS-AD", formularios.containerSel.titulo);
+            Assert.Equal(DateTime.Today, formularios.usuario.dhAtualizacao.Date);
             fechar();
         }
 
