@@ -567,7 +567,7 @@ namespace RAASADMobile
             if (listaMobileUsersSelect.SelectedRows.Count > 0)
             {
                 DataGridViewRow vincularMobile = listaMobileUsersSelect.SelectedRows[0];
-                selectedRowID = Convert.ToInt32(vincularMobile.Cells[1].Value.ToString());
+                selectedRowID = Convert.ToInt32(vincularMobile.Cells[0].Value.ToString());
                 
                 string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID;
                 ModuleConnect.DeleteSQLCE(queryUsuarioVinculado, (int) ModuleConnect.tipoConexao.SERVIDOR);

@@ -37,9 +37,9 @@ namespace RAASADMobile.Forms
         {
             if (!flagAlteracao)
             {
-                txtCNES.Text = null;
+                txtCNES.Text = "";
                 txtDescricaoCNES.Text = null;
-                txtCoIbge.Text = null;
+                txtCoIbge.Text = "";
             }
             else
             {

@@ -53,9 +53,9 @@ namespace RAASADMobile.Forms
         }
         private void CleanForm()
         {
-            this.txtP_cns.Text = null;
+            this.txtP_cns.Text = "";
             this.txtP_nome.Text = null;
-            this.txtP_data_nascimento.Text = null;
+            this.txtP_data_nascimento.Text = "";
             this.comboP_nacionalidade.Text = null;
             this.comboP_raca.Text = null;
             this.comboP_etnia.Text = null;
@@ -63,15 +63,15 @@ namespace RAASADMobile.Forms
             this.txtP_nome_responsavel.Text = null;
             this.comboP_sexo.Text = null;
             this.txtP_prontuario.Text = null;
-            this.txtP_cnes.Text = this.coCnes == string.Empty ? null : this.coCnes;
-            this.equipeResponsavelTxt.Text = this.coEquipe == string.Empty ? null : this.coEquipe;
-            this.txtP_codIBGE.Text = null;
+            this.txtP_cnes.Text = this.coCnes == string.Empty ? "" : this.coCnes;
+            this.equipeResponsavelTxt.Text = this.coEquipe == string.Empty ? "" : this.coEquipe;
+            this.txtP_codIBGE.Text = "";
             this.comboP_uf.Text = null;
             this.txtP_cep.Text = null;
             this.txtP_endereco.Text = null;
             this.txtP_complemento.Text = null;
-            this.txtP_tel_celular.Text = null;
-            this.txtP_tel_contato.Text = null;
+            this.txtP_tel_celular.Text = "";
+            this.txtP_tel_contato.Text = "";
         }
 
         public void UpdateForm()

@@ -17,8 +17,8 @@ namespace RAASADMobile.Forms
     public partial class FormUserMobile : Form
     {
         /// <summary>
-        /// Database selector passed to ModuleConnect.executeSQLiteResult when the occupation list
-        /// is read.
+        /// Database selector (cachedb.sdf, which the SIGTAP import fills) passed to
+        /// ModuleConnect.ReadSQLCEDataTable when the occupation list is read.
         /// </summary>
         private const int LOCAL_DESKTOP = 0;
 
@@ -69,7 +69,7 @@ namespace RAASADMobile.Forms
             txtEmailMob.Text = null;
             txtLoginMob.Text = null;
             txtSenhaMob.Text = null;
-            txtCNSMob.Text = null;
+            txtCNSMob.Text = "";
             comboCboMob.Text = null;
         }
 
@@ -177,7 +177,7 @@ namespace RAASADMobile.Forms
             DataTable dsOcupacao = new DataTable();
 
             //realiza a busca no banco de dados
-            dsOcupacao = ModuleConnect.executeSQLiteResult(sql, LOCAL_DESKTOP, null);
+            dsOcupacao = ModuleConnect.ReadSQLCEDataTable(sql, LOCAL_DESKTOP);
 
             //realiza a execução da busca e retorno no dataset
             for (int i = 0; i < Convert.ToInt32(dsOcupacao.Rows.Count); i++)
