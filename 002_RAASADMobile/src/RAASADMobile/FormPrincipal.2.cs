@@ -188,12 +188,12 @@ public void buscarArquivosExportar()
 
     dTable = ModuleConnect.ReadSQLCEDataTable(sql, 3);
 
+    //Limpando a lista da grid
+    listaDadosExportar.Rows.Clear();
+
     //Verificando se o datable da pesquisa dos arquivos que precisam ser exportados está vasio
     if (dTable.Rows.Count > 0)
     {
-        //Limpando a lista da grid
-        listaDadosExportar.Rows.Clear();
-
         //Adicionando os dados (linhas) ao grid de informários a ser exportados
         for (int i = 0; i < dTable.Rows.Count; i++)
         {

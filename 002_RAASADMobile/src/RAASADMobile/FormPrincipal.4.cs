@@ -518,56 +518,7 @@ namespace RAASADMobile
                 DataGridViewRow rowG = listaDadosExportar.SelectedRows[k];
                 id = Convert.ToInt32(rowG.Cells[0].Value.ToString());
 
-                DataTable entityFormulario = new DataTable();
-                string sqlForInstance = "select * from form_instancia where id = " + id;
-                entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance, 3);
-
-                string competencia = entityFormulario.Rows[0]["competencia"].ToString();
-
-                //busca os dados desta linha
-                string sqlGetFields = "SELECT * FROM form_valor WHERE instancia_id = " + id + " ORDER BY linha, componente_id";
-                entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlGetFields, 3);
-
-                Paciente paciente = new Paciente();
-                paciente.competenciaExportacao = competencia;
-                paciente.caraterAtendimento = "  ";
-
-                for (int w = 0; w < entityFormulario.Rows.Count; w++)
-                {
-                    int componente_id = Convert.ToInt32(entityFormulario.Rows[w]["componente_id"].ToString());
-                    int container_id = Convert.ToInt32(entityFormulario.Rows[w]["container_id"].ToString());
-                    string valor = entityFormulario.Rows[w]["valor"].ToString();
-                    int linha = Convert.ToInt32(entityFormulario.Rows[w]["linha"].ToString());
-
-                    if (componente_id == 0)
-                    {
-                        //string container
-                        ModuleEspacometro.strContainer(container_id, valor, paciente);
-                    }
-                    else
-                    {
-                        //são componentes do espacometro
-                        ModuleEspacometro.stringEspacometro(componente_id, valor, paciente, linha);
-                    }
-                }
-
-                //busco o cns e os outros campos da ficha b para pessoa
-                string[] arrayInfoTopExport = ModuleEspacometro.getInfoPacienteSaida(paciente);
-
-                //monta primera linha com os headers do array
-                if (k == 0)
-                {
-                    lines.Add(ModuleEspacometro.getHeader(id));
-                }
-
-                //faz o foreach
-                for (int x = 0; x < arrayInfoTopExport.Length; x++)
-                {
-                    lines.Add(arrayInfoTopExport[x]);
-                }
-
-                //atualiza a flag de exportacao do formulario sendo visualizado
-                updateInstanciaExport(id);
+                exportarAtendimento(id, k == 0, lines);
             }
 
             System.IO.File.WriteAllLines(saveTxtOne.FileName, lines.ToArray(), Encoding.ASCII);
@@ -575,6 +526,61 @@ namespace RAASADMobile
             //recarrega a lista
             buscarArquivosExportar();
         } //botao salvar, apenas uma linha focada
+
+        //acrescenta às linhas as de um atendimento (com o cabeçalho antes, se pedido) e o marca como exportado
+        public void exportarAtendimento(int id, bool cabecalho, IList<string> lines)
+        {
+            DataTable entityFormulario = new DataTable();
+            string sqlForInstance = "select * from form_instancia where id = " + id;
+            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance, 3);
+
+            string competencia = entityFormulario.Rows[0]["competencia"].ToString();
+
+            //busca os dados desta linha
+            string sqlGetFields = "SELECT * FROM form_valor WHERE instancia_id = " + id + " ORDER BY linha, componente_id";
+            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlGetFields, 3);
+
+            Paciente paciente = new Paciente();
+            paciente.competenciaExportacao = competencia;
+            paciente.caraterAtendimento = "  ";
+
+            for (int w = 0; w < entityFormulario.Rows.Count; w++)
+            {
+                int componente_id = Convert.ToInt32(entityFormulario.Rows[w]["componente_id"].ToString());
+                int container_id = Convert.ToInt32(entityFormulario.Rows[w]["container_id"].ToString());
+                string valor = entityFormulario.Rows[w]["valor"].ToString();
+                int linha = Convert.ToInt32(entityFormulario.Rows[w]["linha"].ToString());
+
+                if (componente_id == 0)
+                {
+                    //string container
+                    ModuleEspacometro.strContainer(container_id, valor, paciente);
+                }
+                else
+                {
+                    //são componentes do espacometro
+                    ModuleEspacometro.stringEspacometro(componente_id, valor, paciente, linha);
+                }
+            }
+
+            //busco o cns e os outros campos da ficha b para pessoa
+            string[] arrayInfoTopExport = ModuleEspacometro.getInfoPacienteSaida(paciente);
+
+            //monta primera linha com os headers do array
+            if (cabecalho)
+            {
+                lines.Add(ModuleEspacometro.getHeader(id));
+            }
+
+            //faz o foreach
+            for (int x = 0; x < arrayInfoTopExport.Length; x++)
+            {
+                lines.Add(arrayInfoTopExport[x]);
+            }
+
+            //atualiza a flag de exportacao do formulario sendo visualizado
+            updateInstanciaExport(id);
+        }
 
         private void saveTxtExportado_FileOk(object sender, CancelEventArgs e)
         {
