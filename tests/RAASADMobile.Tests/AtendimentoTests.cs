@@ -213,5 +213,93 @@ namespace RAASADMobile.Tests
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));
             Assert.Empty(Application.OpenForms.OfType<ExportarArquivoInformacoes>());
         }
+
+        private const string ESTRUTURA =
+            "INSERT INTO mob_cnes (num_cnes, descricao_cnes, co_ibge, uf) VALUES ('1234567', 'Hospital Central', '3550308', 'SP');" +
+            "INSERT INTO mob_equipe (id_equipe, cnes_pai, nome_equipe, tipo_equipe, co_equipe) VALUES (4, '1234567', 'Equipe Um', 'EMAD', '0001');" +
+            "INSERT INTO mob_dispositivo (cnes_pai, id_equipe, serial_equip, co_equipe) VALUES ('1234567', 4, 'SERIAL-1', '0001');" +
+            "INSERT INTO usuario_mobile (nome_completo, login, senha, cns, cbo) VALUES ('Ana Souza', 'ANA', '1', '700000000000001', '223505');" +
+            "INSERT INTO usuario_mobile_vinculado (id_user_mobile, serial_equip) VALUES (1, 'SERIAL-1');";
+
+        private const string PACIENTE = "INSERT INTO info_paciente (cns, nome, data_nascimento, sexo, cnes, id_equipe) VALUES ('" + CNS + "', 'JOSE DA SILVA', '01/02/1950', 'M', '1234567', '0001');";
+
+        // Os dados de local.sdf e cachedb.sdf pelos vínculos entre as linhas, sem os ids.
+        private static string dados()
+        {
+            return valor("select c.num_cnes, c.descricao_cnes, c.co_ibge, c.uf, e.nome_equipe, e.tipo_equipe, e.co_equipe, e.cnes_pai, d.serial_equip, d.cnes_pai " +
+                "from mob_cnes c, mob_equipe e join mob_dispositivo d on d.id_equipe = e.id_equipe and d.co_equipe = e.co_equipe") + "\n" +
+                valor("select u.nome_completo, u.login, u.senha, u.cns, u.cbo, v.serial_equip from usuario_mobile u join usuario_mobile_vinculado v on v.id_user_mobile = u.id") + "\n" +
+                valor("select nome_completo, login, senha from usuario_local") + "\n" +
+                valor("select u.login, i.dh_criacao, i.status, i.cnes, i.competencia, i.equipamento, v.componente_id, v.container_id, v.linha, v.valor " +
+                "from form_instancia i join usuario_mobile u on u.id = i.usuario_id join form_valor v on v.instancia_id = i.id order by i.dh_criacao, v.linha, v.componente_id, v.container_id") + "\n" +
+                string.Join("|", ModuleConnect.ReadSQLCEDataTable("select * from info_paciente", 0).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
+        }
+
+        [Fact]
+        public void BackupRestauradoDevolveOsMesmosDados()
+        {
+            local(ESTRUTURA + atendimento(5, 3, "20150110 10:00:00"));
+            executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), PACIENTE);
+            rodar(pasta, nameof(atendimentoBackupERestauracao));
+        }
+
+        internal static void atendimentoBackupERestauracao()
+        {
+            using FormPrincipal principal = abrir();
+            string antes = dados();
+            clicar(principal, "btnRealizaBackup_Click");
+            string arquivo = Directory.GetFiles("backup").Single();
+            Assert.Matches(@"backup_\d{8}_\d{6}\.bck$", arquivo);
+
+            new BackupBancoXML().realizaRestauracao(arquivo, null);
+            Assert.Equal(antes, dados());
+            Assert.Contains("JOSE DA SILVA", antes);
+            Assert.Equal("6", valor("select id from form_instancia"));
+        }
+
+        [Fact]
+        public void ConsolidaOsAtendimentosDoPacienteNoMes()
+        {
+            local(ESTRUTURA + "UPDATE mob_equipe SET cnes_pai = '7654321';" + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00") + atendimento(3, 2, "20150112 10:00:00", "02/2015"));
+            rodar(pasta, nameof(atendimentoConsolida));
+        }
+
+        internal static void atendimentoConsolida()
+        {
+            using FormPrincipal principal = abrir();
+            using (new Dialogos(DialogResult.OK))
+            {
+                clicar(principal, "btnConsolidacaoAtendimentos_Click");
+            }
+            Assert.Equal("1|3", valor("select id from form_instancia order by id"));
+            Assert.Equal("1,1|1,2|3,1", valor("select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("7654321|7654321", valor("select valor from form_valor where componente_id = 2"));
+            Assert.NotEmpty(Directory.GetFiles("backup"));
+        }
+
+        // Primeira execução após uma versão antiga: os bancos SQLite dela (aqui feitos com os mesmos scripts)
+        // passam aos do SQL Server CE.
+        [Fact]
+        public void PrimeiraExecucaoTrazOsBancosAntigos()
+        {
+            string scripts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "base");
+            executar(Path.Combine(pasta, "data", "base", "cachebasedb.db3"), File.ReadAllText(Path.Combine(scripts, "local.sql")) + ESTRUTURA + atendimento(5, 2, "20150110 10:00:00"));
+            executar(Path.Combine(pasta, "data", "base", "cachedb.s3db"), File.ReadAllText(Path.Combine(scripts, "cachedb.sql")) + PACIENTE);
+            rodar(pasta, nameof(atendimentoPrimeiraExecucao));
+        }
+
+        internal static void atendimentoPrimeiraExecucao()
+        {
+            typeof(ModuleConnect).GetField("directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentDirectory);
+            typeof(BackupBancoXML).GetField("diretorioSaida", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Environment.CurrentDirectory, "backup"));
+            ConsolidaAtendimentosProgress.setReadingFirstTime(true);
+            new ConsolidaAtendimentosProgress().ShowDialog();
+
+            string[] dadosNovos = dados().Split('\n');
+            Assert.Equal("1234567,Hospital Central,3550308,SP,Equipe Um,EMAD,0001,1234567,SERIAL-1,1234567", dadosNovos[0]);
+            Assert.Equal("Ana Souza,ANA,1,700000000000001,223505,SERIAL-1", dadosNovos[1]);
+            Assert.Equal(38, dadosNovos[3].Split('|').Length);
+            Assert.Contains("JOSE DA SILVA", dadosNovos[4]);
+        }
     }
 }

@@ -42,7 +42,8 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         }
 
         /// <summary>
-        /// escreve no arquivo, como o saveTxtOne_FileOk, os atendimentos concluídos (status 1 e 2) e os marca como exportados (3)
+        /// escreve no arquivo, como o saveTxtOne_FileOk, os atendimentos concluídos ainda não exportados e os marca como
+        /// exportados (3): os de status 1 e 2, que o btnExportarOne aceita e aos quais o btnCleanup devolve os exportados
         /// </summary>
         public void exportarAtendimentos(Object sender, DoWorkEventArgs e)
         {
