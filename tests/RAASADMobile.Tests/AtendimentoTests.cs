@@ -52,9 +52,17 @@ namespace RAASADMobile.Tests
             executar(Path.Combine(pasta, "data", "base", "local.sdf"), sql);
         }
 
-        private static FormPrincipal abrir()
+        // O programa grava os backups e lê os bancos SQLite antigos ao lado do executável: aqui, na pasta do teste.
+        private static void naPastaDoTeste()
         {
             typeof(BackupBancoXML).GetField("diretorioSaida", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Environment.CurrentDirectory, "backup"));
+            typeof(ModuleConnect).GetField("directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentDirectory);
+        }
+
+        // Os cenários descartam a janela ao fim: sob o Mono, uma janela pintada e não descartada derruba o processo ao sair.
+        private static FormPrincipal abrir()
+        {
+            naPastaDoTeste();
             FormPrincipal principal = new FormPrincipal();
             principal.Show();
             return principal;
@@ -290,8 +298,7 @@ namespace RAASADMobile.Tests
 
         internal static void atendimentoPrimeiraExecucao()
         {
-            typeof(ModuleConnect).GetField("directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentDirectory);
-            typeof(BackupBancoXML).GetField("diretorioSaida", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Environment.CurrentDirectory, "backup"));
+            naPastaDoTeste();
             ConsolidaAtendimentosProgress.setReadingFirstTime(true);
             new ConsolidaAtendimentosProgress().ShowDialog();
 
