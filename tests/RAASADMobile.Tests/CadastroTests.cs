@@ -73,28 +73,11 @@ namespace RAASADMobile.Tests
             return new RemoteDeviceManager().Devices.FirstConnectedDevice.DeviceId.ToString().ToUpper();
         }
 
-        // Um erro num evento de janela só seria escrito pelo Mono; aqui encerra o filho com falha.
         private static FormPrincipal abrir()
         {
-            Application.ThreadException += (s, e) =>
-            {
-                Console.Error.WriteLine(e.Exception);
-                Environment.Exit(1);
-            };
             FormPrincipal principal = new FormPrincipal();
             principal.Show();
             return principal;
-        }
-
-        // Na saída o Mono finaliza, já sem o X, as janelas que restam e cai: elas são descartadas antes.
-        private static void encerrar()
-        {
-            foreach (Form janela in Application.OpenForms.Cast<Form>().ToList())
-            {
-                janela.Dispose();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
         }
 
         [Fact]
@@ -138,7 +121,6 @@ namespace RAASADMobile.Tests
                     "SELECT e.cnes_pai, d.cnes_pai, m.cnes_pai, i.cnes, v.valor FROM mob_equipe e, mob_dispositivo d, mob_emad_emap m, form_instancia i, form_valor v"));
                 Assert.Equal(new[] { "7654321" }, linhas("cachedb", "SELECT cnes FROM info_paciente"));
                 Assert.Equal("7654321", selecionar(principal, "Hospital Central").Name);
-                encerrar();
             }
         }
 
@@ -179,7 +161,6 @@ namespace RAASADMobile.Tests
                 Assert.Equal(Enumerable.Repeat("Equipe salva com sucesso.", 3), dialogos.textos);
                 Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0003" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
                 Assert.Equal(new[] { "0003|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
-                encerrar();
             }
         }
 
@@ -208,7 +189,6 @@ namespace RAASADMobile.Tests
                 Assert.Equal(new[] { "Dispositivo cadastrado com sucesso.", "Dispositivo já cadastrado." }, dialogos.textos);
                 Assert.Equal(new[] { "1234567|1|" + serial + "|0001" }, linhas("local", "SELECT * FROM mob_dispositivo"));
                 Assert.Equal("Equipe Um (EMAD)", selecionar(principal, serial).Parent.Text);
-                encerrar();
             }
         }
 
@@ -244,7 +224,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnExcluirTree_Click");
                 Assert.Empty(linhas("local", "SELECT num_cnes FROM mob_cnes UNION ALL SELECT nome_equipe FROM mob_equipe"));
                 Assert.Empty(campo<TreeView>(principal, "treeViewCNES").Nodes[0].Nodes);
-                encerrar();
             }
         }
 
@@ -285,7 +264,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnExcUserMob_Click");
                 Assert.Empty(linhas("local", "SELECT * FROM usuario_mobile"));
                 Assert.Equal(Enumerable.Repeat("Usuário salvo com sucesso.", 2), dialogos.textos);
-                encerrar();
             }
         }
 
@@ -327,7 +305,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnUserAdminExcluir_Click");
                 Assert.Equal(new[] { "admin" }, linhas("local", "SELECT login FROM usuario_local"));
                 Assert.Equal(Enumerable.Repeat("Usuário salvo com sucesso.", 2), dialogos.textos);
-                encerrar();
             }
         }
 
@@ -361,7 +338,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnRemoverVinculo_Click");
                 Assert.Equal(new[] { "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
                 Assert.Equal("Ana Souza", campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
-                encerrar();
             }
         }
 
@@ -430,7 +406,6 @@ namespace RAASADMobile.Tests
                 Assert.Equal(new[] { "ANA PAZ", "JOSE DA SILVA SANTOS" }, linhas("cachedb", "SELECT nome FROM info_paciente ORDER BY nome"));
                 Assert.Equal(new object[] { "ANA PAZ", "JOSE DA SILVA SANTOS" }, nomes());
                 Assert.Equal(new[] { "Paciente salvo com sucesso.", "Paciente salvo com sucesso.", "Tem certeza que deseja excluir o paciente?" }, dialogos.textos);
-                encerrar();
             }
         }
     }

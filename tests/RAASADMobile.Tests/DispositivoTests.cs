@@ -75,15 +75,6 @@ namespace RAASADMobile.Tests
             return principal;
         }
 
-        // O Mono finaliza ao sair os controles que ficaram, e falha nos já pintados: as janelas saem dispostas.
-        private static void fechar()
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-            {
-                f.Dispose();
-            }
-        }
-
         private static void esperar(Func<bool> pronto)
         {
             for (int i = 0; i < 1500 && !pronto(); i++)
@@ -123,7 +114,6 @@ namespace RAASADMobile.Tests
                 evento(principal.USBInserted);
                 Assert.Equal("Dispositivo conectado: Clique em sincronizar para baixar o conteudo 1TrueFalse", estado());
                 Assert.Empty(dialogos.textos);
-                fechar();
             }
         }
 
@@ -157,7 +147,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnSincronize_Click");
                 esperar(() => !Application.OpenForms.OfType<SincronizarPacientes>().Any());
                 Assert.Equal(new[] { "Dispositivo Sincronizado com sucesso." }, dialogos.textos);
-                fechar();
             }
         }
 
@@ -199,7 +188,6 @@ namespace RAASADMobile.Tests
             ListagemFormularios formularios = Application.OpenForms.OfType<ListagemFormularios>().First();
             Assert.Equal("RAAS-AD", formularios.containerSel.titulo);
             Assert.Equal(DateTime.Today, formularios.usuario.dhAtualizacao.Date);
-            fechar();
         }
 
         [Fact]
@@ -224,7 +212,6 @@ namespace RAASADMobile.Tests
             {
                 clicar(abrir(), "btnAtualizarMobile_Click");
                 Assert.Equal("Dispositivo atualizado com sucesso", dialogos.textos.Last());
-                fechar();
             }
         }
 
@@ -249,7 +236,6 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnLimparBaseMobile_Click");
                 Assert.Equal("Base do dispositivo limpa com sucesso", dialogos.textos.Last());
                 Assert.Equal("Dispositivo conectado: Aparelho com base zerada e pronto para uso", campo<ToolStripStatusLabel>(principal, "toolStripStatusLabel1").Text);
-                fechar();
             }
         }
 
@@ -267,7 +253,6 @@ namespace RAASADMobile.Tests
             {
                 clicar(abrir(false), "btnRecarregar_Click");
                 Assert.Contains("Dispositivo não cadastrado. Favor cadastrá-lo.", dialogos.textos);
-                fechar();
             }
         }
     }

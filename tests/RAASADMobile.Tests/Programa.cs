@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace RAASADMobile.Tests
@@ -75,9 +76,22 @@ namespace RAASADMobile.Tests
         public static int Main(string[] args)
         {
             Environment.CurrentDirectory = args[0];
+            // Um erro num evento de janela só seria escrito pelo Mono; aqui encerra o filho com falha.
+            Application.ThreadException += (s, e) =>
+            {
+                Console.Error.WriteLine(e.Exception);
+                Environment.Exit(1);
+            };
             try
             {
                 typeof(Programa).Assembly.GetTypes().Select(t => t.GetMethod(args[1], BindingFlags.NonPublic | BindingFlags.Static)).First(m => m != null).Invoke(null, null);
+                // Na saída o Mono finaliza, já sem o X, as janelas que restam e cai: elas são descartadas antes.
+                foreach (Form janela in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    janela.Dispose();
+                }
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 return 0;
             }
             catch (TargetInvocationException e)
