@@ -487,7 +487,7 @@ namespace RAASADMobile
 
         private void btnImportar_Click(object sender, EventArgs e)
         {
-            if (sigtapDir == string.Empty || arquivoSqlite == string.Empty || arquivoSqliteMobile == string.Empty)
+            if (string.IsNullOrEmpty(sigtapDir) || arquivoSqlite == string.Empty || arquivoSqliteMobile == string.Empty)
                 MessageBox.Show("É necessário informar os arquivos SQLite e o diretório onde estão os arquivos a serem importados",
                     "Informações necessárias", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             else

@@ -4,8 +4,8 @@
  * creates a SIGTAP folder there, extracts into it and returns that folder. The caller passes the
  * folder to the lerArquivo methods. Each one starts a thread whose worker reads its file line by
  * line, cuts fields at fixed columns and hands each array to the DBHelper singleton. The worker
- * reports a percentage to FormPrincipal through Invoke. The transfer thread waits on the shared
- * static autoEvent, which lerArquivoProcedimentoCid creates.
+ * reports a percentage to FormPrincipal through Invoke. The transfer thread waits until all nine
+ * loader threads have ended.
  */
 using System;
 using System.Linq;
@@ -22,12 +22,6 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
 {
     public class LeitorArquivo
     {
-        /// <summary>
-        /// Shared between the procedure-CID load and the transfer thread. It stays null until
-        /// lerArquivoProcedimentoCid runs, so that method must be called before
-        /// realizaTransferenciaDados.
-        /// </summary>
-        public static AutoResetEvent autoEvent;
         /// <summary>
         /// File names inside the archive. Workers join them to the extraction folder with a
         /// backslash.
@@ -47,8 +41,8 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
         /// </summary>
         public static String caminhoDiretorioSIGTAP = "";
         /// <summary>
-        /// Each field keeps only the last thread started for its table. Nothing here joins or
-        /// checks them.
+        /// Each field keeps only the last thread started for its table. The transfer thread joins
+        /// them all.
         /// </summary>
         private Thread workerThreadCid;
         private Thread workerThreadProc;
@@ -103,7 +97,8 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
                 var options = new ReadOptions { StatusMessageWriter = System.Console.Out };
                 using (ZipFile zip = ZipFile.Read(arquivoZipado, options))
                 {
-                    zip.ExtractAll(caminhoNovo);
+                    // The files of an earlier import are replaced by this archive's.
+                    zip.ExtractAll(caminhoNovo, ExtractExistingFileAction.OverwriteSilently);
                 }
             }
             catch (Exception ex1)
@@ -140,11 +135,6 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
 
         public void lerArquivoProcedimentoCid(String caminhoArquivos, FormPrincipal frm)
         {
-
-            // A fresh unsignaled event replaces any earlier one on every call. The transfer thread
-            // reads the static field only when it starts waiting.
-            autoEvent = new AutoResetEvent(false);
-            
             ThreadProcedimentoCid v_ThreadProcedimentoCid = new ThreadProcedimentoCid(caminhoArquivos, frm);
             workerThreadProcedimentoCid = new Thread(v_ThreadProcedimentoCid.carregaProcedimentoCid);
             
@@ -196,7 +186,9 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
         public void realizaTransferenciaDados(String arquivoDestino, FormPrincipal frm) 
         {
             // The transfer runs on its own thread, so the caller returns immediately.
-            ThreadTransferencia thread = new ThreadTransferencia(arquivoDestino, frm);
+            ThreadTransferencia thread = new ThreadTransferencia(arquivoDestino, frm, new Thread[] { workerThreadCid, workerThreadProc, workerThreadOcupacao,
+                workerThreadProcedimentoCid, workerThreadProcedimentoOcupacao, workerThreadProcedimentoRegistro, workerThreadProcedimentoServico,
+                workerThreadServicoClassificacao, workerThreadServico });
             workerThreadTransferencia = new Thread(thread.realizaTransferencia);
             workerThreadTransferencia.Start();
         }
@@ -206,24 +198,29 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
     }
 
     /// <summary>
-    /// Holds the destination name and form for the transfer thread.
+    /// Holds the destination name, form and loader threads for the transfer thread.
     /// </summary>
     class ThreadTransferencia
     {
         private String nomeArquivoDestino;
         private FormPrincipal frm;
+        private Thread[] carregadores;
 
-        public ThreadTransferencia(String nomeArquivo, FormPrincipal frm) 
+        public ThreadTransferencia(String nomeArquivo, FormPrincipal frm, Thread[] carregadores) 
         {
             this.nomeArquivoDestino = nomeArquivo;
             this.frm = frm;
+            this.carregadores = carregadores;
         }
 
         public void realizaTransferencia() 
         {
-            // Blocks until some thread calls Set on the event. An AutoResetEvent releases one
-            // waiter and then resets.
-            LeitorArquivo.autoEvent.WaitOne();
+            // Blocks until every loader has ended, whether it finished its file or stopped on an
+            // error.
+            foreach (Thread carregador in carregadores)
+            {
+                carregador.Join();
+            }
             DBHelper.getInstance().realizaTransferenciaDados(nomeArquivoDestino, frm);
         }
 
@@ -252,9 +249,9 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             
                 try
                 {                    
-                    // Encoding.Default is the system ANSI code page. The true argument lets a
-                    // byte-order mark override it.
-                    using (StreamReader sr = new StreamReader(caminhoArquivos + "\\" + LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO, System.Text.Encoding.Default, true))
+                    // The SIGTAP files are Windows-1252. The true argument lets a byte-order mark
+                    // override it.
+                    using (StreamReader sr = new StreamReader(caminhoArquivos + "\\" + LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO, System.Text.Encoding.GetEncoding(1252), true))
                     {
                         String line;
                         // total counts bytes, but lidos adds characters without line terminators,
@@ -335,7 +332,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             try
             {
 
-                using (StreamReader sr = new StreamReader(caminhoArquivos + "\\" + LeitorArquivo.NOME_ARQUIVO_CID, System.Text.Encoding.Default, true))
+                using (StreamReader sr = new StreamReader(caminhoArquivos + "\\" + LeitorArquivo.NOME_ARQUIVO_CID, System.Text.Encoding.GetEncoding(1252), true))
                 {
                     String line;
                     long total = sr.BaseStream.Length;

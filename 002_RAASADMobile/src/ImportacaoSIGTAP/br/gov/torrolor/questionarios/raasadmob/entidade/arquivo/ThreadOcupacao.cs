@@ -27,9 +27,9 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             // carrega arquivo de ocupacao
             try
             {
-                // Encoding.Default is used unless the file starts with a byte order mark, because
-                // detection is turned on.
-                using (StreamReader leitor = new StreamReader(caminhoArquivos + @"\" + LeitorArquivo.NOME_ARQUIVO_OCUPACAO, Encoding.Default, true))
+                // Windows-1252, the SIGTAP files' encoding, is used unless the file starts with a
+                // byte order mark, because detection is turned on.
+                using (StreamReader leitor = new StreamReader(caminhoArquivos + @"\" + LeitorArquivo.NOME_ARQUIVO_OCUPACAO, Encoding.GetEncoding(1252), true))
                 {
                     long total = leitor.BaseStream.Length;
                     long sobra = 0;

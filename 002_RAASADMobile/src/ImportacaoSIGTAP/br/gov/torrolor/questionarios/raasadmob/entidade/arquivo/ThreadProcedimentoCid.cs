@@ -1,8 +1,6 @@
 /*
  * Loads a fixed-width file in which each line is split into fields of 10, 4, 1 and 6 characters
- * and inserted through DBHelper, while the main form gets a percentage after every row. Completion
- * is signalled on LeitorArquivo.autoEvent from a finally block, so a thread waiting on that event
- * is released whether the import ends normally or by an exception.
+ * and inserted through DBHelper, while the main form gets a percentage after every row.
  */
 using System;
 using System.Text;
@@ -27,7 +25,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
 
             try
             {
-                using (StreamReader leitor = new StreamReader(caminhoArquivos+@"\"+LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_CID, Encoding.Default, true))
+                using (StreamReader leitor = new StreamReader(caminhoArquivos+@"\"+LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_CID, Encoding.GetEncoding(1252), true))
                 {
                     long total = leitor.BaseStream.Length;
                     long sobra = 0;
@@ -53,13 +51,6 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
-            }
-            finally
-            {
-
-                // This runs after success and after failure alike, so whoever waits on autoEvent
-                // is not left blocked by an error here.
-                LeitorArquivo.autoEvent.Set();
             }
 
         }

@@ -26,7 +26,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
         {
             try
             {
-                using (StreamReader leitor = new StreamReader(caminhoArquivos+@"\"+LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_OCUPACAO, Encoding.Default, true))
+                using (StreamReader leitor = new StreamReader(caminhoArquivos+@"\"+LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_OCUPACAO, Encoding.GetEncoding(1252), true))
                 {
                     long total = leitor.BaseStream.Length;
                     long sobra = 0;

@@ -25,7 +25,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
         {
             try
             {
-                using (StreamReader leitor = new StreamReader(caminhoArquivos + @"\" + LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_REGISTRO, Encoding.Default, true))
+                using (StreamReader leitor = new StreamReader(caminhoArquivos + @"\" + LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_REGISTRO, Encoding.GetEncoding(1252), true))
                 {
                     long total = leitor.BaseStream.Length;
                     long sobra = 0;

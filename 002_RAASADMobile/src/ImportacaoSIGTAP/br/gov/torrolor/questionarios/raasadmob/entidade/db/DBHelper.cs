@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Data.SqlServerCe;
 using RAASADMobile;
 using RAASADMobile.Module;
@@ -149,6 +150,9 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
             dbOpenHelper = new DBOpenHelper(arquivoBancoSQLite);
         }
 
+        // The loader threads ask for the instance at once: only one may create it, so that all of
+        // them lock on the same object.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static DBHelper getInstance()
         {
             if (db == null)
