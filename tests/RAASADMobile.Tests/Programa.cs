@@ -45,6 +45,8 @@ namespace RAASADMobile.Tests
             inicio.UseShellExecute = false;
             inicio.RedirectStandardError = true;
             inicio.EnvironmentVariables.Remove("RAASAD_DISPOSITIVO");
+            // O diálogo de arquivo do Mono guarda a última pasta em ~/.mono: o filho tem a sua casa na pasta do teste.
+            inicio.EnvironmentVariables["HOME"] = pasta;
             if (dispositivo != null)
             {
                 inicio.EnvironmentVariables["RAASAD_DISPOSITIVO"] = dispositivo;
