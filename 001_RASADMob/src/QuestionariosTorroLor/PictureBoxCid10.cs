@@ -162,7 +162,7 @@ namespace QuestionariosTorroLor
 
             RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas.CidListForm cid = new RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas.CidListForm();
             cid.carregaListagemCidsPorPrcedimento(campoTexto, lblCid, parent);
-            cid.Show();
+            if (!cid.IsDisposed) cid.Show();
 
             status.Text = "";
             parent.Invoke(new Action(parent.Update));
@@ -190,7 +190,7 @@ namespace QuestionariosTorroLor
             parent.Invoke(new Action(parent.Update));
             RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas.CidListForm cid = new RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas.CidListForm();
             cid.carregaListagemClassificacoesPorCodigoServico(campoTexto, lblCid, parent);
-            cid.Show();
+            if (!cid.IsDisposed) cid.Show();
 
             status.Text = "";
             parent.Invoke(new Action(parent.Update));

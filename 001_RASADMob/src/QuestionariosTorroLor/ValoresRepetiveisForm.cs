@@ -445,7 +445,7 @@ namespace QuestionariosTorroLor
                     {
                         if (!(NovaInstanciaForm.valores.ContainsKey(auxKeyCont) && NovaInstanciaForm.valores[auxKeyCont] != null && NovaInstanciaForm.valores[auxKeyCont].valor.Trim().Length > 0))
                         {
-                            errors.Add(auxKeyCont, new ErrorInformation(null, contFilho, "preenchimento obrigatório", 0));
+                            errors[auxKeyCont] = new ErrorInformation(null, contFilho, "preenchimento obrigatório", 0);
                             retorno = false;
                         }
                     }

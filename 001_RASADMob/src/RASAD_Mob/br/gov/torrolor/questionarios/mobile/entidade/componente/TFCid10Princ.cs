@@ -18,7 +18,6 @@ namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
         }
 
         public void setConteudo(InfoAparelhoVO constantes) {
-            this.Text = constantes.cnes;
         }
 
         public override String getLabelValue(String txt)

@@ -16,7 +16,6 @@ public class TFCid10Sec : TFWithLabel
 
     public void setConteudo(InfoAparelhoVO constantes)
     {
-        Text = constantes.cnes;
     }
 
     public override string getLabelValue(string txt)
