@@ -46,7 +46,7 @@ namespace RASADMob.Tests
             Directory.Delete(pasta, true);
         }
 
-        private static void executar(string sql, byte[] estrutura = null)
+        internal static void executar(string sql, byte[] estrutura = null)
         {
             using (SQLiteConnection c = new SQLiteConnection("Data Source=Program Files/raasad_mob/db/cachedb.s3db"))
             {
@@ -57,7 +57,7 @@ namespace RASADMob.Tests
             }
         }
 
-        private static string consultar(string sql)
+        internal static string consultar(string sql)
         {
             using (SQLiteConnection c = new SQLiteConnection("Data Source=Program Files/raasad_mob/db/cachedb.s3db"))
             {
@@ -66,17 +66,17 @@ namespace RASADMob.Tests
             }
         }
 
-        private static T campo<T>(object form, string nome)
+        internal static T campo<T>(object form, string nome)
         {
             return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        private static void clicar(object form, string handler, EventArgs e = null)
+        internal static void clicar(object form, string handler, EventArgs e = null)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e ?? EventArgs.Empty });
         }
 
-        private static T esperar<T>(Func<T> achar) where T : class
+        internal static T esperar<T>(Func<T> achar) where T : class
         {
             for (int i = 0; i < 500; i++)
             {
@@ -91,7 +91,7 @@ namespace RASADMob.Tests
             throw new TimeoutException();
         }
 
-        private static T aberto<T>() where T : Form
+        internal static T aberto<T>() where T : Form
         {
             return esperar(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible));
         }
@@ -108,7 +108,7 @@ namespace RASADMob.Tests
 
         // A device user with the questionnaire stored as the server gives it, and three instances: one
         // with name and CNS, one already sent to the server, one with no answers yet.
-        private static ListagemFormularios entrar()
+        internal static ListagemFormularios entrar()
         {
             string xml = "<info_container codigo=\"0\">" + XElement.Load(questionario) + "</info_container>";
             executar("INSERT INTO usuario (id, login, senha, dh_atualizacao, cns, cbo) VALUES (5, 'MARIA', '123', '20150101 00:00:00', '', '');" +
@@ -120,7 +120,7 @@ namespace RASADMob.Tests
             return aberto<ListagemFormularios>();
         }
 
-        private static ListView listar(ListagemFormularios formularios)
+        internal static ListView listar(ListagemFormularios formularios)
         {
             clicar(formularios, "btnListar_Click");
             return campo<ListView>(aberto<ListagemInstanciasForm>(), "lstView");

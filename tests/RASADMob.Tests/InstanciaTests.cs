@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QuestionariosTorroLor;
+using RASAD_Mob;
+using RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas;
+using RASAD_Mob.Properties;
+using Testes;
+using Xunit;
+using static RASADMob.Tests.AcessoTests;
+
+namespace RASADMob.Tests
+{
+    // Filling in the questionnaire (the desktop's xml_container) on the device database of AcessoTests.
+    [Collection("Dispositivo")]
+    public class InstanciaTests : IDisposable
+    {
+        private readonly AcessoTests dispositivo = new AcessoTests();
+
+        public void Dispose()
+        {
+            dispositivo.Dispose();
+        }
+
+        private const string APARELHO = "INSERT INTO info_aparelho VALUES ('1234567', '201501', 'UBS CENTRO', '', '', '', '0001', '', '5300108', 'BRASILIA', 'DF');";
+
+        private static ListagemFormularios entrarComQuestionario(string aparelho = APARELHO)
+        {
+            ListagemFormularios formularios = entrar();
+            executar(aparelho + "UPDATE container SET estrutura = @estrutura;" +
+                "INSERT INTO sigtap_cid VALUES ('A00', 'COLERA', '', '');" +
+                "INSERT INTO sigtap_ocupacao VALUES ('225125', 'MEDICO CLINICO');" +
+                "INSERT INTO sigtap_servico VALUES ('101', 'ATENCAO DOMICILIAR', '201501');" +
+                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301050074', 'VISITA DOMICILIAR', '1', 'I');",
+                File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
+            return formularios;
+        }
+
+        private static NovaInstanciaForm cadastrar(ListagemFormularios formularios)
+        {
+            clicar(formularios, "btnCadastrar_Click");
+            return aberto<NovaInstanciaForm>();
+        }
+
+        private static Control achar(Form form, string nome)
+        {
+            return form.Controls.Find(nome, true).Single();
+        }
+
+        private static IEnumerable<Control> todos(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(todos(f)));
+        }
+
+        private static void preencher(Form form, string nome, string valor)
+        {
+            Control c = achar(form, nome);
+            if (c is DateTimePicker)
+            {
+                ((DateTimePicker)c).Value = DateTime.ParseExact(valor, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+            }
+            else if (c is Panel)
+            {
+                c.Controls.OfType<RadioButton>().Single(r => r.Text == valor).Checked = true;
+            }
+            else
+            {
+                c.Text = valor;
+            }
+        }
+
+        private static void disparar(Control c, string evento)
+        {
+            typeof(Control).GetMethod(evento, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        // the required answers that the device's constants don't give
+        private static void preencherObrigatorios(NovaInstanciaForm form)
+        {
+            foreach (string[] par in new[] { new[] { "comp7", "123" }, new[] { "comp4", "05/01/2015" }, new[] { "comp6", "A00" }, new[] { "cont6", "Atenção básica" },
+                new[] { "cont5", "Permanência" }, new[] { "comp32", "898001160000003" }, new[] { "comp35", "PEDRO" }, new[] { "comp29", "01/02/1950" }, new[] { "cont8", "Masculino" } })
+            {
+                preencher(form, par[0], par[1]);
+            }
+        }
+
+        // picks the first row that CidListForm lists after a click on the look-up icon
+        private static void escolher(PictureBox pesquisa)
+        {
+            disparar(pesquisa, "OnClick");
+            Form lista = aberto<CidListForm>();
+            campo<ListView>(lista, "lvCids").Items[0].Selected = true;
+            clicar(lista, "btnSelect_Click");
+        }
+
+        [Fact]
+        public void NovaInstanciaSalvaEListada()
+        {
+            ListagemFormularios formularios = entrarComQuestionario("");
+            using (Dialogos dialogos = new Dialogos())
+            {
+                clicar(formularios, "btnCadastrar_Click");
+                Assert.Equal("Não há CNES cadastrado.", dialogos.textos.Single());
+            }
+            executar(APARELHO);
+
+            NovaInstanciaForm form = cadastrar(formularios);
+            Assert.Equal(new[] { "1234567", "UBS CENTRO", "01/2015" }, new[] { "comp2", "comp1", "comp3" }.Select(n => achar(form, n).Text));
+            Assert.Equal("5300108", achar(form, "comp26").Text);
+            preencherObrigatorios(form);
+            clicar(form, "menuItemSalvar_Click");
+
+            Assert.True(form.IsDisposed);
+            Assert.Equal("27", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4 AND linha = 0"));
+            Assert.Equal("", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 9"));
+            Assert.Equal("Não", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND container_id = 4"));
+            Assert.Equal("01/02/1950", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 29"));
+            Assert.Equal("PEDRO", consultar("SELECT nome FROM info_paciente WHERE cns = '898001160000003'"));
+            Assert.Contains(listar(formularios).Items.Cast<ListViewItem>(), i => i.Text == "4" && i.SubItems[1].Text == "PEDRO");
+        }
+
+        [Fact]
+        public void EditaInstancia()
+        {
+            ListagemFormularios formularios = entrarComQuestionario();
+            NovaInstanciaForm form = cadastrar(formularios);
+            preencherObrigatorios(form);
+            clicar(form, "menuItemSalvar_Click");
+            ListView lista = listar(formularios);
+
+            lista.Items.Cast<ListViewItem>().Single(i => i.Text == "4").Selected = true;
+            clicar(lista.Parent, "btnEditar_Click_1");
+            form = aberto<NovaInstanciaForm>();
+            Assert.Equal("PEDRO", achar(form, "comp35").Text);
+            Assert.True(achar(form, "cont8").Controls.OfType<RadioButton>().Single(r => r.Text == "Masculino").Checked);
+            Assert.Equal(new DateTime(1950, 2, 1), ((DateTimePicker)achar(form, "comp29")).Value);
+            preencher(form, "comp35", "PEDRO ALVES");
+            clicar(form, "menuItemSalvar_Click");
+
+            Assert.Equal("PEDRO ALVES", consultar("SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND componente_id = 35"));
+            Assert.NotEqual("", consultar("SELECT dh_alteracao FROM instancia WHERE id = 4"));
+        }
+
+        [Fact]
+        public void LinhaRepetivelComLatitudeELongitude()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
+            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
+            foreach (string[] par in new[] { new[] { "comp44", "0301050074" }, new[] { "comp51", "2" }, new[] { "comp49", "06/01/2015" }, new[] { "comp46", "A00" },
+                new[] { "comp48", "225125" }, new[] { "comp47", "898001160000009" } })
+            {
+                preencher(linha, par[0], par[1]);
+            }
+            clicar(linha, "menuItemSalvar_Click");
+
+            Assert.True(linha.IsDisposed);
+            Assert.True(form.Visible);
+            ListViewItem item = ((ListView)achar(form, "cont10")).Items.Cast<ListViewItem>().Single();
+            Assert.Equal(new[] { "1", "0301050074", "2", "06/01/2015", "A00", "", "", "225125", "898001160000009", "0001", "0", "0" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+            Assert.Equal("Latitude,Longitude", consultar("SELECT group_concat(titulo_componente) FROM valor WHERE instancia_id = 4 AND linha = 1 AND container_repetivel_id = 10 AND componente_id > 51"));
+
+            // leaving the new record removes what its row saved
+            using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
+            {
+                clicar(form, "menuItemCancelar_Click");
+                Assert.Equal(rasadmob.msg_confirmar_sair_inclusao_instancia, dialogos.textos.Single());
+            }
+            Assert.Equal("0", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
+        }
+
+        [Fact]
+        public void CampoObrigatorioVazioListadoNosErros()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            preencher(form, "comp32", "123");
+            preencher(form, "cont5", "Óbito");
+            using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
+            {
+                clicar(form, "menuItemSalvar_Click");
+                Assert.Equal(rasadmob.msg_campos_obrigatorios, dialogos.textos.Single());
+            }
+
+            Form telaErros = aberto<ListagemErrosForm>();
+            Dictionary<string, string> erros = campo<ListView>(telaErros, "lvErros").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.SubItems[1].Text + " " + i.SubItems[2].Text);
+            Assert.Equal("1 preenchimento obrigatório", erros["Nº do prontuário"]);
+            Assert.Equal("1 preenchimento obrigatório", erros["Data de conclusão"]);
+            Assert.Equal("2 preenchimento obrigatório", erros["Sexo"]);
+            Assert.Equal("2 valor não satisfaz à mascara 15 dígitos", erros["Cartão Nacional Saúde"]);
+            Assert.False(erros.ContainsKey("CNES"));
+            Assert.Equal("0", consultar("SELECT COUNT(*) FROM instancia WHERE id > 3"));
+
+            clicar(telaErros, "menuItem1_Click");
+            Assert.True(form.Visible);
+        }
+
+        [Fact]
+        public void PesquisasPreenchemCampoERotulo()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            PictureBoxCid cid = todos(form).OfType<PictureBoxCid>().First();
+            escolher(cid);
+            Assert.Equal("A00", achar(form, "comp6").Text);
+            Assert.Equal("COLERA", cid.lblCid.Text);
+
+            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
+            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
+            PictureBoxCid10 cidProcedimento = todos(linha).OfType<PictureBoxCid10>().Single();
+            using (Dialogos dialogos = new Dialogos())
+            {
+                disparar(cidProcedimento, "OnClick");
+                Assert.Equal("É necessário indicar o código da ação realizada", dialogos.textos.Single());
+            }
+            PictureBoxProcedimento procedimento = todos(linha).OfType<PictureBoxProcedimento>().Single();
+            PictureBoxCbo cbo = todos(linha).OfType<PictureBoxCbo>().Single();
+            PictureBoxServico servico = todos(linha).OfType<PictureBoxServico>().Single();
+            foreach (PictureBox pesquisa in new PictureBox[] { procedimento, cidProcedimento, cbo, servico })
+            {
+                escolher(pesquisa);
+            }
+            Assert.Equal(new[] { "0301050074", "A00", "225125", "101" }, new[] { "comp44", "comp46", "comp48", "comp45" }.Select(n => achar(linha, n).Text));
+            Assert.Equal(new[] { "VISITA DOMICILIAR", "COLERA", "MEDICO CLINICO", "ATENCAO DOMICILIAR" }, new[] { procedimento.lblCid, cidProcedimento.lblCid, cbo.lblCid, servico.lblCid }.Select(l => l.Text));
+        }
+
+        [Fact]
+        public void PacientePeloCns()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            executar("INSERT INTO info_paciente (cns, nome, data_nascimento, nacionalidade, raca_cor, etnia, nome_mae, nome_responsavel, municipio_residencia, uf, cd_ibge_municipio, cep, endereco, complemento, tel_celular, tel_contato, sexo) " +
+                "VALUES ('898001160000005', 'ANA LIMA', '03/04/2010', 'BRASILEIRA', 'PARDA', '', 'MARIA LIMA', 'MARIA LIMA', '', '', '5300108', '70000000', 'RUA A, 1', '', '', '', 'F')");
+            preencher(form, "comp32", "898001160000005");
+            disparar(achar(form, "comp32"), "OnLostFocus");
+
+            Assert.Equal(new[] { "ANA LIMA", "MARIA LIMA", "PARDA", "BRASILEIRA", "70000000" }, new[] { "comp35", "comp39", "comp27", "comp28", "comp40" }.Select(n => achar(form, n).Text));
+            Assert.Equal(new DateTime(2010, 4, 3), ((DateTimePicker)achar(form, "comp29")).Value);
+            Assert.True(achar(form, "cont8").Controls.OfType<RadioButton>().Single(r => r.Text == "Feminino").Checked);
+        }
+    }
+}
