@@ -183,11 +183,12 @@ namespace QuestionariosTorroLor
         private void montarComponentes(ContainerVO cont, Panel painel, Form form, StatusBar status)
         {
             int y = 2;
+            int largura = painel.Width - 25;
             foreach (object item in cont.componentes.Cast<object>().Concat(cont.containeres).OrderBy(i => i is ComponenteVO ? ((ComponenteVO)i).ordem : ((ContainerVO)i).ordem))
             {
                 ComponenteVO comp = item as ComponenteVO;
                 ContainerVO filho = item as ContainerVO;
-                y = posicionar(painel, new Label { Text = comp != null ? comp.nome : filho.titulo }, 3, y, 215, 16);
+                y = posicionar(painel, new Label { Text = comp != null ? comp.nome : filho.titulo }, 3, y, largura, 16);
                 if (comp == null)
                 {
                     y = montarContainer(filho, painel, form, y);
@@ -202,12 +203,12 @@ namespace QuestionariosTorroLor
                     pict.Image = rasadmob.Bullet_Arrow_Bottom_32;
                     pict.SizeMode = PictureBoxSizeMode.StretchImage;
                     pict.BackColor = SystemColors.ActiveCaption;
-                    posicionar(painel, pict, 200, y, 20, 20);
+                    posicionar(painel, pict, largura - 17, y, 20, 20);
                 }
-                y = posicionar(painel, campo, 3, y, pict != null ? 193 : 215, campo is TextBox && ((TextBox)campo).Multiline ? 60 : 20);
+                y = posicionar(painel, campo, 3, y, pict != null ? largura - 22 : largura, campo is TextBox && ((TextBox)campo).Multiline ? 60 : 20);
                 if (lbl != null)
                 {
-                    y = posicionar(painel, lbl, 3, y, 215, 16);
+                    y = posicionar(painel, lbl, 3, y, largura, 16);
                 }
             }
         }
@@ -391,6 +392,7 @@ namespace QuestionariosTorroLor
         {
             filho.setTipo();
             filho.componentes.Sort();
+            int largura = painel.Width - 25;
             if (filho.getTipo() == TipoContainer.REPETIVEL)
             {
                 ListView lista = new ListView { Name = "cont" + filho.id, View = View.Details, FullRowSelect = true };
@@ -403,13 +405,13 @@ namespace QuestionariosTorroLor
                 {
                     listarRepetiveis(filho, lista);
                 }
-                return posicionar(painel, lista, 3, y, 215, 120);
+                return posicionar(painel, lista, 3, y, largura, 120);
             }
             if (filho.getTipo() == TipoContainer.COMBO_BOX)
             {
                 ComboBox combo = new ComboBox { Name = "cont" + filho.id, DropDownStyle = ComboBoxStyle.DropDownList };
                 combo.Items.AddRange(filho.componentes.Select(c => c.nome).ToArray());
-                return posicionar(painel, combo, 3, y, 215, 20);
+                return posicionar(painel, combo, 3, y, largura, 20);
             }
             Panel grupo = new Panel { Name = "cont" + filho.id };
             int yOpcao = 0;
@@ -443,9 +445,9 @@ namespace QuestionariosTorroLor
                     TFCns.addSubscriber(filho.titulo, (RadioButton)opcao);
                 }
                 opcao.Text = comp.nome;
-                yOpcao = posicionar(grupo, opcao, 0, yOpcao, 215, 20);
+                yOpcao = posicionar(grupo, opcao, 0, yOpcao, largura, 20);
             }
-            return posicionar(painel, grupo, 3, y, 215, yOpcao);
+            return posicionar(painel, grupo, 3, y, largura, yOpcao);
         }
 
         private void listarRepetiveis(ContainerVO cont, ListView lista)
