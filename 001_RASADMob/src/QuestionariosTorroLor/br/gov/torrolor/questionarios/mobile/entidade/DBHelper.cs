@@ -931,13 +931,14 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                     usuario.cns = userRow[COLS_TABLE_USER[i]] is DBNull ? "" : (string)userRow[COLS_TABLE_USER[i]];
                     usuario.dataNascimento = !((userRow as DataRow)[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
                     usuario.cbo = !((userRow as DataRow)[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
-                    if (!(dhAtualizacao is DBNull))
-                    {
-                        usuario.dhAtualizacao = DateTime.ParseExact(dhAtualizacao.ToString(), "yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture);
-                    }
                     if (!usuario.senha.Equals(senha))
                     {
                         usuario = null;
+                        continue;
+                    }
+                    if (!(dhAtualizacao is DBNull))
+                    {
+                        usuario.dhAtualizacao = DateTime.ParseExact(dhAtualizacao.ToString(), "yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture);
                     }
                 }
             } catch (Exception) {
