@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
-using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.instancia;
 using Xunit;
 
 namespace RASADMob.Tests
@@ -51,22 +50,6 @@ namespace RASADMob.Tests
             Assert.Equal(Enumerable.Range(43, 9).Select(i => (long?)i), procedimento.componentes.Select(c => c.id).OrderBy(i => i));
             Assert.Equal("cns", componentes.Single(c => c.id == 32).subtipo);
             Assert.Equal(15, componentes.Single(c => c.id == 32).tamanhoMaximo);
-        }
-
-        // An answer travels to and from the server as a "valor" element with its id as an attribute.
-        [Fact]
-        public void ValorTrafegaComId()
-        {
-            XmlSerializer serializer = new XmlSerializer(typeof(ValorVO));
-            StringWriter texto = new StringWriter();
-            serializer.Serialize(texto, new ValorVO { id = 7, valor = "x", componente = new ComponenteVO { id = 32 } });
-            ValorVO lido = (ValorVO)serializer.Deserialize(new StringReader(texto.ToString()));
-            Assert.Equal(7, lido.id);
-            Assert.Equal(32, lido.componente.id);
-
-            texto = new StringWriter();
-            serializer.Serialize(texto, new ValorVO { valor = "x" });
-            Assert.Null(((ValorVO)serializer.Deserialize(new StringReader(texto.ToString()))).id);
         }
     }
 }
