@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Data.SqlServerCe
 {
-    public class SqlCeConnection : IDisposable
+    public class SqlCeConnection
     {
         internal SQLiteConnection conexao;
 
@@ -32,23 +32,6 @@ namespace System.Data.SqlServerCe
             if (conexao.State != ConnectionState.Open)
             {
                 conexao.Open();
-            }
-        }
-
-        public void Close()
-        {
-            if (conexao != null)
-            {
-                conexao.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            if (conexao != null)
-            {
-                conexao.Dispose();
-                conexao = null;
             }
         }
     }
