@@ -73,13 +73,6 @@ namespace RAASADMobile.Tests
             return new RemoteDeviceManager().Devices.FirstConnectedDevice.DeviceId.ToString().ToUpper();
         }
 
-        private static FormPrincipal abrir()
-        {
-            FormPrincipal principal = new FormPrincipal();
-            principal.Show();
-            return principal;
-        }
-
         [Fact]
         public void CadastraEAlteraCNES()
         {

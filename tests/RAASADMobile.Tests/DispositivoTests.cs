@@ -70,19 +70,7 @@ namespace RAASADMobile.Tests
                 executar(Path.Combine("data", "base", "local.sdf"), "INSERT INTO mob_dispositivo (cnes_pai, id_equipe, serial_equip, co_equipe) VALUES ('1234567', 1, '" + serial + "', '0001');" +
                     "INSERT INTO usuario_mobile_vinculado (id_user_mobile, serial_equip) VALUES (1, '" + serial + "');");
             }
-            FormPrincipal principal = new FormPrincipal();
-            principal.Show();
-            return principal;
-        }
-
-        private static void esperar(Func<bool> pronto)
-        {
-            for (int i = 0; i < 1500 && !pronto(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(pronto());
+            return Programa.abrir();
         }
 
         [Fact]

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Ionic.Zip;
-using RAASADMobile.Module;
 using Testes;
 using Xunit;
 using static RAASADMobile.Tests.Programa;
@@ -48,13 +45,13 @@ namespace RAASADMobile.Tests
             {
                 Assert.All(new[] { "progressCid", "progressProc", "progressOcupacao", "progressProcCid", "progressProcOcupacao", "progressProcRegistro",
                     "progressProcServico", "progressServicoClass", "progressServico", "cargaProgress" }, barra => Assert.Equal(100, campo<ProgressBar>(principal, barra).Value));
-                Assert.Equal("0301050023 ATENÇÃO DOMICILIAR 15.00 201501", linhas("select co_procedimento, trim(no_procedimento), trim(vl_sa), dt_competencia from sigtap_procedimento"));
-                Assert.Equal("A000 Cólera", linhas("select co_cid, trim(no_cid) from sigtap_cid"));
-                Assert.Equal("223505 Enfermeiro", linhas("select co_ocupacao, trim(no_ocupacao) from sigtap_ocupacao"));
-                Assert.Equal("135 Atenção domiciliar", linhas("select co_servico, trim(no_servico) from sigtap_servico"));
-                Assert.Equal("135 001 Equipe de atenção domiciliar", linhas("select co_servico, co_classificacao, trim(no_classificacao) from sigtap_servico_classificacao"));
-                Assert.Equal("0301050023 A000 S", linhas("select co_procedimento, co_cid, st_principal from sigtap_procedimento_cid"));
-                Assert.Equal("0301050023 135 001", linhas("select co_procedimento, co_servico, co_classificacao from sigtap_procedimento_servico"));
+                Assert.Equal("0301050023 ATENÇÃO DOMICILIAR 15.00 201501", consulta("select co_procedimento, trim(no_procedimento), trim(vl_sa), dt_competencia from sigtap_procedimento", 0, " "));
+                Assert.Equal("A000 Cólera", consulta("select co_cid, trim(no_cid) from sigtap_cid", 0, " "));
+                Assert.Equal("223505 Enfermeiro", consulta("select co_ocupacao, trim(no_ocupacao) from sigtap_ocupacao", 0, " "));
+                Assert.Equal("135 Atenção domiciliar", consulta("select co_servico, trim(no_servico) from sigtap_servico", 0, " "));
+                Assert.Equal("135 001 Equipe de atenção domiciliar", consulta("select co_servico, co_classificacao, trim(no_classificacao) from sigtap_servico_classificacao", 0, " "));
+                Assert.Equal("0301050023 A000 S", consulta("select co_procedimento, co_cid, st_principal from sigtap_procedimento_cid", 0, " "));
+                Assert.Equal("0301050023 135 001", consulta("select co_procedimento, co_servico, co_classificacao from sigtap_procedimento_servico", 0, " "));
             }
         }
 
@@ -66,8 +63,8 @@ namespace RAASADMobile.Tests
             {
                 Assert.InRange(campo<ProgressBar>(principal, "progressCid").Value, 1, 99);
                 Assert.Equal(100, campo<ProgressBar>(principal, "progressServico").Value);
-                Assert.Equal("A000 Cólera", linhas("select co_cid, trim(no_cid) from sigtap_cid"));
-                Assert.Equal("0301050023", linhas("select co_procedimento from sigtap_procedimento"));
+                Assert.Equal("A000 Cólera", consulta("select co_cid, trim(no_cid) from sigtap_cid", 0, " "));
+                Assert.Equal("0301050023", consulta("select co_procedimento from sigtap_procedimento", 0, " "));
             }
         }
 
@@ -75,8 +72,7 @@ namespace RAASADMobile.Tests
         // espera a carga em cachedb.sdf chegar ao fim.
         private static FormPrincipal importar(bool cancelarAntes)
         {
-            FormPrincipal principal = new FormPrincipal();
-            principal.Show();
+            FormPrincipal principal = abrir();
             using (Dialogos dialogos = new Dialogos())
             {
                 if (cancelarAntes)
@@ -89,10 +85,7 @@ namespace RAASADMobile.Tests
                 escolherArquivo(principal, Path.GetFullPath("sigtap.zip"));
                 clicar(principal, "btnImportar_Click");
                 ProgressBar carga = campo<ProgressBar>(principal, "cargaProgress");
-                for (DateTime limite = DateTime.Now.AddSeconds(40); carga.Value < 100 && DateTime.Now < limite; Thread.Sleep(20))
-                {
-                    Application.DoEvents();
-                }
+                esperar(() => carga.Value == 100);
                 Assert.Equal(cancelarAntes ? 1 : 0, dialogos.textos.Count);
             }
             return principal;
@@ -122,12 +115,6 @@ namespace RAASADMobile.Tests
             };
             timer.Start();
             clicar(principal, "btnDirSigtap_Click");
-        }
-
-        private static string linhas(string sql)
-        {
-            DataTable tabela = ModuleConnect.ReadSQLCEDataTable(sql, 0);
-            return string.Join("|", tabela.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
         }
 
         // Dois procedimentos, só o primeiro de registro 08; o segundo traz CID, ocupação e serviço que não passam.

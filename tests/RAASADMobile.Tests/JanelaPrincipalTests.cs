@@ -75,8 +75,7 @@ namespace RAASADMobile.Tests
         {
             using (Dialogos dialogos = new Dialogos())
             {
-                FormPrincipal principal = new FormPrincipal();
-                principal.Show();
+                FormPrincipal principal = abrir();
 
                 TreeNode equipe = campo<TreeView>(principal, "treeViewCNES").Nodes[0].Nodes[0].Nodes[0];
                 Assert.Equal("Hospital Central", equipe.Parent.Text);

@@ -1,10 +1,12 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using RAASADMobile.Module;
 using Xunit;
 
 namespace RAASADMobile.Tests
@@ -62,6 +64,29 @@ namespace RAASADMobile.Tests
                 Assert.True(terminou, cenario + ": o programa não terminou");
                 Assert.True(filho.ExitCode == 0, erro.Result);
             }
+        }
+
+        public static FormPrincipal abrir()
+        {
+            FormPrincipal principal = new FormPrincipal();
+            principal.Show();
+            return principal;
+        }
+
+        // As linhas da consulta no banco do ModuleConnect (3: local.sdf, 0: cachedb.sdf), unidas por '|', e as colunas pelo separador.
+        public static string consulta(string sql, int banco = 3, string separador = ",")
+        {
+            return string.Join("|", ModuleConnect.ReadSQLCEDataTable(sql, banco).Rows.Cast<DataRow>().Select(r => string.Join(separador, r.ItemArray)));
+        }
+
+        public static void esperar(Func<bool> pronto)
+        {
+            for (int i = 0; i < 1500 && !pronto(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(pronto());
         }
 
         public static T campo<T>(object dono, string nome)
