@@ -16,15 +16,9 @@ using static RAASADMobile.Tests.Programa;
 namespace RAASADMobile.Tests
 {
     // Atendimentos: lista, edição, exclusão, exportação, backup e restauração, consolidação.
-    public class AtendimentoTests : IDisposable
+    public class AtendimentoTests : TesteNaPasta
     {
         private const string CNS = "898001234567890";
-        private readonly string pasta = criarPasta();
-
-        public void Dispose()
-        {
-            Directory.Delete(pasta, true);
-        }
 
         // Um atendimento como o dispositivo o grava: respostas com linha -1, contêineres com componente 0
         // ("c"), um procedimento na linha 1 ("p").

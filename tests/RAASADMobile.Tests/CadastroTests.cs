@@ -14,15 +14,8 @@ using static RAASADMobile.Tests.Programa;
 namespace RAASADMobile.Tests
 {
     // Cadastros da janela principal: árvore CNES/equipe/dispositivo, usuários, vínculos e pacientes.
-    public class CadastroTests : IDisposable
+    public class CadastroTests : TesteNaPasta
     {
-        private readonly string pasta = criarPasta();
-
-        public void Dispose()
-        {
-            Directory.Delete(pasta, true);
-        }
-
         private void preparar(string local, string cachedb = null)
         {
             executar(Path.Combine(pasta, "data", "base", "local.sdf"), local);

@@ -17,9 +17,8 @@ using static RAASADMobile.Tests.Programa;
 namespace RAASADMobile.Tests
 {
     // O dispositivo é a pasta "dispositivo" da pasta do teste, com a base feita do db/cachedb.sql do programa de campo.
-    public class DispositivoTests : IDisposable
+    public class DispositivoTests : TesteNaPasta
     {
-        private readonly string pasta = criarPasta();
         private string dispositivo => Path.Combine(pasta, "dispositivo");
         private string banco => Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob", "db", "cachedb.s3db");
 
@@ -32,11 +31,6 @@ namespace RAASADMobile.Tests
                 "INSERT INTO mob_cnes (num_cnes, descricao_cnes, co_ibge, uf, municipio) VALUES ('1234567', 'Hospital Central', '3550308', 'SP', 'São Paulo');" +
                 "INSERT INTO mob_equipe (cnes_pai, nome_equipe, tipo_equipe, co_equipe) VALUES ('1234567', 'Equipe Um', 'EMAD', '0001');" +
                 "INSERT INTO usuario_mobile (nome_completo, login, senha, cns, cbo) VALUES ('Ana Souza', 'ANA', '1', '700000000000001', '223505');");
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(pasta, true);
         }
 
         private static string consultar(string banco, string sql)

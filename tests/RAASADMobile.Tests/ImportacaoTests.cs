@@ -14,15 +14,8 @@ namespace RAASADMobile.Tests
     // Importação SIGTAP pela aba: um zip com os nove arquivos de largura fixa, em Windows-1252, escolhido no
     // diálogo de arquivo e importado em cachedb_sigtap.sdf e daí, só o que pende dos procedimentos de registro 08,
     // em cachedb.sdf.
-    public class ImportacaoTests : IDisposable
+    public class ImportacaoTests : TesteNaPasta
     {
-        private readonly string pasta = criarPasta();
-
-        public void Dispose()
-        {
-            Directory.Delete(pasta, true);
-        }
-
         [Fact]
         public void ImportaOZipDoSigtapParaOCacheDb()
         {

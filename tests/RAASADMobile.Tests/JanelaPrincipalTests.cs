@@ -13,16 +13,10 @@ using static RAASADMobile.Tests.Programa;
 namespace RAASADMobile.Tests
 {
     // Os [Fact] preparam os bancos e rodam no processo filho o cenário de mesmo nome, que usa a pasta atual.
-    public class JanelaPrincipalTests : IDisposable
+    public class JanelaPrincipalTests : TesteNaPasta
     {
         private const string LOGIN = "admin";
         private const string SENHA = "admin";
-        private readonly string pasta = criarPasta();
-
-        public void Dispose()
-        {
-            Directory.Delete(pasta, true);
-        }
 
         [Fact]
         public void EntraComOAdministrador()

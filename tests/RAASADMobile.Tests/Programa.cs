@@ -128,4 +128,15 @@ namespace RAASADMobile.Tests
             }
         }
     }
+
+    // Cada teste tem a sua pasta temporária, com os bancos feitos dos scripts do programa, apagada ao fim.
+    public abstract class TesteNaPasta : IDisposable
+    {
+        protected readonly string pasta = Programa.criarPasta();
+
+        public void Dispose()
+        {
+            Directory.Delete(pasta, true);
+        }
+    }
 }
