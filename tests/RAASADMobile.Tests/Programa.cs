@@ -1,10 +1,12 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using RAASADMobile.Module;
 using Xunit;
 
 namespace RAASADMobile.Tests
@@ -64,6 +66,29 @@ namespace RAASADMobile.Tests
             }
         }
 
+        public static FormPrincipal abrir()
+        {
+            FormPrincipal principal = new FormPrincipal();
+            principal.Show();
+            return principal;
+        }
+
+        // As linhas da consulta no banco do ModuleConnect (3: local.sdf, 0: cachedb.sdf), unidas por '|', e as colunas pelo separador.
+        public static string consulta(string sql, int banco = 3, string separador = ",")
+        {
+            return string.Join("|", ModuleConnect.ReadSQLCEDataTable(sql, banco).Rows.Cast<DataRow>().Select(r => string.Join(separador, r.ItemArray)));
+        }
+
+        public static void esperar(Func<bool> pronto)
+        {
+            for (int i = 0; i < 1500 && !pronto(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(pronto());
+        }
+
         public static T campo<T>(object dono, string nome)
         {
             return (T)dono.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dono);
@@ -101,6 +126,17 @@ namespace RAASADMobile.Tests
                 Console.Error.WriteLine(e.InnerException);
                 return 1;
             }
+        }
+    }
+
+    // Cada teste tem a sua pasta temporária, com os bancos feitos dos scripts do programa, apagada ao fim.
+    public abstract class TesteNaPasta : IDisposable
+    {
+        protected readonly string pasta = Programa.criarPasta();
+
+        public void Dispose()
+        {
+            Directory.Delete(pasta, true);
         }
     }
 }
