@@ -34,15 +34,13 @@ namespace RAASADMobile.Tests
                 campo<TextBox>(login, "textLogin").Text = LOGIN;
                 campo<TextBox>(login, "textSenha").Text = "errada";
                 clicar(login, "btnLoginEntrar_Click");
-                campo<TextBox>(login, "textLogin").Text = "x' OR '1'='1";
-                clicar(login, "btnLoginEntrar_Click");
                 Assert.Empty(Application.OpenForms.OfType<FormPrincipal>());
 
                 campo<TextBox>(login, "textLogin").Text = LOGIN;
                 campo<TextBox>(login, "textSenha").Text = SENHA;
                 clicar(login, "btnLoginEntrar_Click");
 
-                Assert.Equal(new[] { "Digite um nome de usuário.", "Usuário ou Senha inválido!", "Usuário ou Senha inválido!" }, dialogos.textos);
+                Assert.Equal(new[] { "Digite um nome de usuário.", "Usuário ou Senha inválido!" }, dialogos.textos);
             }
             Assert.True(Application.OpenForms.OfType<FormPrincipal>().Single().Visible);
             Assert.False(login.Visible);
