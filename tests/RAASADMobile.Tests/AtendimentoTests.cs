@@ -27,7 +27,7 @@ namespace RAASADMobile.Tests
             string sql = "INSERT INTO form_instancia (id, dh_criacao, status, usuario_id, co_equipe, cnes, competencia, equipamento) VALUES (" +
                 id + ", '" + criacao + "', " + status + ", 1, '0001', '1234567', '201501', 'SERIAL-1');";
             foreach (string par in ("c4=Sim;c5=Alta clínica;c6=Atenção básica;c8=Masculino;1=HOSPITAL CENTRAL;2=1234567;3=" + mes +
-                ";4=05/01/2015;5=20/01/2015;6=B01;7=P1;8=7654321;9=A00;25=CASA 1;26=3550308;27=BRANCA;28=;29=01/02/1950;30=1133334444;" +
+                ";4=05/01/2015;5=20/01/2015;6=B01;7=P1;8=7654321;9=A00;25=CASA 1;26=3550308;27=BRANCA;28=BRASILEIRO;29=01/02/1950;30=1133334444;" +
                 "31=MARIA SOUZA;32=" + CNS + ";33=11999998888;34=RUA A, 10;35=JOSE DA SILVA;38=;39=ANA DA SILVA;40=01001000;p43=001;" +
                 "p44=0301050104;p45=135;p46=B01;p47=700000000000001;p48=223505;p49=10/01/2015;p50=12345678;p51=1;p52=-23.5;p53=-46.6").Split(';'))
             {
@@ -180,6 +180,7 @@ namespace RAASADMobile.Tests
             Assert.StartsWith("01#RAS#2015010000011604ASD", linhas[0]);
             Assert.Equal(304, linhas[1].Length);
             Assert.Equal("0435201501" + "1234567" + CNS + "2015010520150120" + "JOSE DA SILVA".PadRight(30) + "00000000P1", linhas[1].Substring(0, 88));
+            Assert.Equal("010", linhas[1].Substring(219, 3));
             Assert.Equal("01" + "20150120" + "B01".PadRight(16) + "A00 " + "  " + "02" + "S" + "7654321" + "00001" + "01MOB    ", linhas[1].Substring(248));
             Assert.Equal(114, linhas[2].Length);
             Assert.Equal("0301050104" + "223505" + "700000000000001" + "20150110" + "135" + "001" + "5678    1234" + "000001" + "MOB" + "B01 " + "    ", linhas[2].Substring(40));

@@ -332,7 +332,6 @@ namespace RAASADMobile.Tests
         {
             preparar(CNES + EQUIPE + "INSERT INTO form_instancia (status) VALUES (1);" +
                 "INSERT INTO form_valor (instancia_id, componente_id, valor) VALUES (1, 32, '898000000000001'), (1, 35, 'JOSE DA SILVA');",
-                "INSERT INTO sgas_nacionalidade VALUES ('10', 'BRASILEIRO'); INSERT INTO sgas_tribo_indigena VALUES ('1', 'TRIBO A');" +
                 "INSERT INTO info_paciente (cns, nome, data_nascimento, nacionalidade, raca_cor, nome_mae, nome_responsavel, sexo, nu_prontuario, tel_celular, cnes, id_equipe) VALUES " +
                 "('898000000000001', 'JOSE DA SILVA', '15/12/1940', 'BRASILEIRO', 'BRANCA', 'RITA', 'RITA', 'M', '0000000001', '11987654321', '1234567', '0001')," +
                 "('898000000000002', 'MARIA LIMA', '01/02/1990', 'BRASILEIRO', 'PARDA', 'ROSA', 'ROSA', 'F', '0000000002', '11987654322', '1234567', '0001');");
@@ -368,13 +367,13 @@ namespace RAASADMobile.Tests
                 campo<MaskedTextBox>(paciente, "txtP_data_nascimento").Text = "01/01/2000";
                 campo<ComboBox>(paciente, "comboP_nacionalidade").SelectedItem = "BRASILEIRO";
                 campo<ComboBox>(paciente, "comboP_raca").SelectedItem = "INDIGENA";
-                campo<ComboBox>(paciente, "comboP_etnia").SelectedItem = "TRIBO A";
+                campo<ComboBox>(paciente, "comboP_etnia").SelectedItem = "ACONA";
                 campo<TextBox>(paciente, "txtP_nome_mae").Text = "LUZIA";
                 campo<ComboBox>(paciente, "comboP_sexo").SelectedItem = "Feminino";
                 campo<TextBox>(paciente, "txtP_prontuario").Text = "3";
                 campo<MaskedTextBox>(paciente, "txtP_tel_celular").Text = "(11)98765-4323";
                 clicar(paciente, "btnSalvarPaciente_Click");
-                Assert.Equal(new[] { "ANA PAZ|01/01/2000|BRASILEIRO|INDIGENA|TRIBO A|LUZIA|LUZIA|F|0000000003|11987654323|1234567|0001" }, linhas("cachedb",
+                Assert.Equal(new[] { "ANA PAZ|01/01/2000|BRASILEIRO|INDIGENA|ACONA|LUZIA|LUZIA|F|0000000003|11987654323|1234567|0001" }, linhas("cachedb",
                     "SELECT nome, data_nascimento, nacionalidade, raca_cor, etnia, nome_mae, nome_responsavel, sexo, nu_prontuario, tel_celular, cnes, id_equipe FROM info_paciente WHERE cns = '898000000000003'"));
 
                 lista.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Tag == "898000000000001").Selected = true;

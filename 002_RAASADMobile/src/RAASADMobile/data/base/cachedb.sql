@@ -20,6 +20,13 @@ CREATE TABLE sgas_nacionalidade (co_nacionalidade TEXT, ds_nacionalidade TEXT);
 
 CREATE TABLE sgas_tribo_indigena (co_tribo_indigena TEXT, no_tribo_indigena TEXT);
 
+-- An excerpt of the national health records' nationality table and of its table of indigenous ethnicities,
+-- shipped with the program: nothing imports them (the patient form lists them, the export turns a name into its code).
+INSERT INTO sgas_nacionalidade (co_nacionalidade, ds_nacionalidade) VALUES ('010', 'BRASILEIRO'), ('020', 'NATURALIZADO BRASILEIRO'),
+    ('021', 'ARGENTINO'), ('022', 'BOLIVIANO'), ('023', 'CHILENO'), ('024', 'PARAGUAIO'), ('025', 'URUGUAIO');
+INSERT INTO sgas_tribo_indigena (co_tribo_indigena, no_tribo_indigena) VALUES ('0001', 'ACONA'), ('0002', 'AIKANA'), ('0003', 'AJURU'),
+    ('0004', 'AKUNSU'), ('0005', 'AMANAYE');
+
 CREATE TABLE sigtap_cid (co_cid TEXT, no_cid TEXT, tp_agravo TEXT, tp_sexo TEXT);
 
 CREATE TABLE sigtap_ocupacao (co_ocupacao TEXT, no_ocupacao TEXT);
