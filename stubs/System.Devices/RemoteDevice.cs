@@ -1,7 +1,8 @@
 /*
  * Stand-in for System.Devices, the managed wrapper of the Windows Mobile connection (RAPI).
  * The device is a folder on this machine, named by the environment variable RAASAD_DISPOSITIVO.
- * While that folder exists, one "PocketPC" device is connected; otherwise none is.
+ * While that folder exists, one "PocketPC" device is connected; otherwise none is. The manager raises
+ * DeviceConnected and DeviceDisconnected when the folder appears or goes.
  */
 using System.Collections.Generic;
 using System.IO;
@@ -100,13 +101,32 @@ namespace System.Devices
     {
         public RemoteDeviceCollection Devices { get; } = new RemoteDeviceCollection();
 
-#pragma warning disable CS0067
         public event EventHandler<RemoteDeviceConnectEventArgs> DeviceConnected;
         public event EventHandler<RemoteDeviceConnectEventArgs> DeviceDisconnected;
-#pragma warning restore CS0067
+
+        // Looks at the folder every second; like the real events, these come on a thread of their own.
+        private readonly Threading.Timer relogio;
+        private bool conectado;
+
+        public RemoteDeviceManager()
+        {
+            conectado = Devices.Count() > 0;
+            relogio = new Threading.Timer(verificar, null, 1000, 1000);
+        }
+
+        private void verificar(object estado)
+        {
+            bool agora = Devices.Count() > 0;
+            if (agora != conectado)
+            {
+                conectado = agora;
+                (agora ? DeviceConnected : DeviceDisconnected)?.Invoke(this, new RemoteDeviceConnectEventArgs());
+            }
+        }
 
         public void Dispose()
         {
+            relogio.Dispose();
         }
     }
 

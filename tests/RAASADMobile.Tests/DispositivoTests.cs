@@ -3,7 +3,6 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using QuestionariosTorroLor;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util;
@@ -83,17 +82,13 @@ namespace RAASADMobile.Tests
                     principal.labelSincQtd.Text + campo<Button>(principal, "btnSincronize").Enabled + campo<Button>(principal, "btnRecarregar").Enabled;
                 Assert.Equal("Dispositivo conectado: Clique em sincronizar para baixar o conteudo 1TrueFalse", estado());
 
-                // os eventos do dispositivo chegam por outra thread
-                Action<EventHandler> evento = tratador =>
-                {
-                    Thread t = new Thread(() => tratador(null, EventArgs.Empty));
-                    t.Start();
-                    esperar(() => !t.IsAlive);
-                };
+                // tirar a pasta do dispositivo é desconectá-lo, e os eventos chegam por outra thread
                 Control.CheckForIllegalCrossThreadCalls = true;
-                evento(principal.USBRemoved);
+                Directory.Move("dispositivo", "fora");
+                esperar(() => !campo<Button>(principal, "btnSincronize").Enabled);
                 Assert.Equal("Nenhum dispositivo conectado. 0FalseFalse", estado());
-                evento(principal.USBInserted);
+                Directory.Move("fora", "dispositivo");
+                esperar(() => campo<Button>(principal, "btnSincronize").Enabled);
                 Assert.Equal("Dispositivo conectado: Clique em sincronizar para baixar o conteudo 1TrueFalse", estado());
                 Assert.Empty(dialogos.textos);
             }
