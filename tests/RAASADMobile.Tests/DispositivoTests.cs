@@ -130,8 +130,8 @@ namespace RAASADMobile.Tests
         [Fact]
         public void RecarregaODispositivo()
         {
-            executar(banco, "UPDATE status SET id_status = 3;");
-            executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"),
+            executar(banco, "UPDATE status SET id_status = 3; INSERT INTO sigtap_cid VALUES ('A00', 'DE UMA RECARGA ANTERIOR', '', '');");
+            executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "INSERT INTO sigtap_cid VALUES ('A00', 'COLERA', '0', 'I');" +
                 "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');");
             executar(Path.Combine(pasta, "data", "base", "local.sdf"), "INSERT INTO form_instancia (id, dh_criacao, status, usuario_id, container_id) VALUES (1, '20150101 08:00:00', 1, 1, 1);" +
                 atendimento("form_valor", 1, "898001", "JOSE DA SILVA", ""));
@@ -142,9 +142,10 @@ namespace RAASADMobile.Tests
             Assert.Equal(Resources.xml_container, consultar(banco, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
             Assert.Equal("1234567 JOSE DA SILVA", consultar(banco, "SELECT info_aparelho.cnes || ' ' || nome FROM info_aparelho, info_paciente"));
             Assert.Equal("898001", consultar(banco, "SELECT valor FROM instancia JOIN valor ON instancia_id = instancia.id WHERE componente_id = 32"));
+            Assert.Equal("COLERA", consultar(banco, "SELECT group_concat(no_cid) FROM sigtap_cid"));
         }
 
-        // Depois, o programa de campo entra na base recarregada com o usuário vinculado e lista o questionário.
+        // Depois, o programa de campo entra na base recarregada com o usuário vinculado, lista o questionário e acha o CID do SIGTAP.
         internal static void dispositivoRecarregado()
         {
             using (Dialogos dialogos = new Dialogos())
@@ -165,6 +166,7 @@ namespace RAASADMobile.Tests
             ListagemFormularios formularios = Application.OpenForms.OfType<ListagemFormularios>().First();
             Assert.Equal("RAAS-AD", formularios.containerSel.titulo);
             Assert.Equal(DateTime.Today, formularios.usuario.dhAtualizacao.Date);
+            Assert.Equal("COLERA", QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance().getListaCidsPorCodigo("a00").Single().noCid);
         }
 
         [Fact]

@@ -231,6 +231,16 @@ namespace RAASADMobile
                 {
                     PortableRecharge recarregar = new PortableRecharge();
 
+                    // leva as tabelas de consulta do SIGTAP e do SGAS que o programa de campo lê
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_CID, ModuleConnect.COLS_TABLE_SIGTAP_CID);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_OCUPACAO, ModuleConnect.COLS_TABLE_SIGTAP_OCUPACAO);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_PROCEDIMENTO, ModuleConnect.COLS_TABLE_SIGTAP_PROCEDIMENTO);
+                    preencheTabelaSigtap("sigtap_procedimento_cid", new string[] { "co_procedimento", "co_cid", "st_principal", "dt_competencia" });
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_SERVICO, ModuleConnect.COLS_TABLE_SIGTAP_SERVICO);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SERVICO_CLASSIFICACAO, ModuleConnect.COLS_TABLE_SERVICO_CLASSIFICACAO);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SGAS_NACIONALIDADE, ModuleConnect.COLS_TABLE_SGAS_NACIONALIDADE);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SGAS_TRIBO_INDIGENA, ModuleConnect.COLS_TABLE_SGAS_TRIBO_INDIGENA);
+
                     // recarrega banco
                     recarregar.rechargeDevice(0);
                 }
@@ -395,6 +405,7 @@ namespace RAASADMobile
         {
             string sql = "select * from " + nomeTabela;
             System.Data.DataTable tabela = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+            ModuleConnect.ClearSQLiteTable(nomeTabela, CreateConnectionEnum.DATABASE_SQLITE);
 
             for (int w = 0; w < tabela.Rows.Count; w++)
             {
