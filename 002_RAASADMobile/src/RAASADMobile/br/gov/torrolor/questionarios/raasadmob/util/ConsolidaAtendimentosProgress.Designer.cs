@@ -426,6 +426,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 {
                     precisaInserir = true;
                 }
+                file.Close();
             }
 
             if (precisaInserir)
