@@ -272,28 +272,26 @@ namespace RAASADMobile.Tests
             Assert.NotEmpty(Directory.GetFiles("backup"));
         }
 
-        // Primeira execução após uma versão antiga: os bancos SQLite dela (aqui feitos com os mesmos scripts)
-        // passam aos do SQL Server CE.
+        // Primeira execução após uma versão antiga (o arquivo de consolidação em 0): os bancos dela ficam fora da
+        // pasta do teste e faltam; o programa avisa, consolida os atendimentos e volta o arquivo a 1.
         [Fact]
-        public void PrimeiraExecucaoTrazOsBancosAntigos()
+        public void PrimeiraExecucaoConsolidaEMarcaOArquivo()
         {
-            string scripts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "base");
-            executar(Path.Combine(pasta, "data", "base", "cachebasedb.db3"), File.ReadAllText(Path.Combine(scripts, "local.sql")) + ESTRUTURA + atendimento(5, 2, "20150110 10:00:00"));
-            executar(Path.Combine(pasta, "data", "base", "cachedb.s3db"), File.ReadAllText(Path.Combine(scripts, "cachedb.sql")) + PACIENTE);
+            File.WriteAllText(Path.Combine(pasta, "ConsolidacaoAtendimentosRes.txt"), "realizar_consistencia=0\nincluir_latitude_longitude=1\n");
+            local(ESTRUTURA + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00"));
             rodar(pasta, nameof(atendimentoPrimeiraExecucao));
+            Assert.Equal("realizar_consistencia=1", File.ReadLines(Path.Combine(pasta, "ConsolidacaoAtendimentosRes.txt")).First());
         }
 
         internal static void atendimentoPrimeiraExecucao()
         {
-            naPastaDoTeste();
-            ConsolidaAtendimentosProgress.setReadingFirstTime(true);
-            new ConsolidaAtendimentosProgress().ShowDialog();
-
-            string[] dadosNovos = dados().Split('\n');
-            Assert.Equal("1234567,Hospital Central,3550308,SP,Equipe Um,EMAD,0001,1234567,SERIAL-1,1234567", dadosNovos[0]);
-            Assert.Equal("Ana Souza,ANA,1,700000000000001,223505,SERIAL-1", dadosNovos[1]);
-            Assert.Equal(38, dadosNovos[3].Split('|').Length);
-            Assert.Contains("JOSE DA SILVA", dadosNovos[4]);
+            using (Dialogos dialogos = new Dialogos())
+            {
+                abrir().Dispose();
+                Assert.StartsWith("Não foi possível encontrar o banco de dados da versão anterior.", dialogos.textos.Single());
+            }
+            Assert.Equal("1", consulta("select id from form_instancia"));
+            Assert.Equal("1,1|1,2", consulta("select instancia_id, linha from form_valor where componente_id = 44 order by linha"));
         }
     }
 }

@@ -12,9 +12,9 @@ using Xunit;
 namespace RAASADMobile.Tests
 {
     // Cada teste roda o seu cenário (um método estático interno, achado pelo nome) num processo filho:
-    // este executável, ao lado do programa e do seu ConsolidacaoAtendimentosRes.txt, que o FormPrincipal
-    // lê da pasta do executável. Os bancos são feitos numa pasta temporária a partir dos scripts que o
-    // programa leva, e as conexões estáticas do ModuleConnect nascem nela.
+    // este executável, copiado para uma pasta temporária com o ConsolidacaoAtendimentosRes.txt, que o
+    // FormPrincipal lê da pasta do executável (as bibliotecas vêm da pasta de saída, pelo MONO_PATH). Os
+    // bancos são feitos nela a partir dos scripts que o programa leva.
     public static class Programa
     {
         public static string criarPasta()
@@ -26,6 +26,7 @@ namespace RAASADMobile.Tests
             {
                 executar(Path.Combine(pasta, "data", "base", Path.GetFileNameWithoutExtension(script) + ".sdf"), File.ReadAllText(script));
             }
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConsolidacaoAtendimentosRes.txt"), Path.Combine(pasta, "ConsolidacaoAtendimentosRes.txt"));
             return pasta;
         }
 
@@ -43,8 +44,13 @@ namespace RAASADMobile.Tests
 
         public static void rodar(string pasta, string cenario, string dispositivo = null)
         {
-            ProcessStartInfo inicio = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RAASADMobile.Tests.exe") + "\" \"" + pasta + "\" " + cenario);
+            foreach (string arquivo in new[] { "RAASADMobile.Tests.exe", "RAASADMobile.Tests.exe.config" })
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, arquivo), Path.Combine(pasta, arquivo), true);
+            }
+            ProcessStartInfo inicio = new ProcessStartInfo("mono", "\"" + Path.Combine(pasta, "RAASADMobile.Tests.exe") + "\" \"" + pasta + "\" " + cenario);
             inicio.UseShellExecute = false;
+            inicio.EnvironmentVariables["MONO_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
             inicio.RedirectStandardError = true;
             inicio.EnvironmentVariables.Remove("RAASAD_DISPOSITIVO");
             // O diálogo de arquivo do Mono guarda a última pasta em ~/.mono: o filho tem a sua casa na pasta do teste.

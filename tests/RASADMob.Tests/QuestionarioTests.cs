@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
 using Xunit;
 
 namespace RASADMob.Tests
 {
+    [Collection("Dispositivo")]
     public class QuestionarioTests
     {
         private static IEnumerable<ContainerVO> todos(ContainerVO c)
@@ -17,15 +16,17 @@ namespace RASADMob.Tests
             return new[] { c }.Concat(c.containeres.SelectMany(todos));
         }
 
-        // The desktop writes the resource as UTF-8 into container.estrutura; the field program
-        // reads it back the way DBHelper.getContainerDetalhadoPorId does.
+        // The desktop writes the resource as UTF-8 into container.estrutura; the field program reads it back.
         [Fact]
         public void EstruturaDoRecursoDesserializaComOsIdsDaExportacao()
         {
-            byte[] estrutura = Encoding.UTF8.GetBytes(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
-            string iStr = Encoding.UTF8.GetString(estrutura, 0, estrutura.Length);
-            XmlSerializer serializer = new XmlSerializer(typeof(InfoRetornoContainerVO));
-            InfoRetornoContainerVO info = (InfoRetornoContainerVO)serializer.Deserialize(XmlReader.Create(new StringReader(iStr)));
+            InfoRetornoContainerVO info;
+            using (new AcessoTests())
+            {
+                AcessoTests.executar("INSERT INTO container (id, titulo, obrigatorio, tipo, descricao, ordem, repetivel, estrutura) VALUES (1, 'RAAS-AD', 1, 0, '', 1, 0, @estrutura);",
+                    File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
+                info = DBHelper.getInstance().getContainerDetalhadoPorId(1);
+            }
 
             ContainerVO principal = info.container;
             Assert.Equal(0, info.codigo);
