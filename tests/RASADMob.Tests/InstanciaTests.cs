@@ -110,12 +110,12 @@ namespace RASADMob.Tests
 
             NovaInstanciaForm form = cadastrar(formularios);
             Assert.Equal(new[] { "1234567", "UBS CENTRO", "01/2015" }, new[] { "comp2", "comp1", "comp3" }.Select(n => achar(form, n).Text));
-            Assert.Equal("5300108", achar(form, "comp26").Text);
+            Assert.Equal(new[] { "BRASILIA", "DF", "5300108" }, new[] { "comp36", "comp37", "comp26" }.Select(n => achar(form, n).Text));
             preencherObrigatorios(form);
             clicar(form, "menuItemSalvar_Click");
 
             Assert.True(form.IsDisposed);
-            Assert.Equal("27", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4 AND linha = 0"));
+            Assert.Equal("29", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4 AND linha = 0"));
             Assert.Equal("", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 9"));
             Assert.Equal("Não", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND container_id = 4"));
             Assert.Equal("01/02/1950", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 29"));

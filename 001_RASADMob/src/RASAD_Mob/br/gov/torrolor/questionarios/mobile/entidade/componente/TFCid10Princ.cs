@@ -18,6 +18,7 @@ namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
         }
 
         public void setConteudo(InfoAparelhoVO constantes) {
+            this.Text = constantes.cnes;
         }
 
         public override String getLabelValue(String txt)

@@ -16,6 +16,7 @@ public class TFCid10Sec : TFWithLabel
 
     public void setConteudo(InfoAparelhoVO constantes)
     {
+        Text = constantes.cnes;
     }
 
     public override string getLabelValue(string txt)

@@ -22,7 +22,7 @@ namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
             {
                 this.Text = QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container.ContainerVO.constantes.uf;
             }
-            else if (valorLabel == "Cod. IBGE Município")
+            else if (valorLabel == "Cod. IBGE município")
             {
                 this.Text = QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container.ContainerVO.constantes.codIbge;
             }
