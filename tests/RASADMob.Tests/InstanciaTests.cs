@@ -174,6 +174,22 @@ namespace RASADMob.Tests
         }
 
         [Fact]
+        public void ClassificacaoDoServicoDaLinha()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            executar("INSERT INTO sigtap_servico_classificacao VALUES ('135', '001', 'INTERNACAO DOMICILIAR', '201501');");
+            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
+            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
+            preencher(linha, "comp45", "135");
+            PictureBoxClassificacao classificacao = todos(linha).OfType<PictureBoxClassificacao>().Single();
+            escolher(classificacao);
+
+            Assert.Equal("001", achar(linha, "comp43").Text);
+            Assert.Equal("INTERNACAO DOMICILIAR", classificacao.lblCid.Text);
+            Assert.Empty(Application.OpenForms.OfType<CidListForm>());
+        }
+
+        [Fact]
         public void CampoObrigatorioVazioListadoNosErros()
         {
             NovaInstanciaForm form = cadastrar(entrarComQuestionario());

@@ -415,7 +415,7 @@ public class CidListForm : System.Windows.Forms.Form
                 {
                     string txt = lvCids.Items[index].Text;
                     List<ServicoClassificacaoVO> cids = DBHelper.getInstance()
-                        .getListaClassificacoesPorCodigoServico(txt, ContainerVO.constantes.tipoEquipe);
+                        .getListaClassificacoesPorCodigoServico(txt, ((TFClassificacao)campoTexto!).servico.Text);
                     ServicoClassificacaoVO cid = cids[0];
                     campoTexto!.Text = cid.coClassificacao;
                     if (lblTxto != null)
