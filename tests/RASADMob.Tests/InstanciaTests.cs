@@ -97,6 +97,25 @@ namespace RASADMob.Tests
             clicar(lista, "btnSelect_Click");
         }
 
+        // the add (0), edit (1) and delete (2) icons beside the procedure rows
+        private static PictureBoxRepetivel repetivel(Form form, int i)
+        {
+            return todos(form).OfType<PictureBoxRepetivel>().ElementAt(i);
+        }
+
+        private static ValoresRepetiveisForm adicionarLinha(NovaInstanciaForm form, string quantidade)
+        {
+            disparar(repetivel(form, 0), "OnClick");
+            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
+            foreach (string[] par in new[] { new[] { "comp44", "0301050074" }, new[] { "comp51", quantidade }, new[] { "comp49", "06/01/2015" }, new[] { "comp46", "A00" },
+                new[] { "comp48", "225125" }, new[] { "comp47", "898001160000009" } })
+            {
+                preencher(linha, par[0], par[1]);
+            }
+            clicar(linha, "menuItemSalvar_Click");
+            return linha;
+        }
+
         [Fact]
         public void NovaInstanciaSalvaEListada()
         {
@@ -149,14 +168,7 @@ namespace RASADMob.Tests
         public void LinhaRepetivelComLatitudeELongitude()
         {
             NovaInstanciaForm form = cadastrar(entrarComQuestionario());
-            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
-            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
-            foreach (string[] par in new[] { new[] { "comp44", "0301050074" }, new[] { "comp51", "2" }, new[] { "comp49", "06/01/2015" }, new[] { "comp46", "A00" },
-                new[] { "comp48", "225125" }, new[] { "comp47", "898001160000009" } })
-            {
-                preencher(linha, par[0], par[1]);
-            }
-            clicar(linha, "menuItemSalvar_Click");
+            ValoresRepetiveisForm linha = adicionarLinha(form, "2");
 
             Assert.True(linha.IsDisposed);
             Assert.True(form.Visible);
@@ -174,11 +186,61 @@ namespace RASADMob.Tests
         }
 
         [Fact]
+        public void EditaLinhaRepetivelNoLugar()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            adicionarLinha(form, "2");
+            adicionarLinha(form, "3");
+            ListView lista = (ListView)achar(form, "cont10");
+            clicar(form, "btnProximo_Click");
+            clicar(form, "btnProximo_Click");
+            lista.Items[0].Selected = true;
+            disparar(repetivel(form, 1), "OnClick");
+            ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
+            Assert.Equal("2", achar(linha, "comp51").Text);
+            preencher(linha, "comp51", "5");
+            clicar(linha, "menuItemSalvar_Click");
+
+            Assert.Equal("1:5,2:3", consultar("SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
+            Assert.Equal("06/01/2015", consultar("SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND linha = 1 AND componente_id = 49"));
+            Assert.Equal(new[] { "5", "3" }, lista.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+        }
+
+        [Fact]
+        public void ApagaLinhaRepetivelDepoisDaPergunta()
+        {
+            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
+            adicionarLinha(form, "2");
+            adicionarLinha(form, "3");
+            ListView lista = (ListView)achar(form, "cont10");
+            clicar(form, "btnProximo_Click");
+            clicar(form, "btnProximo_Click");
+            using (Dialogos dialogos = new Dialogos(DialogResult.No))
+            {
+                disparar(repetivel(form, 2), "OnClick");
+                lista.Items[1].Selected = true;
+                disparar(repetivel(form, 2), "OnClick");
+                Assert.Equal(new[] { rasadmob.msg_selecionar_registro, rasadmob.msg_confirmar_exclusao_campo_repetivel }, dialogos.textos);
+            }
+            Assert.Equal(2, lista.Items.Count);
+            using (new Dialogos(DialogResult.Yes))
+            {
+                disparar(repetivel(form, 2), "OnClick");
+            }
+            Assert.Equal("1", lista.Items.Cast<ListViewItem>().Single().Text);
+            Assert.Equal("1", consultar("SELECT group_concat(DISTINCT linha) FROM valor WHERE instancia_id = 4"));
+
+            // a new row takes the deleted row's number and is saved all the same
+            adicionarLinha(form, "4");
+            Assert.Equal("1:2,2:4", consultar("SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
+        }
+
+        [Fact]
         public void ClassificacaoDoServicoDaLinha()
         {
             NovaInstanciaForm form = cadastrar(entrarComQuestionario());
             executar("INSERT INTO sigtap_servico_classificacao VALUES ('135', '001', 'INTERNACAO DOMICILIAR', '201501');");
-            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
+            disparar(repetivel(form, 0), "OnClick");
             ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
             preencher(linha, "comp45", "135");
             PictureBoxClassificacao classificacao = todos(linha).OfType<PictureBoxClassificacao>().Single();
@@ -223,7 +285,7 @@ namespace RASADMob.Tests
             Assert.Equal("A00", achar(form, "comp6").Text);
             Assert.Equal("COLERA", cid.lblCid.Text);
 
-            disparar(todos(form).OfType<PictureBoxRepetivel>().Single(), "OnClick");
+            disparar(repetivel(form, 0), "OnClick");
             ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
             PictureBoxCid10 cidProcedimento = todos(linha).OfType<PictureBoxCid10>().Single();
             using (Dialogos dialogos = new Dialogos())

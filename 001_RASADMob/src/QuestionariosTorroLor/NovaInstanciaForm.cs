@@ -3,8 +3,9 @@
  * questionnaire, with next/previous between them. Each component becomes a control named comp{id}
  * (a container answering as one, cont{id}), chosen by its tipo and subtipo among the field classes
  * of RASAD_Mob...componente, with the look-up icons that open CidListForm beside them and, for a
- * repeatable container, the icon that opens ValoresRepetiveisForm. Saving checks required fields,
- * lengths and masks, then writes the instance, its answers and the patient's data.
+ * repeatable container, the icons that add, edit (both in ValoresRepetiveisForm) and delete its
+ * rows. Saving checks required fields, lengths and masks, then writes the instance, its answers
+ * and the patient's data.
  */
 using System;
 using System.Collections.Generic;
@@ -396,11 +397,19 @@ namespace QuestionariosTorroLor
             if (filho.getTipo() == TipoContainer.REPETIVEL)
             {
                 ListView lista = new ListView { Name = "cont" + filho.id, View = View.Details, FullRowSelect = true };
-                PictureBoxRepetivel adicionar = new PictureBoxRepetivel { container = filho, lbRelacionada = lista, Image = rasadmob.add2 };
-                adicionar.SizeMode = PictureBoxSizeMode.StretchImage;
-                adicionar.BackColor = SystemColors.ActiveCaption;
-                adicionar.Click += new EventHandler(this.pictureBoxRepetivel_Click);
-                y = posicionar(painel, adicionar, 3, y, 20, 20);
+                Image[] imagens = { rasadmob.add2, rasadmob.edit, rasadmob.delete };
+                EventHandler[] acoes = { this.pictureBoxRepetivel_Click, this.pictureBoxEditarRepetivel_Click, this.pictureBoxApagarRepetivel_Click };
+                for (int i = 0; i < acoes.Length; i++)
+                {
+                    String texto = "+E-".Substring(i, 1);
+                    PictureBoxRepetivel pict = new PictureBoxRepetivel { container = filho, lbRelacionada = lista, Image = imagens[i] };
+                    pict.SizeMode = PictureBoxSizeMode.StretchImage;
+                    pict.BackColor = SystemColors.ActiveCaption;
+                    pict.Click += acoes[i];
+                    pict.Paint += (s, e) => e.Graphics.DrawString(texto, this.Font, Brushes.White, 4, 3);
+                    posicionar(painel, pict, 3 + 25 * i, y, 20, 20);
+                }
+                y += 22;
                 if (instancia.id > 0)
                 {
                     listarRepetiveis(filho, lista);
@@ -470,11 +479,51 @@ namespace QuestionariosTorroLor
 
         private void pictureBoxRepetivel_Click(object sender, EventArgs e)
         {
+            abrirRepetivel((PictureBoxRepetivel)sender, 0);
+        }
+
+        private void pictureBoxEditarRepetivel_Click(object sender, EventArgs e)
+        {
             PictureBoxRepetivel pict = (PictureBoxRepetivel)sender;
+            int linha = linhaSelecionada(pict.lbRelacionada);
+            if (linha > 0)
+            {
+                abrirRepetivel(pict, linha);
+            }
+        }
+
+        private void pictureBoxApagarRepetivel_Click(object sender, EventArgs e)
+        {
+            PictureBoxRepetivel pict = (PictureBoxRepetivel)sender;
+            int linha = linhaSelecionada(pict.lbRelacionada);
+            if (linha > 0 && MessageBox.Show(rasadmob.msg_confirmar_exclusao_campo_repetivel, "Excluir registro", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+            {
+                db.deleteValoresInstanciaContainerRepetivelLinha(instancia.id, pict.container.id, linha);
+                // the row's saved answers leave the form too, so a new row given the same number is inserted
+                foreach (String chave in valores.Where(v => v.Value.linha == linha && v.Value.containerRepetivel != null && v.Value.containerRepetivel.id == pict.container.id).Select(v => v.Key).ToList())
+                {
+                    valores.Remove(chave);
+                }
+                pict.lbRelacionada.Items.Remove(pict.lbRelacionada.SelectedItems[0]);
+            }
+        }
+
+        private int linhaSelecionada(ListView lista)
+        {
+            if (lista.SelectedItems.Count == 0)
+            {
+                MessageBox.Show(rasadmob.msg_selecionar_registro, "Selecionar registro", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                return 0;
+            }
+            return int.Parse(lista.SelectedItems[0].Text);
+        }
+
+        private void abrirRepetivel(PictureBoxRepetivel pict, int linha)
+        {
             ValoresRepetiveisForm frm = new ValoresRepetiveisForm();
             frm.container = pict.container;
             frm.listBoxRep = pict.lbRelacionada;
-            frm.numLinha = 0;
+            frm.numLinha = linha;
             frm.instancia = instancia;
             frm.db = db;
             frm.formOriginal = this;
@@ -482,6 +531,10 @@ namespace QuestionariosTorroLor
             posicionar(frm, frm.painelInsercao, 13, 55, 215, 240);
             frm.setTextLabel(pict.container.titulo);
             montarComponentes(pict.container, frm.painelInsercao, frm, frm.statusBar);
+            foreach (KeyValuePair<String, ValorVO> valor in valores.Where(v => v.Key.EndsWith(" " + linha)))
+            {
+                escreverValor(controle(frm.painelInsercao, valor.Key.Split(' ')[0]), valor.Value.valor);
+            }
             this.Hide();
             frm.Show();
         }
