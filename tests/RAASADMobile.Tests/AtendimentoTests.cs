@@ -159,6 +159,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("3", consulta("select valor from form_valor where componente_id = 51"));
             Assert.Equal("10/01/2015", consulta("select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
+            Assert.True(principal.Enabled);
         }
 
         [Fact]
@@ -198,7 +199,25 @@ namespace RAASADMobile.Tests
         {
             using FormPrincipal principal = abrir();
             string arquivo = Path.Combine(Environment.CurrentDirectory, "todos.txt");
-            salvarComo(principal, "saveTxtExportado", arquivo);
+            // "Exportar todos" duas vezes como o usuário: o nome digitado no diálogo de arquivo e "Salvar".
+            SaveFileDialog dialogo = campo<SaveFileDialog>(principal, "saveTxtExportado");
+            Func<string, object> controle = nome => typeof(FileDialog).GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogo);
+            foreach (string nome in new[] { arquivo, arquivo + ".2" })
+            {
+                Timer usuario = new Timer { Interval = 50 };
+                usuario.Tick += (s, e) =>
+                {
+                    if (((Form)controle("form")).Visible)
+                    {
+                        usuario.Dispose();
+                        ((ComboBox)controle("fileNameComboBox")).Text = nome;
+                        ((Button)controle("openSaveButton")).PerformClick();
+                    }
+                };
+                usuario.Start();
+                clicar(principal, "btnExportarAll_Click");
+                Assert.True(principal.Enabled);
+            }
 
             string[] linhas = File.ReadAllLines(arquivo);
             Assert.Equal(new[] { "01", "04", "05", "04", "05" }, linhas.Select(l => l.Substring(0, 2)));
@@ -206,6 +225,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("3,0,3", string.Join(",", consulta("select status from form_instancia order by id").Split('|')));
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));
             Assert.Empty(Application.OpenForms.OfType<ExportarArquivoInformacoes>());
+            Assert.Empty(File.ReadAllLines(arquivo + ".2"));
         }
 
         private const string ESTRUTURA =
@@ -265,7 +285,9 @@ namespace RAASADMobile.Tests
             {
                 clicar(principal, "btnConsolidacaoAtendimentos_Click");
             }
+            Assert.True(principal.Enabled);
             Assert.Equal("1|3", consulta("select id from form_instancia order by id"));
+            Assert.Equal(2, lista(principal).Rows.Count);
             Assert.Equal("1,1|1,2|3,1", consulta("select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
             Assert.Equal("7654321|7654321", consulta("select valor from form_valor where componente_id = 2"));
             Assert.NotEmpty(Directory.GetFiles("backup"));

@@ -128,6 +128,7 @@ namespace RAASADMobile.Tests
                 FormPrincipal principal = abrir();
                 clicar(principal, "btnSincronize_Click");
                 esperar(() => !Application.OpenForms.OfType<SincronizarPacientes>().Any());
+                Assert.True(principal.Enabled);
                 Assert.Equal(new[] { "Dispositivo Sincronizado com sucesso." }, dialogos.textos);
             }
         }
@@ -157,6 +158,7 @@ namespace RAASADMobile.Tests
                 FormPrincipal principal = abrir();
                 clicar(principal, "btnRecarregar_Click");
                 Assert.Contains("Dispositivo recarregado com sucesso.", dialogos.textos);
+                Assert.True(principal.Enabled);
             }
             string pastaCampo = Path.Combine("Program Files", "raasad_mob", "db");
             Directory.CreateDirectory(pastaCampo);

@@ -187,6 +187,7 @@ namespace RAASADMobile
                 ConsolidaAtendimentosProgress consolidaAtendimentosProgress = new ConsolidaAtendimentosProgress();
                 ConsolidaAtendimentosProgress.setReadingFirstTime(false);
                 consolidaAtendimentosProgress.ShowDialog(this);
+                this.buscarArquivosExportar();
             }
         }
 

@@ -185,7 +185,7 @@ namespace RAASADMobile.Forms
 
         private void closeForm()
         {
-            this.Dispose();
+            this.Close();
         }
 
         private void label2_Click(object sender, EventArgs e)

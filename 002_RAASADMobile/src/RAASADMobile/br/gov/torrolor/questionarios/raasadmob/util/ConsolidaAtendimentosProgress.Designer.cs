@@ -98,7 +98,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            Dispose();
+            Close();
             form = null;
             readinFirstTime = false;
         }

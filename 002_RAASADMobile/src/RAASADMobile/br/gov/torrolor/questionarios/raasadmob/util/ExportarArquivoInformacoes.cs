@@ -37,7 +37,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             formPai.buscarArquivosExportar();
-            Dispose();
+            Close();
             formPai.Focus();
         }
 

@@ -59,7 +59,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
             formPai.Invoke(new Action(formPai.buscarArvore));
             formPai.Invoke(new Action(formPai.buscarArquivosExportar));
             formPai.Invoke(new Action(formPai.unblockBtnRecarregar));
-            Dispose();
+            Close();
             formPai.Focus();
         }
 

@@ -51,7 +51,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.subirVersaoNovaMobile();
-            this.Dispose();
+            this.Close();
             formPai.Focus();
         }
 
