@@ -107,7 +107,8 @@ namespace RAASADMobile.Tests
         public void EditaAtendimento()
         {
             local(atendimento(1, 2, "20150110 10:00:00") +
-                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 51, 0, 2, '2');");
+                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 51, 0, 2, '2');" +
+                "UPDATE form_valor SET valor = '' WHERE componente_id = 8;");
             executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "INSERT INTO sigtap_cid (co_cid, no_cid) VALUES ('A00', 'COLERA'), ('B01', 'VARICELA');");
             rodar(pasta, nameof(atendimentoEdita));
         }
@@ -143,6 +144,7 @@ namespace RAASADMobile.Tests
                     Assert.Equal(2, procedimentos.Rows.Count);
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";
+                    campo<TextBox>(atendimento, "txtCNES").AppendText("7654321");
                     clicar(atendimento, "btnSalvar_Click");
                 }
                 catch (Exception x)
@@ -160,6 +162,10 @@ namespace RAASADMobile.Tests
             Assert.Equal("10/01/2015", consulta("select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
             Assert.True(principal.Enabled);
+            Assert.Equal("7654321", consulta("select valor from form_valor where componente_id = 8"));
+            lista(principal).Rows[0].Selected = true;
+            salvarComo(principal, "saveTxtOne", Path.Combine(Environment.CurrentDirectory, "um.txt"));
+            Assert.Equal(304, File.ReadAllLines("um.txt")[1].Length);
         }
 
         [Fact]

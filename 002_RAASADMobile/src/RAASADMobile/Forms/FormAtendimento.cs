@@ -120,7 +120,7 @@ namespace RAASADMobile.Forms
             this.txtMesAtendimento.Text = paciente.mesAtendimento;
             this.dtAdmissao.Value = paciente.dhAdmissao.Year <= 1900 ? DateTime.ParseExact("01/01/1900", "dd/MM/yyyy", CultureInfo.InvariantCulture) : paciente.dhAdmissao;
             this.dtSaida.Value = paciente.dhConclusao.Year <= 1900 ? DateTime.ParseExact("01/01/1900", "dd/MM/yyyy", CultureInfo.InvariantCulture) : paciente.dhConclusao;
-            this.txtCNES.Text = paciente.cnesEsf;
+            this.txtCNES.Text = paciente.cnesEsf?.Trim();
 
             switch (int.Parse(paciente.origemPaciente))
             { 
