@@ -120,7 +120,7 @@ namespace RAASADMobile.Tests
             rodar(pasta, nameof(cadastroCadastraEAlteraEquipes));
         }
 
-        // Uma EMAP sob o CNES, uma EMAD sob a EMAP, e a EMAD renomeada.
+        // Uma EMAP sob o CNES, uma EMAD sob a EMAP, e a EMAD renomeada com outro código.
         internal static void cadastroCadastraEAlteraEquipes()
         {
             using (Dialogos dialogos = new Dialogos())
@@ -142,11 +142,13 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnEditarElemento_Click");
                 FormNovaEquipe edicao = aberta<FormNovaEquipe>();
                 campo<TextBox>(edicao, "txtNomeEquipe").Text = "Domiciliar Sul";
+                campo<TextBox>(edicao, "txtCoEquipe").Text = "0004";
                 clicar(edicao, "btnSalvarMob_Click");
 
                 Assert.Equal(Enumerable.Repeat("Equipe salva com sucesso.", 3), dialogos.textos);
-                Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0003" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
-                Assert.Equal(new[] { "0003|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
+                Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0004" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
+                Assert.Equal(new[] { "0004|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
+                Assert.Equal("Domiciliar Sul (EMAD)", selecionar(principal, "Apoio (EMAP)").Nodes.Cast<TreeNode>().Single().Text);
             }
         }
 

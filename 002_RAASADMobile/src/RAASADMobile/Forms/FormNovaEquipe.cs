@@ -223,6 +223,11 @@ namespace RAASADMobile.Forms
                     dictionary.Clear();
                     dictionary.Add("valor", (object)this.txtCoEquipe.Text);
                     ModuleConnect.UpdateSQLCE("form_valor", (Dictionary<string, object>)dictionary, 3, "componente_id = 50 and valor = '" + EscapeSql(this.equipe.coEquipe) + "'");
+                    dictionary.Clear();
+                    dictionary.Add("novo", (object)this.txtCoEquipe.Text);
+                    dictionary.Add("antigo", (object)this.equipe.coEquipe);
+                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emad = @novo where id_equipe_emad = @antigo", dictionary, 3, false);
+                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emap = @novo where id_equipe_emap = @antigo", dictionary, 3, false);
                     int num = (int)MessageBox.Show("Equipe salva com sucesso.");
                     this.closeForm();
                     this.buscarArvore();
