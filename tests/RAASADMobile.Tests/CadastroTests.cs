@@ -243,10 +243,10 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnEditUserMob_Click");
                 usuario = aberta<FormUserMobile>();
                 Assert.Equal("ana@x", campo<TextBox>(usuario, "txtEmailMob").Text);
+                Assert.Equal("223505 - ENFERMEIRO", campo<ComboBox>(usuario, "comboCboMob").SelectedItem);
                 campo<TextBox>(usuario, "txtNomeMob").Text = "Ana Lima";
-                campo<ComboBox>(usuario, "comboCboMob").SelectedIndex = 1;
                 clicar(usuario, "btnSalvarMob_Click");
-                Assert.Equal(new[] { "1|Ana Lima|ANA|225125" }, linhas("local", "SELECT id, nome_completo, login, cbo FROM usuario_mobile"));
+                Assert.Equal(new[] { "1|Ana Lima|ANA|223505" }, linhas("local", "SELECT id, nome_completo, login, cbo FROM usuario_mobile"));
 
                 selecionarLinha(principal, "listaMobileUsers", 0);
                 clicar(principal, "btnExcUserMob_Click");

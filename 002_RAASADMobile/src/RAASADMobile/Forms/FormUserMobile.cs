@@ -1,8 +1,9 @@
 /*
  * Dialog that either adds a new mobile-device user or edits an existing one, saving the row
  * through ModuleConnect. The caller sets tipoForm (true means insert) and, when editing, fills
- * editForm before the form loads. Load then clears or fills the fields and rebuilds the occupation
- * list from the sigtap_ocupacao table. Save requires all six fields and builds an INSERT or an
+ * editForm before the form loads. Load then rebuilds the occupation list from the sigtap_ocupacao
+ * table and clears or fills the fields, an edit selecting the item of the stored code.
+ * Save requires all six fields and builds an INSERT or an
  * UPDATE with doubled single quotes. It then hides the form, shows a message and runs the callback
  * passed to the constructor so the owner can reload its user list.
  */
@@ -48,6 +49,7 @@ namespace RAASADMobile.Forms
         private void FormUserMobile_Load(object sender, EventArgs e)
         {
             this.TopMost = true;
+            buscarCBO();
             if (this.tipoForm == true)
             {
                 CleanForm();
@@ -56,8 +58,6 @@ namespace RAASADMobile.Forms
             {
                 UpdateForm();
             }
-
-            buscarCBO();
         }
 
         // Limpa o formulario
@@ -81,7 +81,7 @@ namespace RAASADMobile.Forms
             txtLoginMob.Text = editForm[3];
             txtSenhaMob.Text = editForm[4];
             txtCNSMob.Text = editForm[5];
-            comboCboMob.Text = editForm[6];
+            comboCboMob.SelectedIndex = comboCboMob.FindString(editForm[6] + " - ");
         }
 
         // Escapa aspas simples para uso em comandos SQL
