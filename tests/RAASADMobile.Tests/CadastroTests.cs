@@ -299,7 +299,8 @@ namespace RAASADMobile.Tests
         [Fact]
         public void VinculaEDesvinculaUsuariosDoDispositivo()
         {
-            preparar(CNES + EQUIPE + "INSERT INTO usuario_mobile (nome_completo, login) VALUES ('Ana Souza', 'ANA'), ('Bruno Lima', 'BRUNO');");
+            preparar(CNES + EQUIPE + "INSERT INTO usuario_mobile (nome_completo, login) VALUES ('Ana Souza', 'ANA'), ('Bruno Lima', 'BRUNO');" +
+                "INSERT INTO usuario_mobile_vinculado VALUES (2, 'S2');");
             rodar(pasta, nameof(cadastroVinculaUsuarios));
         }
 
@@ -319,12 +320,12 @@ namespace RAASADMobile.Tests
                     campo<ComboBox>(vincular, "comboNomeVinc").SelectedItem = nome;
                     clicar(vincular, "btnSalvarVinc_Click");
                 }
-                Assert.Equal(new[] { "1|" + serial, "2|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal(new[] { "2|S2", "1|" + serial, "2|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
                 Assert.Equal(2, campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Count);
 
                 selecionarLinha(principal, "listaMobileUsersSelect", 1);
                 clicar(principal, "btnRemoverVinculo_Click");
-                Assert.Equal(new[] { "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal(new[] { "2|S2", "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
                 Assert.Equal("Ana Souza", campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
             }
         }

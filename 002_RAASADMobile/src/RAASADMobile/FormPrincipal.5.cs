@@ -569,8 +569,10 @@ namespace RAASADMobile
                 DataGridViewRow vincularMobile = listaMobileUsersSelect.SelectedRows[0];
                 selectedRowID = Convert.ToInt32(vincularMobile.Cells[0].Value.ToString());
                 
-                string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID;
-                ModuleConnect.DeleteSQLCE(queryUsuarioVinculado, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID + " AND serial_equip = @serial_equip";
+                Dictionary<string, object> vinculo = new Dictionary<string, object>();
+                vinculo.Add("serial_equip", treeViewCNES.SelectedNode.Text);
+                ModuleConnect.ExecuteNonQuerySQLCE("usuario_mobile_vinculado", queryUsuarioVinculado, vinculo, (int) ModuleConnect.tipoConexao.SERVIDOR, false);
 
                 buscarSelectedUsers();
 
