@@ -121,6 +121,7 @@ namespace RAASADMobile
                 FormAtendimento formAtendimento = new FormAtendimento(buscarPacientesCadastrados, uuid_atendimento);
                 formAtendimento.formPrincipal = this;
                 formAtendimento.ShowDialog(this);
+                formAtendimento.Dispose();
             }
         }
 
