@@ -107,7 +107,8 @@ namespace RAASADMobile.Tests
         public void EditaAtendimento()
         {
             local(atendimento(1, 2, "20150110 10:00:00") +
-                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 51, 0, 2, '2');");
+                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 51, 0, 2, '2');" +
+                "UPDATE form_valor SET valor = '' WHERE componente_id = 8;");
             executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "INSERT INTO sigtap_cid (co_cid, no_cid) VALUES ('A00', 'COLERA'), ('B01', 'VARICELA');");
             rodar(pasta, nameof(atendimentoEdita));
         }
@@ -143,6 +144,7 @@ namespace RAASADMobile.Tests
                     Assert.Equal(2, procedimentos.Rows.Count);
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";
+                    campo<TextBox>(atendimento, "txtCNES").AppendText("7654321");
                     clicar(atendimento, "btnSalvar_Click");
                 }
                 catch (Exception x)
@@ -159,6 +161,11 @@ namespace RAASADMobile.Tests
             Assert.Equal("3", consulta("select valor from form_valor where componente_id = 51"));
             Assert.Equal("10/01/2015", consulta("select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
+            Assert.True(principal.Enabled);
+            Assert.Equal("7654321", consulta("select valor from form_valor where componente_id = 8"));
+            lista(principal).Rows[0].Selected = true;
+            salvarComo(principal, "saveTxtOne", Path.Combine(Environment.CurrentDirectory, "um.txt"));
+            Assert.Equal(304, File.ReadAllLines("um.txt")[1].Length);
         }
 
         [Fact]
@@ -199,7 +206,25 @@ namespace RAASADMobile.Tests
         {
             using FormPrincipal principal = abrir();
             string arquivo = Path.Combine(Environment.CurrentDirectory, "todos.txt");
-            salvarComo(principal, "saveTxtExportado", arquivo);
+            // "Exportar todos" duas vezes como o usuário: o nome digitado no diálogo de arquivo e "Salvar".
+            SaveFileDialog dialogo = campo<SaveFileDialog>(principal, "saveTxtExportado");
+            Func<string, object> controle = nome => typeof(FileDialog).GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogo);
+            foreach (string nome in new[] { arquivo, arquivo + ".2" })
+            {
+                Timer usuario = new Timer { Interval = 50 };
+                usuario.Tick += (s, e) =>
+                {
+                    if (((Form)controle("form")).Visible)
+                    {
+                        usuario.Dispose();
+                        ((ComboBox)controle("fileNameComboBox")).Text = nome;
+                        ((Button)controle("openSaveButton")).PerformClick();
+                    }
+                };
+                usuario.Start();
+                clicar(principal, "btnExportarAll_Click");
+                Assert.True(principal.Enabled);
+            }
 
             string[] linhas = File.ReadAllLines(arquivo);
             Assert.Equal(new[] { "01", "04", "05", "04", "05" }, linhas.Select(l => l.Substring(0, 2)));
@@ -207,6 +232,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("3,0,3", string.Join(",", consulta("select status from form_instancia order by id").Split('|')));
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));
             Assert.Empty(Application.OpenForms.OfType<ExportarArquivoInformacoes>());
+            Assert.Empty(File.ReadAllLines(arquivo + ".2"));
         }
 
         private const string ESTRUTURA =
@@ -266,7 +292,9 @@ namespace RAASADMobile.Tests
             {
                 clicar(principal, "btnConsolidacaoAtendimentos_Click");
             }
+            Assert.True(principal.Enabled);
             Assert.Equal("1|3", consulta("select id from form_instancia order by id"));
+            Assert.Equal(2, lista(principal).Rows.Count);
             Assert.Equal("1,1|1,2|3,1", consulta("select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
             Assert.Equal("7654321|7654321", consulta("select valor from form_valor where componente_id = 2"));
             Assert.NotEmpty(Directory.GetFiles("backup"));

@@ -120,7 +120,7 @@ namespace RAASADMobile.Tests
             rodar(pasta, nameof(cadastroCadastraEAlteraEquipes));
         }
 
-        // Uma EMAP sob o CNES, uma EMAD sob a EMAP, e a EMAD renomeada.
+        // Uma EMAP sob o CNES, uma EMAD sob a EMAP, e a EMAD renomeada com outro código.
         internal static void cadastroCadastraEAlteraEquipes()
         {
             using (Dialogos dialogos = new Dialogos())
@@ -142,11 +142,13 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnEditarElemento_Click");
                 FormNovaEquipe edicao = aberta<FormNovaEquipe>();
                 campo<TextBox>(edicao, "txtNomeEquipe").Text = "Domiciliar Sul";
+                campo<TextBox>(edicao, "txtCoEquipe").Text = "0004";
                 clicar(edicao, "btnSalvarMob_Click");
 
                 Assert.Equal(Enumerable.Repeat("Equipe salva com sucesso.", 3), dialogos.textos);
-                Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0003" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
-                Assert.Equal(new[] { "0003|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
+                Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0004" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
+                Assert.Equal(new[] { "0004|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
+                Assert.Equal("Domiciliar Sul (EMAD)", selecionar(principal, "Apoio (EMAP)").Nodes.Cast<TreeNode>().Single().Text);
             }
         }
 
@@ -241,10 +243,10 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnEditUserMob_Click");
                 usuario = aberta<FormUserMobile>();
                 Assert.Equal("ana@x", campo<TextBox>(usuario, "txtEmailMob").Text);
+                Assert.Equal("223505 - ENFERMEIRO", campo<ComboBox>(usuario, "comboCboMob").SelectedItem);
                 campo<TextBox>(usuario, "txtNomeMob").Text = "Ana Lima";
-                campo<ComboBox>(usuario, "comboCboMob").SelectedIndex = 1;
                 clicar(usuario, "btnSalvarMob_Click");
-                Assert.Equal(new[] { "1|Ana Lima|ANA|225125" }, linhas("local", "SELECT id, nome_completo, login, cbo FROM usuario_mobile"));
+                Assert.Equal(new[] { "1|Ana Lima|ANA|223505" }, linhas("local", "SELECT id, nome_completo, login, cbo FROM usuario_mobile"));
 
                 selecionarLinha(principal, "listaMobileUsers", 0);
                 clicar(principal, "btnExcUserMob_Click");
@@ -297,7 +299,8 @@ namespace RAASADMobile.Tests
         [Fact]
         public void VinculaEDesvinculaUsuariosDoDispositivo()
         {
-            preparar(CNES + EQUIPE + "INSERT INTO usuario_mobile (nome_completo, login) VALUES ('Ana Souza', 'ANA'), ('Bruno Lima', 'BRUNO');");
+            preparar(CNES + EQUIPE + "INSERT INTO usuario_mobile (nome_completo, login) VALUES ('Ana Souza', 'ANA'), ('Bruno Lima', 'BRUNO');" +
+                "INSERT INTO usuario_mobile_vinculado VALUES (2, 'S2');");
             rodar(pasta, nameof(cadastroVinculaUsuarios));
         }
 
@@ -317,12 +320,12 @@ namespace RAASADMobile.Tests
                     campo<ComboBox>(vincular, "comboNomeVinc").SelectedItem = nome;
                     clicar(vincular, "btnSalvarVinc_Click");
                 }
-                Assert.Equal(new[] { "1|" + serial, "2|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal(new[] { "2|S2", "1|" + serial, "2|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
                 Assert.Equal(2, campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Count);
 
                 selecionarLinha(principal, "listaMobileUsersSelect", 1);
                 clicar(principal, "btnRemoverVinculo_Click");
-                Assert.Equal(new[] { "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal(new[] { "2|S2", "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
                 Assert.Equal("Ana Souza", campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
             }
         }

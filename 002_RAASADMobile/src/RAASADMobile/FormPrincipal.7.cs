@@ -121,6 +121,7 @@ namespace RAASADMobile
                 FormAtendimento formAtendimento = new FormAtendimento(buscarPacientesCadastrados, uuid_atendimento);
                 formAtendimento.formPrincipal = this;
                 formAtendimento.ShowDialog(this);
+                formAtendimento.Dispose();
             }
         }
 
@@ -187,6 +188,7 @@ namespace RAASADMobile
                 ConsolidaAtendimentosProgress consolidaAtendimentosProgress = new ConsolidaAtendimentosProgress();
                 ConsolidaAtendimentosProgress.setReadingFirstTime(false);
                 consolidaAtendimentosProgress.ShowDialog(this);
+                this.buscarArquivosExportar();
             }
         }
 
