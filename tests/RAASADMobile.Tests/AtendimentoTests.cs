@@ -11,6 +11,7 @@ using RAASADMobile.Forms;
 using RAASADMobile.Module;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RAASADMobile.Tests.Programa;
 
 namespace RAASADMobile.Tests
@@ -45,20 +46,6 @@ namespace RAASADMobile.Tests
             executar(Path.Combine(pasta, "data", "base", "local.sdf"), sql);
         }
 
-        // O programa grava os backups e lê os bancos SQLite antigos ao lado do executável: aqui, na pasta do teste.
-        private static void naPastaDoTeste()
-        {
-            typeof(BackupBancoXML).GetField("diretorioSaida", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Environment.CurrentDirectory, "backup"));
-            typeof(ModuleConnect).GetField("directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentDirectory);
-        }
-
-        // Os cenários descartam a janela ao fim: sob o Mono, uma janela pintada e não descartada derruba o processo ao sair.
-        private static FormPrincipal abrir()
-        {
-            naPastaDoTeste();
-            return Programa.abrir();
-        }
-
         private static DataGridView lista(FormPrincipal principal)
         {
             return campo<DataGridView>(principal, "listaDadosExportar");
@@ -85,14 +72,14 @@ namespace RAASADMobile.Tests
             {
                 clicar(principal, "btnExcluirArquivoLocal_Click");
             }
-            Assert.Equal("0", consulta("select count(*) from form_valor where instancia_id = 1"));
+            Assert.Equal("0", consulta(LOCAL, "select count(*) from form_valor where instancia_id = 1"));
             Assert.Equal("2", lista(principal).Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
 
             using (new Dialogos(DialogResult.OK))
             {
                 clicar(principal, "btnCleanup_Click");
             }
-            Assert.Equal("1", consulta("select status from form_instancia"));
+            Assert.Equal("1", consulta(LOCAL, "select status from form_instancia"));
             Assert.NotEqual(Color.Green, lista(principal).Rows[0].Cells[1].Style.ForeColor);
 
             lista(principal).Rows[0].Selected = true;
@@ -157,12 +144,12 @@ namespace RAASADMobile.Tests
             clicar(principal, "btnEditarAtendimento_Click");
             Assert.Null(erro);
 
-            Assert.Equal("P2", consulta("select valor from form_valor where componente_id = 7"));
-            Assert.Equal("3", consulta("select valor from form_valor where componente_id = 51"));
-            Assert.Equal("10/01/2015", consulta("select valor from form_valor where componente_id = 49"));
+            Assert.Equal("P2", consulta(LOCAL, "select valor from form_valor where componente_id = 7"));
+            Assert.Equal("3", consulta(LOCAL, "select valor from form_valor where componente_id = 51"));
+            Assert.Equal("10/01/2015", consulta(LOCAL, "select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
             Assert.True(principal.Enabled);
-            Assert.Equal("7654321", consulta("select valor from form_valor where componente_id = 8"));
+            Assert.Equal("7654321", consulta(LOCAL, "select valor from form_valor where componente_id = 8"));
             lista(principal).Rows[0].Selected = true;
             salvarComo(principal, "saveTxtOne", Path.Combine(Environment.CurrentDirectory, "um.txt"));
             Assert.Equal(304, File.ReadAllLines("um.txt")[1].Length);
@@ -191,7 +178,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("01" + "20150120" + "B01".PadRight(16) + "A00 " + "  " + "02" + "S" + "7654321" + "00001" + "01MOB    ", linhas[1].Substring(248));
             Assert.Equal(114, linhas[2].Length);
             Assert.Equal("0301050104" + "223505" + "700000000000001" + "20150110" + "135" + "001" + "5678    1234" + "000001" + "MOB" + "B01 " + "    ", linhas[2].Substring(40));
-            Assert.Equal("3", consulta("select status from form_instancia"));
+            Assert.Equal("3", consulta(LOCAL, "select status from form_instancia"));
             Assert.Equal(Color.Green, lista(principal).Rows[0].Cells[1].Style.ForeColor);
         }
 
@@ -229,7 +216,7 @@ namespace RAASADMobile.Tests
             string[] linhas = File.ReadAllLines(arquivo);
             Assert.Equal(new[] { "01", "04", "05", "04", "05" }, linhas.Select(l => l.Substring(0, 2)));
             Assert.Equal(new[] { "201501", "201503" }, linhas.Where(l => l.StartsWith("04")).Select(l => l.Substring(4, 6)));
-            Assert.Equal("3,0,3", string.Join(",", consulta("select status from form_instancia order by id").Split('|')));
+            Assert.Equal("3,0,3", string.Join(",", consulta(LOCAL, "select status from form_instancia order by id").Split('|')));
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));
             Assert.Empty(Application.OpenForms.OfType<ExportarArquivoInformacoes>());
             Assert.Empty(File.ReadAllLines(arquivo + ".2"));
@@ -247,13 +234,13 @@ namespace RAASADMobile.Tests
         // Os dados de local.sdf e cachedb.sdf pelos vínculos entre as linhas, sem os ids.
         private static string dados()
         {
-            return consulta("select c.num_cnes, c.descricao_cnes, c.co_ibge, c.uf, e.nome_equipe, e.tipo_equipe, e.co_equipe, e.cnes_pai, d.serial_equip, d.cnes_pai " +
+            return consulta(LOCAL, "select c.num_cnes, c.descricao_cnes, c.co_ibge, c.uf, e.nome_equipe, e.tipo_equipe, e.co_equipe, e.cnes_pai, d.serial_equip, d.cnes_pai " +
                 "from mob_cnes c, mob_equipe e join mob_dispositivo d on d.id_equipe = e.id_equipe and d.co_equipe = e.co_equipe") + "\n" +
-                consulta("select u.nome_completo, u.login, u.senha, u.cns, u.cbo, v.serial_equip from usuario_mobile u join usuario_mobile_vinculado v on v.id_user_mobile = u.id") + "\n" +
-                consulta("select nome_completo, login, senha from usuario_local") + "\n" +
-                consulta("select u.login, i.dh_criacao, i.status, i.cnes, i.competencia, i.equipamento, v.componente_id, v.container_id, v.linha, v.valor " +
+                consulta(LOCAL, "select u.nome_completo, u.login, u.senha, u.cns, u.cbo, v.serial_equip from usuario_mobile u join usuario_mobile_vinculado v on v.id_user_mobile = u.id") + "\n" +
+                consulta(LOCAL, "select nome_completo, login, senha from usuario_local") + "\n" +
+                consulta(LOCAL, "select u.login, i.dh_criacao, i.status, i.cnes, i.competencia, i.equipamento, v.componente_id, v.container_id, v.linha, v.valor " +
                 "from form_instancia i join usuario_mobile u on u.id = i.usuario_id join form_valor v on v.instancia_id = i.id order by i.dh_criacao, v.linha, v.componente_id, v.container_id") + "\n" +
-                consulta("select * from info_paciente", 0);
+                consulta(CACHEDB, "select * from info_paciente");
         }
 
         [Fact]
@@ -275,7 +262,7 @@ namespace RAASADMobile.Tests
             new BackupBancoXML().realizaRestauracao(arquivo, null);
             Assert.Equal(antes, dados());
             Assert.Contains("JOSE DA SILVA", antes);
-            Assert.Equal("6", consulta("select id from form_instancia"));
+            Assert.Equal("6", consulta(LOCAL, "select id from form_instancia"));
         }
 
         [Fact]
@@ -293,10 +280,10 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnConsolidacaoAtendimentos_Click");
             }
             Assert.True(principal.Enabled);
-            Assert.Equal("1|3", consulta("select id from form_instancia order by id"));
+            Assert.Equal("1|3", consulta(LOCAL, "select id from form_instancia order by id"));
             Assert.Equal(2, lista(principal).Rows.Count);
-            Assert.Equal("1,1|1,2|3,1", consulta("select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
-            Assert.Equal("7654321|7654321", consulta("select valor from form_valor where componente_id = 2"));
+            Assert.Equal("1,1|1,2|3,1", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("7654321|7654321", consulta(LOCAL, "select valor from form_valor where componente_id = 2"));
             Assert.NotEmpty(Directory.GetFiles("backup"));
         }
 
@@ -318,8 +305,8 @@ namespace RAASADMobile.Tests
                 abrir().Dispose();
                 Assert.StartsWith("Não foi possível encontrar o banco de dados da versão anterior.", dialogos.textos.Single());
             }
-            Assert.Equal("1", consulta("select id from form_instancia"));
-            Assert.Equal("1,1|1,2", consulta("select instancia_id, linha from form_valor where componente_id = 44 order by linha"));
+            Assert.Equal("1", consulta(LOCAL, "select id from form_instancia"));
+            Assert.Equal("1,1|1,2", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by linha"));
         }
     }
 }

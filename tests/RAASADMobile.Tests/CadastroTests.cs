@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using RAASADMobile.Forms;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RAASADMobile.Tests.Programa;
 
 namespace RAASADMobile.Tests
@@ -22,19 +23,6 @@ namespace RAASADMobile.Tests
             if (cachedb != null)
             {
                 executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), cachedb);
-            }
-        }
-
-        // As linhas da consulta, com as colunas unidas por '|', no banco da pasta atual.
-        private static string[] linhas(string banco, string sql)
-        {
-            using (SQLiteConnection conexao = new SQLiteConnection("Data Source=" + Path.Combine("data", "base", banco + ".sdf")))
-            {
-                conexao.Open();
-                using (SQLiteDataReader leitor = new SQLiteCommand(sql, conexao).ExecuteReader())
-                {
-                    return leitor.Cast<System.Data.IDataRecord>().Select(r => string.Join("|", Enumerable.Range(0, r.FieldCount).Select(r.GetValue))).ToArray();
-                }
             }
         }
 
@@ -88,11 +76,11 @@ namespace RAASADMobile.Tests
                 campo<MaskedTextBox>(cnes, "txtCoIbge").Text = "3550308";
                 campo<ComboBox>(cnes, "comboUF").SelectedItem = "São Paulo (SP)";
                 clicar(cnes, "btnSalvarMob_Click");
-                Assert.Empty(linhas("local", "SELECT * FROM mob_cnes"));
+                Assert.Equal("", consulta(LOCAL, "SELECT * FROM mob_cnes", "|"));
 
                 campo<TextBox>(cnes, "txtDescricaoCNES").Text = "Hospital Central";
                 clicar(cnes, "btnSalvarMob_Click");
-                Assert.Equal(new[] { "1234567|Hospital Central|3550308|São Paulo (SP)|" }, linhas("local", "SELECT num_cnes, descricao_cnes, co_ibge, uf, municipio FROM mob_cnes"));
+                Assert.Equal("1234567|Hospital Central|3550308|São Paulo (SP)|", consulta(LOCAL, "SELECT num_cnes, descricao_cnes, co_ibge, uf, municipio FROM mob_cnes", "|"));
                 Assert.Equal("Equipe Um (EMAD)", selecionar(principal, "Hospital Central").Nodes[0].Text);
 
                 clicar(principal, "btnEditarElemento_Click");
@@ -102,10 +90,9 @@ namespace RAASADMobile.Tests
                 clicar(cnes, "btnSalvarMob_Click");
 
                 Assert.Equal(new[] { "Todos os campos são de preenchimento obrigatório.", "CNES salvo com sucesso.", "CNES salvo com sucesso." }, dialogos.textos);
-                Assert.Equal(new[] { "7654321|Hospital Central" }, linhas("local", "SELECT num_cnes, descricao_cnes FROM mob_cnes"));
-                Assert.Equal(new[] { "7654321|7654321|7654321|7654321|7654321" }, linhas("local",
-                    "SELECT e.cnes_pai, d.cnes_pai, m.cnes_pai, i.cnes, v.valor FROM mob_equipe e, mob_dispositivo d, mob_emad_emap m, form_instancia i, form_valor v"));
-                Assert.Equal(new[] { "7654321" }, linhas("cachedb", "SELECT cnes FROM info_paciente"));
+                Assert.Equal("7654321|Hospital Central", consulta(LOCAL, "SELECT num_cnes, descricao_cnes FROM mob_cnes", "|"));
+                Assert.Equal("7654321|7654321|7654321|7654321|7654321", consulta(LOCAL, "SELECT e.cnes_pai, d.cnes_pai, m.cnes_pai, i.cnes, v.valor FROM mob_equipe e, mob_dispositivo d, mob_emad_emap m, form_instancia i, form_valor v", "|"));
+                Assert.Equal("7654321", consulta(CACHEDB, "SELECT cnes FROM info_paciente", "|"));
                 Assert.Equal("7654321", selecionar(principal, "Hospital Central").Name);
             }
         }
@@ -146,8 +133,8 @@ namespace RAASADMobile.Tests
                 clicar(edicao, "btnSalvarMob_Click");
 
                 Assert.Equal(Enumerable.Repeat("Equipe salva com sucesso.", 3), dialogos.textos);
-                Assert.Equal(new[] { "1234567|Apoio|EMAP|0002", "1234567|Domiciliar Sul|EMAD|0004" }, linhas("local", "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe"));
-                Assert.Equal(new[] { "0004|0002|1234567" }, linhas("local", "SELECT * FROM mob_emad_emap"));
+                Assert.Equal("1234567|Apoio|EMAP|0002|1234567|Domiciliar Sul|EMAD|0004", consulta(LOCAL, "SELECT cnes_pai, nome_equipe, tipo_equipe, co_equipe FROM mob_equipe", "|"));
+                Assert.Equal("0004|0002|1234567", consulta(LOCAL, "SELECT * FROM mob_emad_emap", "|"));
                 Assert.Equal("Domiciliar Sul (EMAD)", selecionar(principal, "Apoio (EMAP)").Nodes.Cast<TreeNode>().Single().Text);
             }
         }
@@ -175,7 +162,7 @@ namespace RAASADMobile.Tests
                     clicar(dispositivo, "btnSalvarMob_Click");
                 }
                 Assert.Equal(new[] { "Dispositivo cadastrado com sucesso.", "Dispositivo já cadastrado." }, dialogos.textos);
-                Assert.Equal(new[] { "1234567|1|" + serial + "|0001" }, linhas("local", "SELECT * FROM mob_dispositivo"));
+                Assert.Equal("1234567|1|" + serial + "|0001", consulta(LOCAL, "SELECT * FROM mob_dispositivo", "|"));
                 Assert.Equal("Equipe Um (EMAD)", selecionar(principal, serial).Parent.Text);
             }
         }
@@ -198,19 +185,19 @@ namespace RAASADMobile.Tests
                 FormPrincipal principal = abrir();
                 selecionar(principal, "JOSE - 898000000000001");
                 clicar(principal, "btnExcluirTree_Click");
-                Assert.Empty(linhas("cachedb", "SELECT * FROM info_paciente"));
+                Assert.Equal("", consulta(CACHEDB, "SELECT * FROM info_paciente", "|"));
 
                 selecionar(principal, "S1");
                 clicar(principal, "btnExcluirTree_Click");
-                Assert.Empty(linhas("local", "SELECT serial_equip FROM mob_dispositivo UNION ALL SELECT serial_equip FROM usuario_mobile_vinculado"));
+                Assert.Equal("", consulta(LOCAL, "SELECT serial_equip FROM mob_dispositivo UNION ALL SELECT serial_equip FROM usuario_mobile_vinculado", "|"));
 
                 selecionar(principal, "Apoio (EMAP)");
                 clicar(principal, "btnExcluirTree_Click");
-                Assert.Equal(new[] { "Equipe Um" }, linhas("local", "SELECT nome_equipe FROM mob_equipe UNION ALL SELECT cnes_pai FROM mob_emad_emap"));
+                Assert.Equal("Equipe Um", consulta(LOCAL, "SELECT nome_equipe FROM mob_equipe UNION ALL SELECT cnes_pai FROM mob_emad_emap", "|"));
 
                 selecionar(principal, "Hospital Central");
                 clicar(principal, "btnExcluirTree_Click");
-                Assert.Empty(linhas("local", "SELECT num_cnes FROM mob_cnes UNION ALL SELECT nome_equipe FROM mob_equipe"));
+                Assert.Equal("", consulta(LOCAL, "SELECT num_cnes FROM mob_cnes UNION ALL SELECT nome_equipe FROM mob_equipe", "|"));
                 Assert.Empty(campo<TreeView>(principal, "treeViewCNES").Nodes[0].Nodes);
             }
         }
@@ -237,7 +224,7 @@ namespace RAASADMobile.Tests
                 campo<MaskedTextBox>(usuario, "txtCNSMob").Text = "700000000000001";
                 campo<ComboBox>(usuario, "comboCboMob").SelectedIndex = 0;
                 clicar(usuario, "btnSalvarMob_Click");
-                Assert.Equal(new[] { "1|Ana Souza|ana@x|ANA|1|700000000000001|223505" }, linhas("local", "SELECT * FROM usuario_mobile"));
+                Assert.Equal("1|Ana Souza|ana@x|ANA|1|700000000000001|223505", consulta(LOCAL, "SELECT * FROM usuario_mobile", "|"));
 
                 selecionarLinha(principal, "listaMobileUsers", 0);
                 clicar(principal, "btnEditUserMob_Click");
@@ -246,11 +233,11 @@ namespace RAASADMobile.Tests
                 Assert.Equal("223505 - ENFERMEIRO", campo<ComboBox>(usuario, "comboCboMob").SelectedItem);
                 campo<TextBox>(usuario, "txtNomeMob").Text = "Ana Lima";
                 clicar(usuario, "btnSalvarMob_Click");
-                Assert.Equal(new[] { "1|Ana Lima|ANA|223505" }, linhas("local", "SELECT id, nome_completo, login, cbo FROM usuario_mobile"));
+                Assert.Equal("1|Ana Lima|ANA|223505", consulta(LOCAL, "SELECT id, nome_completo, login, cbo FROM usuario_mobile", "|"));
 
                 selecionarLinha(principal, "listaMobileUsers", 0);
                 clicar(principal, "btnExcUserMob_Click");
-                Assert.Empty(linhas("local", "SELECT * FROM usuario_mobile"));
+                Assert.Equal("", consulta(LOCAL, "SELECT * FROM usuario_mobile", "|"));
                 Assert.Equal(Enumerable.Repeat("Usuário salvo com sucesso.", 2), dialogos.textos);
             }
         }
@@ -280,7 +267,7 @@ namespace RAASADMobile.Tests
                 Assert.Equal("bia", admin.txtLogin.Text);
                 admin.txtSenha.Text = "s2";
                 clicar(admin, "btnSalvarUserAdmin_Click");
-                Assert.Equal(new[] { "admin", "bia|s2|Beatriz" }, linhas("local", "SELECT login FROM usuario_local WHERE id = 1 UNION ALL SELECT login || '|' || senha || '|' || nome_completo FROM usuario_local WHERE id = 2"));
+                Assert.Equal("admin|bia|s2|Beatriz", consulta(LOCAL, "SELECT login FROM usuario_local WHERE id = 1 UNION ALL SELECT login || '|' || senha || '|' || nome_completo FROM usuario_local WHERE id = 2", "|"));
 
                 FormLogin login = new FormLogin();
                 login.Show();
@@ -291,7 +278,7 @@ namespace RAASADMobile.Tests
 
                 selecionarLinha(principal, "listaUsuariosAdmin", 1);
                 clicar(principal, "btnUserAdminExcluir_Click");
-                Assert.Equal(new[] { "admin" }, linhas("local", "SELECT login FROM usuario_local"));
+                Assert.Equal("admin", consulta(LOCAL, "SELECT login FROM usuario_local", "|"));
                 Assert.Equal(Enumerable.Repeat("Usuário salvo com sucesso.", 2), dialogos.textos);
             }
         }
@@ -320,12 +307,12 @@ namespace RAASADMobile.Tests
                     campo<ComboBox>(vincular, "comboNomeVinc").SelectedItem = nome;
                     clicar(vincular, "btnSalvarVinc_Click");
                 }
-                Assert.Equal(new[] { "2|S2", "1|" + serial, "2|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal("2|S2|1|" + serial + "|2|" + serial, consulta(LOCAL, "SELECT * FROM usuario_mobile_vinculado", "|"));
                 Assert.Equal(2, campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Count);
 
                 selecionarLinha(principal, "listaMobileUsersSelect", 1);
                 clicar(principal, "btnRemoverVinculo_Click");
-                Assert.Equal(new[] { "2|S2", "1|" + serial }, linhas("local", "SELECT * FROM usuario_mobile_vinculado"));
+                Assert.Equal("2|S2|1|" + serial, consulta(LOCAL, "SELECT * FROM usuario_mobile_vinculado", "|"));
                 Assert.Equal("Ana Souza", campo<DataGridView>(principal, "listaMobileUsersSelect").Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
             }
         }
@@ -376,22 +363,20 @@ namespace RAASADMobile.Tests
                 campo<TextBox>(paciente, "txtP_prontuario").Text = "3";
                 campo<MaskedTextBox>(paciente, "txtP_tel_celular").Text = "(11)98765-4323";
                 clicar(paciente, "btnSalvarPaciente_Click");
-                Assert.Equal(new[] { "ANA PAZ|01/01/2000|BRASILEIRO|INDIGENA|ACONA|LUZIA|LUZIA|F|0000000003|11987654323|1234567|0001" }, linhas("cachedb",
-                    "SELECT nome, data_nascimento, nacionalidade, raca_cor, etnia, nome_mae, nome_responsavel, sexo, nu_prontuario, tel_celular, cnes, id_equipe FROM info_paciente WHERE cns = '898000000000003'"));
+                Assert.Equal("ANA PAZ|01/01/2000|BRASILEIRO|INDIGENA|ACONA|LUZIA|LUZIA|F|0000000003|11987654323|1234567|0001", consulta(CACHEDB, "SELECT nome, data_nascimento, nacionalidade, raca_cor, etnia, nome_mae, nome_responsavel, sexo, nu_prontuario, tel_celular, cnes, id_equipe FROM info_paciente WHERE cns = '898000000000003'", "|"));
 
                 lista.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Tag == "898000000000001").Selected = true;
                 clicar(principal, "btnEditarPaciente_Click");
                 paciente = aberta<FormPaciente>();
                 campo<TextBox>(paciente, "txtP_nome").Text = "JOSE DA SILVA SANTOS";
                 clicar(paciente, "btnSalvarPaciente_Click");
-                Assert.Equal(new[] { "JOSE DA SILVA SANTOS|15/12/1940|BRANCA|M|11987654321" }, linhas("cachedb",
-                    "SELECT nome, data_nascimento, raca_cor, sexo, tel_celular FROM info_paciente WHERE cns = '898000000000001'"));
-                Assert.Equal(new[] { "898000000000001", "JOSE DA SILVA SANTOS" }, linhas("local", "SELECT valor FROM form_valor ORDER BY componente_id"));
+                Assert.Equal("JOSE DA SILVA SANTOS|15/12/1940|BRANCA|M|11987654321", consulta(CACHEDB, "SELECT nome, data_nascimento, raca_cor, sexo, tel_celular FROM info_paciente WHERE cns = '898000000000001'", "|"));
+                Assert.Equal("898000000000001|JOSE DA SILVA SANTOS", consulta(LOCAL, "SELECT valor FROM form_valor ORDER BY componente_id", "|"));
 
                 lista.ClearSelection();
                 lista.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Tag == "898000000000002").Selected = true;
                 clicar(principal, "btnExcluirPaciente_Click");
-                Assert.Equal(new[] { "ANA PAZ", "JOSE DA SILVA SANTOS" }, linhas("cachedb", "SELECT nome FROM info_paciente ORDER BY nome"));
+                Assert.Equal("ANA PAZ|JOSE DA SILVA SANTOS", consulta(CACHEDB, "SELECT nome FROM info_paciente ORDER BY nome", "|"));
                 Assert.Equal(new object[] { "ANA PAZ", "JOSE DA SILVA SANTOS" }, nomes());
                 Assert.Equal(new[] { "Paciente salvo com sucesso.", "Paciente salvo com sucesso.", "Tem certeza que deseja excluir o paciente?" }, dialogos.textos);
             }

@@ -11,6 +11,7 @@ using RAASADMobile.PortableDevice;
 using RAASADMobile.Properties;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RAASADMobile.Tests.Programa;
 
 namespace RAASADMobile.Tests
@@ -32,15 +33,6 @@ namespace RAASADMobile.Tests
                 "INSERT INTO usuario_mobile (nome_completo, login, senha, cns, cbo) VALUES ('Ana Souza', 'ANA', '1', '700000000000001', '223505');");
         }
 
-        private static string consultar(string banco, string sql)
-        {
-            using (SQLiteConnection conexao = new SQLiteConnection("Data Source=" + banco))
-            {
-                conexao.Open();
-                return Convert.ToString(new SQLiteCommand(sql, conexao).ExecuteScalar());
-            }
-        }
-
         // As respostas de um atendimento (CNS, CNES, conclusão, mês, nome), em valor (dispositivo) ou form_valor (local).
         private static string atendimento(string tabela, int id, string cns, string nome, string alteracao)
         {
@@ -48,15 +40,8 @@ namespace RAASADMobile.Tests
                 string.Join(",", new[] { "32,'" + cns, "2,'1234567", "5,'", "3,'01/2015", "35,'" + nome }.Select(v => "(" + id + "," + v + "','20150101 08:00:00','" + alteracao + "')")) + ";";
         }
 
-        // O programa acha data\tmp e mobile ao lado do executável: aqui, na pasta do teste.
         private static FormPrincipal abrir(bool cadastrado = true)
         {
-            string atual = Environment.CurrentDirectory;
-            const BindingFlags estatico = BindingFlags.NonPublic | BindingFlags.Static;
-            typeof(ModuleConnect).GetField("directory", estatico).SetValue(null, atual);
-            typeof(PortableSincronize).GetField("DIRETORIO_SAIDA", estatico).SetValue(null, atual + @"\data\tmp\");
-            typeof(PortableRecharge).GetField("DIRETORIO_SAIDA", estatico).SetValue(null, atual + @"\data\tmp\");
-            typeof(PortableRecharge).GetField("DIRETORIO_MOBILE", estatico).SetValue(null, atual + @"\mobile\");
             if (cadastrado)
             {
                 string serial = new PortableDetect().getSerial();
@@ -110,10 +95,10 @@ namespace RAASADMobile.Tests
 
             rodar(pasta, nameof(atendimentosRecebidos), dispositivo);
 
-            Assert.Equal("MARIA LIMA,PEDRO,JOSE DA SILVA", consultar(local, "SELECT group_concat(valor) FROM form_valor WHERE componente_id = 35"));
-            Assert.Equal("2,1,1", consultar(local, "SELECT group_concat(status) FROM form_instancia"));
-            Assert.Equal("JOSE DA SILVA", consultar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "SELECT nome FROM info_paciente WHERE cns = '898001'"));
-            Assert.Equal("3", consultar(banco, "SELECT id_status FROM status"));
+            Assert.Equal("MARIA LIMA,PEDRO,JOSE DA SILVA", consulta(local, "SELECT group_concat(valor) FROM form_valor WHERE componente_id = 35"));
+            Assert.Equal("2,1,1", consulta(local, "SELECT group_concat(status) FROM form_instancia"));
+            Assert.Equal("JOSE DA SILVA", consulta(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "SELECT nome FROM info_paciente WHERE cns = '898001'"));
+            Assert.Equal("3", consulta(banco, "SELECT id_status FROM status"));
         }
 
         internal static void atendimentosRecebidos()
@@ -139,11 +124,11 @@ namespace RAASADMobile.Tests
 
             rodar(pasta, nameof(dispositivoRecarregado), dispositivo);
 
-            Assert.Equal("ANA 1|1", consultar(banco, "SELECT login || ' ' || senha || '|' || id_container FROM usuario, user_container WHERE id = id_usuario"));
-            Assert.Equal(Resources.xml_container, consultar(banco, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
-            Assert.Equal("1234567 JOSE DA SILVA", consultar(banco, "SELECT info_aparelho.cnes || ' ' || nome FROM info_aparelho, info_paciente"));
-            Assert.Equal("898001", consultar(banco, "SELECT valor FROM instancia JOIN valor ON instancia_id = instancia.id WHERE componente_id = 32"));
-            Assert.Equal("COLERA", consultar(banco, "SELECT group_concat(no_cid) FROM sigtap_cid"));
+            Assert.Equal("ANA 1|1", consulta(banco, "SELECT login || ' ' || senha || '|' || id_container FROM usuario, user_container WHERE id = id_usuario"));
+            Assert.Equal(Resources.xml_container, consulta(banco, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
+            Assert.Equal("1234567 JOSE DA SILVA", consulta(banco, "SELECT info_aparelho.cnes || ' ' || nome FROM info_aparelho, info_paciente"));
+            Assert.Equal("898001", consulta(banco, "SELECT valor FROM instancia JOIN valor ON instancia_id = instancia.id WHERE componente_id = 32"));
+            Assert.Equal("COLERA", consulta(banco, "SELECT group_concat(no_cid) FROM sigtap_cid"));
         }
 
         // Depois, o programa de campo entra na base recarregada com o usuário vinculado, lista o questionário e acha o CID do SIGTAP.
@@ -184,7 +169,7 @@ namespace RAASADMobile.Tests
             string aplicacao = Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob");
             Assert.Equal("programa novo", File.ReadAllText(Path.Combine(aplicacao, "RASADMob.exe")));
             Assert.Equal("versao_sist_mobile=" + Resources.versao_sist_mobile, File.ReadAllLines(Path.Combine(aplicacao, "versao_aplicacao.txt"))[0]);
-            Assert.Equal(Resources.xml_container, consultar(banco, "SELECT CAST(estrutura AS TEXT) FROM container"));
+            Assert.Equal(Resources.xml_container, consulta(banco, "SELECT CAST(estrutura AS TEXT) FROM container"));
         }
 
         internal static void programaDeCampoAtualizado()
@@ -205,7 +190,7 @@ namespace RAASADMobile.Tests
 
             rodar(pasta, nameof(baseDoDispositivoLimpa), dispositivo);
 
-            Assert.Equal("0 0 0 1234567 1 RAAS-AD", consultar(banco, "SELECT (SELECT count(*) FROM instancia) || ' ' || (SELECT count(*) FROM valor) || ' ' || " +
+            Assert.Equal("0 0 0 1234567 1 RAAS-AD", consulta(banco, "SELECT (SELECT count(*) FROM instancia) || ' ' || (SELECT count(*) FROM valor) || ' ' || " +
                 "(SELECT count(*) FROM info_paciente) || ' ' || (SELECT group_concat(cnes) FROM info_aparelho) || ' ' || (SELECT id_status FROM status) || ' ' || (SELECT group_concat(titulo) FROM container)"));
         }
 
@@ -225,7 +210,7 @@ namespace RAASADMobile.Tests
         {
             rodar(pasta, nameof(dispositivoNaoCadastrado), dispositivo);
 
-            Assert.Equal("0", consultar(banco, "SELECT count(*) FROM usuario"));
+            Assert.Equal("0", consulta(banco, "SELECT count(*) FROM usuario"));
         }
 
         internal static void dispositivoNaoCadastrado()

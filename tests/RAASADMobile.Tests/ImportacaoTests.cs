@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Ionic.Zip;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RAASADMobile.Tests.Programa;
 
 namespace RAASADMobile.Tests
@@ -38,13 +39,13 @@ namespace RAASADMobile.Tests
             {
                 Assert.All(new[] { "progressCid", "progressProc", "progressOcupacao", "progressProcCid", "progressProcOcupacao", "progressProcRegistro",
                     "progressProcServico", "progressServicoClass", "progressServico", "cargaProgress" }, barra => Assert.Equal(100, campo<ProgressBar>(principal, barra).Value));
-                Assert.Equal("0301050023 ATENÇÃO DOMICILIAR 15.00 201501", consulta("select co_procedimento, trim(no_procedimento), trim(vl_sa), dt_competencia from sigtap_procedimento", 0, " "));
-                Assert.Equal("A000 Cólera", consulta("select co_cid, trim(no_cid) from sigtap_cid", 0, " "));
-                Assert.Equal("223505 Enfermeiro", consulta("select co_ocupacao, trim(no_ocupacao) from sigtap_ocupacao", 0, " "));
-                Assert.Equal("135 Atenção domiciliar", consulta("select co_servico, trim(no_servico) from sigtap_servico", 0, " "));
-                Assert.Equal("135 001 Equipe de atenção domiciliar", consulta("select co_servico, co_classificacao, trim(no_classificacao) from sigtap_servico_classificacao", 0, " "));
-                Assert.Equal("0301050023 A000 S", consulta("select co_procedimento, co_cid, st_principal from sigtap_procedimento_cid", 0, " "));
-                Assert.Equal("0301050023 135 001", consulta("select co_procedimento, co_servico, co_classificacao from sigtap_procedimento_servico", 0, " "));
+                Assert.Equal("0301050023 ATENÇÃO DOMICILIAR 15.00 201501", consulta(CACHEDB, "select co_procedimento, trim(no_procedimento), trim(vl_sa), dt_competencia from sigtap_procedimento", " "));
+                Assert.Equal("A000 Cólera", consulta(CACHEDB, "select co_cid, trim(no_cid) from sigtap_cid", " "));
+                Assert.Equal("223505 Enfermeiro", consulta(CACHEDB, "select co_ocupacao, trim(no_ocupacao) from sigtap_ocupacao", " "));
+                Assert.Equal("135 Atenção domiciliar", consulta(CACHEDB, "select co_servico, trim(no_servico) from sigtap_servico", " "));
+                Assert.Equal("135 001 Equipe de atenção domiciliar", consulta(CACHEDB, "select co_servico, co_classificacao, trim(no_classificacao) from sigtap_servico_classificacao", " "));
+                Assert.Equal("0301050023 A000 S", consulta(CACHEDB, "select co_procedimento, co_cid, st_principal from sigtap_procedimento_cid", " "));
+                Assert.Equal("0301050023 135 001", consulta(CACHEDB, "select co_procedimento, co_servico, co_classificacao from sigtap_procedimento_servico", " "));
             }
         }
 
@@ -56,8 +57,8 @@ namespace RAASADMobile.Tests
             {
                 Assert.InRange(campo<ProgressBar>(principal, "progressCid").Value, 1, 99);
                 Assert.Equal(100, campo<ProgressBar>(principal, "progressServico").Value);
-                Assert.Equal("A000 Cólera", consulta("select co_cid, trim(no_cid) from sigtap_cid", 0, " "));
-                Assert.Equal("0301050023", consulta("select co_procedimento from sigtap_procedimento", 0, " "));
+                Assert.Equal("A000 Cólera", consulta(CACHEDB, "select co_cid, trim(no_cid) from sigtap_cid", " "));
+                Assert.Equal("0301050023", consulta(CACHEDB, "select co_procedimento from sigtap_procedimento", " "));
             }
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RAASADMobile.Forms;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RAASADMobile.Tests.Programa;
 
 namespace RAASADMobile.Tests

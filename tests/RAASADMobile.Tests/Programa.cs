@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using RAASADMobile.Module;
 using Xunit;
+using static Testes.Ajuda;
 
 namespace RAASADMobile.Tests
 {
@@ -17,6 +18,8 @@ namespace RAASADMobile.Tests
     // bancos são feitos nela a partir dos scripts que o programa leva.
     public static class Programa
     {
+        public const string LOCAL = "data/base/local.sdf", CACHEDB = "data/base/cachedb.sdf";
+
         public static string criarPasta()
         {
             string pasta = Path.Combine(Path.GetTempPath(), "raasad-" + Guid.NewGuid().ToString("N"));
@@ -79,12 +82,6 @@ namespace RAASADMobile.Tests
             return principal;
         }
 
-        // As linhas da consulta no banco do ModuleConnect (3: local.sdf, 0: cachedb.sdf), unidas por '|', e as colunas pelo separador.
-        public static string consulta(string sql, int banco = 3, string separador = ",")
-        {
-            return string.Join("|", ModuleConnect.ReadSQLCEDataTable(sql, banco).Rows.Cast<DataRow>().Select(r => string.Join(separador, r.ItemArray)));
-        }
-
         public static void esperar(Func<bool> pronto)
         {
             for (int i = 0; i < 1500 && !pronto(); i++)
@@ -93,16 +90,6 @@ namespace RAASADMobile.Tests
                 System.Threading.Thread.Sleep(20);
             }
             Assert.True(pronto());
-        }
-
-        public static T campo<T>(object dono, string nome)
-        {
-            return (T)dono.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dono);
-        }
-
-        public static void clicar(object dono, string metodo)
-        {
-            dono.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dono, new object[] { dono, EventArgs.Empty });
         }
 
         [STAThread]

@@ -15,6 +15,7 @@ using QuestionariosTorroLor;
 using RASAD_Mob.Properties;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 
 namespace RASADMob.Tests
 {
@@ -27,6 +28,7 @@ namespace RASADMob.Tests
         private static readonly string questionario = Path.Combine(pastaSaida, "dados", "containeres", "1.xml");
         private static readonly string TITULO = (string)XElement.Load(questionario).Attribute("titulo");
         private readonly string pasta;
+        internal const string BANCO = "Program Files/raasad_mob/db/cachedb.s3db";
 
         public AcessoTests()
         {
@@ -48,32 +50,13 @@ namespace RASADMob.Tests
 
         internal static void executar(string sql, byte[] estrutura = null)
         {
-            using (SQLiteConnection c = new SQLiteConnection("Data Source=Program Files/raasad_mob/db/cachedb.s3db"))
+            using (SQLiteConnection c = new SQLiteConnection("Data Source=" + BANCO))
             {
                 c.Open();
                 SQLiteCommand cmd = new SQLiteCommand(sql, c);
                 cmd.Parameters.AddWithValue("@estrutura", estrutura);
                 cmd.ExecuteNonQuery();
             }
-        }
-
-        internal static string consultar(string sql)
-        {
-            using (SQLiteConnection c = new SQLiteConnection("Data Source=Program Files/raasad_mob/db/cachedb.s3db"))
-            {
-                c.Open();
-                return Convert.ToString(new SQLiteCommand(sql, c).ExecuteScalar());
-            }
-        }
-
-        internal static T campo<T>(object form, string nome)
-        {
-            return (T)form.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        internal static void clicar(object form, string handler, EventArgs e = null)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e ?? EventArgs.Empty });
         }
 
         internal static T esperar<T>(Func<T> achar) where T : class
@@ -171,9 +154,9 @@ namespace RASADMob.Tests
 
                 autenticar("usuario.exemplo", "SENHA_PLACEHOLDER", login);
                 Assert.Equal(TITULO, aberto<ListagemFormularios>().containerSel.titulo);
-                Assert.Equal("USUARIO.EXEMPLO", consultar("SELECT login FROM usuario WHERE id = 7"));
-                Assert.Equal("1", consultar("SELECT id_container FROM user_container WHERE id_usuario = 7"));
-                Assert.Contains("componente id=\"35\"", consultar("SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
+                Assert.Equal("USUARIO.EXEMPLO", consulta(BANCO, "SELECT login FROM usuario WHERE id = 7"));
+                Assert.Equal("1", consulta(BANCO, "SELECT id_container FROM user_container WHERE id_usuario = 7"));
+                Assert.Contains("componente id=\"35\"", consulta(BANCO, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
             }
             finally
             {
@@ -204,12 +187,12 @@ namespace RASADMob.Tests
                 clicar(form, "btnApagar_Click");
                 Assert.Equal(rasadmob.msg_confirmar_exclusao_instancia, dialogos.textos.Single());
                 Assert.Equal(new[] { "1", "2" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
-                Assert.Equal("0", consultar("SELECT COUNT(*) FROM instancia WHERE id = 3"));
+                Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM instancia WHERE id = 3"));
 
                 lista.Items[1].Selected = true;
                 clicar(form, "btnApagar_Click");
                 Assert.Equal(new[] { "1", "2" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
-                Assert.Equal("1", consultar("SELECT COUNT(*) FROM instancia WHERE id = 2"));
+                Assert.Equal("1", consulta(BANCO, "SELECT COUNT(*) FROM instancia WHERE id = 2"));
             }
         }
 

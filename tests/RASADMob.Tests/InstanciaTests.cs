@@ -11,6 +11,7 @@ using RASAD_Mob.br.gov.torrolor.questionarios.mobile.janelas;
 using RASAD_Mob.Properties;
 using Testes;
 using Xunit;
+using static Testes.Ajuda;
 using static RASADMob.Tests.AcessoTests;
 
 namespace RASADMob.Tests
@@ -134,11 +135,11 @@ namespace RASADMob.Tests
             clicar(form, "menuItemSalvar_Click");
 
             Assert.True(form.IsDisposed);
-            Assert.Equal("29", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4 AND linha = 0"));
-            Assert.Equal("", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 9"));
-            Assert.Equal("Não", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND container_id = 4"));
-            Assert.Equal("01/02/1950", consultar("SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 29"));
-            Assert.Equal("PEDRO", consultar("SELECT nome FROM info_paciente WHERE cns = '898001160000003'"));
+            Assert.Equal("29", consulta(BANCO, "SELECT COUNT(*) FROM valor WHERE instancia_id = 4 AND linha = 0"));
+            Assert.Equal("", consulta(BANCO, "SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 9"));
+            Assert.Equal("Não", consulta(BANCO, "SELECT valor FROM valor WHERE instancia_id = 4 AND container_id = 4"));
+            Assert.Equal("01/02/1950", consulta(BANCO, "SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 29"));
+            Assert.Equal("PEDRO", consulta(BANCO, "SELECT nome FROM info_paciente WHERE cns = '898001160000003'"));
             Assert.Contains(listar(formularios).Items.Cast<ListViewItem>(), i => i.Text == "4" && i.SubItems[1].Text == "PEDRO");
         }
 
@@ -160,8 +161,8 @@ namespace RASADMob.Tests
             preencher(form, "comp35", "PEDRO ALVES");
             clicar(form, "menuItemSalvar_Click");
 
-            Assert.Equal("PEDRO ALVES", consultar("SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND componente_id = 35"));
-            Assert.NotEqual("", consultar("SELECT dh_alteracao FROM instancia WHERE id = 4"));
+            Assert.Equal("PEDRO ALVES", consulta(BANCO, "SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND componente_id = 35"));
+            Assert.NotEqual("", consulta(BANCO, "SELECT dh_alteracao FROM instancia WHERE id = 4"));
         }
 
         [Fact]
@@ -174,7 +175,7 @@ namespace RASADMob.Tests
             Assert.True(form.Visible);
             ListViewItem item = ((ListView)achar(form, "cont10")).Items.Cast<ListViewItem>().Single();
             Assert.Equal(new[] { "1", "0301050074", "2", "06/01/2015", "A00", "", "", "225125", "898001160000009", "0001", "0", "0" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-            Assert.Equal("Latitude,Longitude", consultar("SELECT group_concat(titulo_componente) FROM valor WHERE instancia_id = 4 AND linha = 1 AND container_repetivel_id = 10 AND componente_id > 51"));
+            Assert.Equal("Latitude,Longitude", consulta(BANCO, "SELECT group_concat(titulo_componente) FROM valor WHERE instancia_id = 4 AND linha = 1 AND container_repetivel_id = 10 AND componente_id > 51"));
 
             // leaving the new record removes what its row saved
             using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
@@ -182,7 +183,7 @@ namespace RASADMob.Tests
                 clicar(form, "menuItemCancelar_Click");
                 Assert.Equal(rasadmob.msg_confirmar_sair_inclusao_instancia, dialogos.textos.Single());
             }
-            Assert.Equal("0", consultar("SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
+            Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
         }
 
         [Fact]
@@ -201,8 +202,8 @@ namespace RASADMob.Tests
             preencher(linha, "comp51", "5");
             clicar(linha, "menuItemSalvar_Click");
 
-            Assert.Equal("1:5,2:3", consultar("SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
-            Assert.Equal("06/01/2015", consultar("SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND linha = 1 AND componente_id = 49"));
+            Assert.Equal("1:5,2:3", consulta(BANCO, "SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
+            Assert.Equal("06/01/2015", consulta(BANCO, "SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND linha = 1 AND componente_id = 49"));
             Assert.Equal(new[] { "5", "3" }, lista.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
         }
 
@@ -228,11 +229,11 @@ namespace RASADMob.Tests
                 disparar(repetivel(form, 2), "OnClick");
             }
             Assert.Equal("1", lista.Items.Cast<ListViewItem>().Single().Text);
-            Assert.Equal("1", consultar("SELECT group_concat(DISTINCT linha) FROM valor WHERE instancia_id = 4"));
+            Assert.Equal("1", consulta(BANCO, "SELECT group_concat(DISTINCT linha) FROM valor WHERE instancia_id = 4"));
 
             // a new row takes the deleted row's number and is saved all the same
             adicionarLinha(form, "4");
-            Assert.Equal("1:2,2:4", consultar("SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
+            Assert.Equal("1:2,2:4", consulta(BANCO, "SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
         }
 
         [Fact]
@@ -270,7 +271,7 @@ namespace RASADMob.Tests
             Assert.Equal("2 preenchimento obrigatório", erros["Sexo"]);
             Assert.Equal("2 valor não satisfaz à mascara 15 dígitos", erros["Cartão Nacional Saúde"]);
             Assert.False(erros.ContainsKey("CNES"));
-            Assert.Equal("0", consultar("SELECT COUNT(*) FROM instancia WHERE id > 3"));
+            Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM instancia WHERE id > 3"));
 
             clicar(telaErros, "menuItem1_Click");
             Assert.True(form.Visible);
