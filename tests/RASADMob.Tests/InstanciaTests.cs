@@ -186,15 +186,22 @@ namespace RASADMob.Tests
             Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
         }
 
-        [Fact]
-        public void EditaLinhaRepetivelNoLugar()
+        // a new instance with two repeatable rows (51 = 2 and 3), on the page of their list
+        private static NovaInstanciaForm comDuasLinhas()
         {
             NovaInstanciaForm form = cadastrar(entrarComQuestionario());
             adicionarLinha(form, "2");
             adicionarLinha(form, "3");
+            clicar(form, "btnProximo_Click");
+            clicar(form, "btnProximo_Click");
+            return form;
+        }
+
+        [Fact]
+        public void EditaLinhaRepetivelNoLugar()
+        {
+            NovaInstanciaForm form = comDuasLinhas();
             ListView lista = (ListView)achar(form, "cont10");
-            clicar(form, "btnProximo_Click");
-            clicar(form, "btnProximo_Click");
             lista.Items[0].Selected = true;
             disparar(repetivel(form, 1), "OnClick");
             ValoresRepetiveisForm linha = aberto<ValoresRepetiveisForm>();
@@ -210,12 +217,8 @@ namespace RASADMob.Tests
         [Fact]
         public void ApagaLinhaRepetivelDepoisDaPergunta()
         {
-            NovaInstanciaForm form = cadastrar(entrarComQuestionario());
-            adicionarLinha(form, "2");
-            adicionarLinha(form, "3");
+            NovaInstanciaForm form = comDuasLinhas();
             ListView lista = (ListView)achar(form, "cont10");
-            clicar(form, "btnProximo_Click");
-            clicar(form, "btnProximo_Click");
             using (Dialogos dialogos = new Dialogos(DialogResult.No))
             {
                 disparar(repetivel(form, 2), "OnClick");
