@@ -118,6 +118,7 @@ namespace RAASADMobile.Tests
         {
             executar(banco, "UPDATE status SET id_status = 3; INSERT INTO sigtap_cid VALUES ('A00', 'DE UMA RECARGA ANTERIOR', '', '');");
             executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "INSERT INTO sigtap_cid VALUES ('A00', 'COLERA', '0', 'I');" +
+                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301100039', 'AFERICAO DE PRESSAO ARTERIAL', '1', 'I');" +
                 "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');");
             executar(Path.Combine(pasta, "data", "base", "local.sdf"), "INSERT INTO form_instancia (id, dh_criacao, status, usuario_id, container_id) VALUES (1, '20150101 08:00:00', 1, 1, 1);" +
                 atendimento("form_valor", 1, "898001", "JOSE DA SILVA", ""));
@@ -129,6 +130,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("1234567 JOSE DA SILVA", consulta(banco, "SELECT info_aparelho.cnes || ' ' || nome FROM info_aparelho, info_paciente"));
             Assert.Equal("898001", consulta(banco, "SELECT valor FROM instancia JOIN valor ON instancia_id = instancia.id WHERE componente_id = 32"));
             Assert.Equal("COLERA", consulta(banco, "SELECT group_concat(no_cid) FROM sigtap_cid"));
+            Assert.Equal("0301100039", consulta(banco, "SELECT group_concat(co_procedimento) FROM sigtap_procedimento_raasad"));
         }
 
         // Depois, o programa de campo entra na base recarregada com o usuário vinculado, lista o questionário e acha o CID do SIGTAP.
@@ -154,6 +156,7 @@ namespace RAASADMobile.Tests
             Assert.Equal("RAAS-AD", formularios.containerSel.titulo);
             Assert.Equal(DateTime.Today, formularios.usuario.dhAtualizacao.Date);
             Assert.Equal("COLERA", QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance().getListaCidsPorCodigo("a00").Single().noCid);
+            Assert.Equal("0301100039", QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance().getListaProcedimentosPorCodigo("AFERICAO").Single().coProcedimento);
         }
 
         [Fact]

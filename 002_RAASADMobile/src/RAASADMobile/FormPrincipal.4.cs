@@ -235,6 +235,7 @@ namespace RAASADMobile
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_CID, ModuleConnect.COLS_TABLE_SIGTAP_CID);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_OCUPACAO, ModuleConnect.COLS_TABLE_SIGTAP_OCUPACAO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_PROCEDIMENTO, ModuleConnect.COLS_TABLE_SIGTAP_PROCEDIMENTO);
+                    preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_PROCEDIMENTO_RAASAD, ModuleConnect.COLS_TABLE_PROCEDIMENTO_RAASAD);
                     preencheTabelaSigtap("sigtap_procedimento_cid", new string[] { "co_procedimento", "co_cid", "st_principal", "dt_competencia" });
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_SERVICO, ModuleConnect.COLS_TABLE_SIGTAP_SERVICO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SERVICO_CLASSIFICACAO, ModuleConnect.COLS_TABLE_SERVICO_CLASSIFICACAO);

@@ -35,6 +35,10 @@ CREATE TABLE sigtap_procedimento (co_procedimento TEXT, no_procedimento TEXT, tp
     qt_maxima_execucao TEXT, qt_dias_permanencia TEXT, qt_pontos TEXT, vl_idade_minima TEXT, vl_idade_maxima TEXT,
     vl_sh TEXT, vl_sa TEXT, vl_sp TEXT, co_financiamento TEXT, co_rubrica TEXT, dt_competencia TEXT);
 
+-- The procedures that the field program's procedure look-up finds by name (the import keeps only those of registro 08).
+CREATE VIEW sigtap_procedimento_raasad AS SELECT co_procedimento, MAX(no_procedimento) AS no_procedimento FROM sigtap_procedimento
+    GROUP BY co_procedimento;
+
 CREATE TABLE sigtap_procedimento_cid (co_procedimento TEXT, co_cid TEXT, st_principal TEXT, dt_competencia TEXT);
 
 CREATE TABLE sigtap_procedimento_ocupacao (co_procedimento TEXT, co_ocupacao TEXT, dt_competencia TEXT);
