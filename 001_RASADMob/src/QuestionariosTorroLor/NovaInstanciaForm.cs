@@ -500,12 +500,18 @@ namespace QuestionariosTorroLor
             {
                 db.deleteValoresInstanciaContainerRepetivelLinha(instancia.id, pict.container.id, linha);
                 // the row's saved answers leave the form too, so a new row given the same number is inserted
-                foreach (String chave in valores.Where(v => v.Value.linha == linha && v.Value.containerRepetivel != null && v.Value.containerRepetivel.id == pict.container.id).Select(v => v.Key).ToList())
+                foreach (KeyValuePair<String, ValorVO> valor in valoresDaLinha(pict.container, linha))
                 {
-                    valores.Remove(chave);
+                    valores.Remove(valor.Key);
                 }
                 pict.lbRelacionada.Items.Remove(pict.lbRelacionada.SelectedItems[0]);
             }
+        }
+
+        // the answers that a row of the repeatable container holds in the form's values
+        private List<KeyValuePair<String, ValorVO>> valoresDaLinha(ContainerVO container, int linha)
+        {
+            return valores.Where(v => v.Value.linha == linha && v.Value.containerRepetivel != null && v.Value.containerRepetivel.id == container.id).ToList();
         }
 
         private int linhaSelecionada(ListView lista)
@@ -531,7 +537,7 @@ namespace QuestionariosTorroLor
             posicionar(frm, frm.painelInsercao, 13, 55, 215, 240);
             frm.setTextLabel(pict.container.titulo);
             montarComponentes(pict.container, frm.painelInsercao, frm, frm.statusBar);
-            foreach (KeyValuePair<String, ValorVO> valor in valores.Where(v => v.Key.EndsWith(" " + linha)))
+            foreach (KeyValuePair<String, ValorVO> valor in valoresDaLinha(pict.container, linha))
             {
                 escreverValor(controle(frm.painelInsercao, valor.Key.Split(' ')[0]), valor.Value.valor);
             }
