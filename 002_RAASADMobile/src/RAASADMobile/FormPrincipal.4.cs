@@ -15,6 +15,7 @@ using RAASADMobile.Properties;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util;
 using RAASADMobile.PortableDevice;
 using RAASADMobile.br.gov.torrolor.questionarios.raasadmob;
+using ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
@@ -236,7 +237,7 @@ namespace RAASADMobile
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_OCUPACAO, ModuleConnect.COLS_TABLE_SIGTAP_OCUPACAO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_PROCEDIMENTO, ModuleConnect.COLS_TABLE_SIGTAP_PROCEDIMENTO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_PROCEDIMENTO_RAASAD, ModuleConnect.COLS_TABLE_PROCEDIMENTO_RAASAD);
-                    preencheTabelaSigtap("sigtap_procedimento_cid", new string[] { "co_procedimento", "co_cid", "st_principal", "dt_competencia" });
+                    preencheTabelaSigtap(DBHelper.DB_TABLE_PROCEDIMENTO_CID, DBHelper.COLS_TABLE_PROCEDIMENTO_CID);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SIGTAP_SERVICO, ModuleConnect.COLS_TABLE_SIGTAP_SERVICO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SERVICO_CLASSIFICACAO, ModuleConnect.COLS_TABLE_SERVICO_CLASSIFICACAO);
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SGAS_NACIONALIDADE, ModuleConnect.COLS_TABLE_SGAS_NACIONALIDADE);

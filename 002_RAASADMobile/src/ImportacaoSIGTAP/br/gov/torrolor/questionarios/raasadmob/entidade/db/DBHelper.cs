@@ -108,7 +108,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
 
         //SCRIPT DA TABELA PROCEDIMENTO CID
         public static String DB_TABLE_PROCEDIMENTO_CID = "sigtap_procedimento_cid";
-        private static string[] COLS_TABLE_PROCEDIMENTO_CID = { "co_procedimento", "co_cid", "st_principal", "dt_competencia" };
+        public static string[] COLS_TABLE_PROCEDIMENTO_CID = { "co_procedimento", "co_cid", "st_principal", "dt_competencia" };
         static String DB_CREATE_PROCEDIMENTO_CID = "CREATE TABLE " + DB_TABLE_PROCEDIMENTO_CID + "(co_procedimento TEXT, co_cid TEXT, st_principal TEXT, dt_competencia TEXT, " +
             "PRIMARY KEY (co_procedimento, co_cid))";
 
