@@ -84,7 +84,7 @@ namespace RAASADMobile.Tests
         public void RecebeOsAtendimentosDoDispositivo()
         {
             executar(banco, "UPDATE status SET id_status = 2;" +
-                "INSERT INTO info_aparelho (cnes, competencia, equipe, serial) VALUES ('1234567', '2015/01', '0001', 'S');" +
+                "INSERT INTO info_aparelho (cnes, competencia, equipe, serial) VALUES ('1234567', '201501', '0001', 'S');" +
                 "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');" +
                 "INSERT INTO instancia (id, dh_criacao, dh_alteracao) VALUES (1, '20150102 10:00:00', ''), (2, '20150101 08:00:00', '20150120 10:00:00'), (3, '20150101 09:00:00', '20150105 10:00:00');" +
                 atendimento("valor", 1, "898001", "JOSE DA SILVA", "") + atendimento("valor", 2, "898002", "MARIA LIMA", "20150120 10:00:00") +
@@ -155,8 +155,10 @@ namespace RAASADMobile.Tests
             ListagemFormularios formularios = Application.OpenForms.OfType<ListagemFormularios>().First();
             Assert.Equal("RAAS-AD", formularios.containerSel.titulo);
             Assert.Equal(DateTime.Today, formularios.usuario.dhAtualizacao.Date);
-            Assert.Equal("COLERA", QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance().getListaCidsPorCodigo("a00").Single().noCid);
-            Assert.Equal("0301100039", QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance().getListaProcedimentosPorCodigo("AFERICAO").Single().coProcedimento);
+            QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper db = QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.DBHelper.getInstance();
+            Assert.Equal("COLERA", db.getListaCidsPorCodigo("a00").Single().noCid);
+            Assert.Equal("0301100039", db.getListaProcedimentosPorCodigo("AFERICAO").Single().coProcedimento);
+            Assert.Equal(DateTime.Today.ToString("MM/yyyy", System.Globalization.CultureInfo.InvariantCulture), db.getInfoAparelho().getCompetenciaFormatada());
         }
 
         [Fact]

@@ -286,7 +286,7 @@ namespace RAASADMobile
 
             //junta as informacoes organizadas em um insert query
             DateTime now = DateTime.Now;
-            string compt = now.ToString("yyyy/MM", CultureInfo.InvariantCulture);
+            string compt = now.ToString("yyyyMM", CultureInfo.InvariantCulture);
 
             //insiro informacoes na tabela
             string infoAparelho = @"INSERT INTO info_aparelho(cnes,competencia,estabelecimento,tipo_equipe,
