@@ -212,6 +212,19 @@ namespace RASADMob.Tests
             Assert.Equal("1:5,2:3", consulta(BANCO, "SELECT group_concat(linha || ':' || valor) FROM valor WHERE instancia_id = 4 AND componente_id = 51"));
             Assert.Equal("06/01/2015", consulta(BANCO, "SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND linha = 1 AND componente_id = 49"));
             Assert.Equal(new[] { "5", "3" }, lista.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+
+            // the instance saved and reopened from the list, the row's form shows the row's values
+            preencherObrigatorios(form);
+            clicar(form, "menuItemSalvar_Click");
+            ListView instancias = listar(Application.OpenForms.OfType<ListagemFormularios>().First());
+            instancias.Items.Cast<ListViewItem>().Single(i => i.Text == "4").Selected = true;
+            clicar(instancias.Parent, "btnEditar_Click_1");
+            form = aberto<NovaInstanciaForm>();
+            clicar(form, "btnProximo_Click");
+            clicar(form, "btnProximo_Click");
+            ((ListView)achar(form, "cont10")).Items[0].Selected = true;
+            disparar(repetivel(form, 1), "OnClick");
+            Assert.Equal("5", achar(aberto<ValoresRepetiveisForm>(), "comp51").Text);
         }
 
         [Fact]

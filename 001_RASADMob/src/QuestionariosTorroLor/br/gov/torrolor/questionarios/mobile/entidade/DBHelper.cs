@@ -1245,6 +1245,13 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                     cont.id = (long)contIdObj;
                     valor.container = cont;
                 }
+
+                Object contRepId = valRow[COLS_TABLE_VALOR[i++]];
+                if ( !(contRepId is DBNull) ) {
+                    ContainerVO contRepetivel = new ContainerVO();
+                    contRepetivel.id = long.Parse( contRepId.ToString());
+                    valor.containerRepetivel = contRepetivel;
+                }
                 valores.Add(valor);
             }
             return valores;
