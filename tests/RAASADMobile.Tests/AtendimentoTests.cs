@@ -94,7 +94,8 @@ namespace RAASADMobile.Tests
         public void EditaAtendimento()
         {
             local(atendimento(1, 2, "20150110 10:00:00") +
-                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 51, 0, 2, '2');" +
+                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) VALUES (1, 44, 0, 2, '0301050105'), (1, 46, 0, 2, 'A00'), " +
+                "(1, 47, 0, 2, '700000000000002'), (1, 48, 0, 2, '225125'), (1, 49, 0, 2, '11/01/2015'), (1, 51, 0, 2, '2');" +
                 "UPDATE form_valor SET valor = '' WHERE componente_id = 8;");
             executar(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "INSERT INTO sigtap_cid (co_cid, no_cid) VALUES ('A00', 'COLERA'), ('B01', 'VARICELA');");
             rodar(pasta, nameof(atendimentoEdita));
@@ -123,12 +124,13 @@ namespace RAASADMobile.Tests
                     DataGridView procedimentos = campo<DataGridView>(atendimento, "dtProcedimentos");
                     Assert.Equal(new object[] { "0301050104", "0301050105" }, procedimentos.Rows.Cast<DataGridViewRow>().Take(2).Select(r => r.Cells[0].Value));
 
-                    procedimentos.Rows[1].Selected = true;
+                    procedimentos.Rows[0].Selected = true;
                     using (new Dialogos(DialogResult.Yes))
                     {
                         clicar(atendimento, "btnExcluirProcedimento_Click");
                     }
                     Assert.Equal(2, procedimentos.Rows.Count);
+                    Assert.Equal(new object[] { "0301050105", "A00 ", "225125", "700000000000002" }, new[] { 0, 3, 4, 5 }.Select(c => procedimentos.Rows[0].Cells[c].Value));
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";
                     campo<TextBox>(atendimento, "txtCNES").AppendText("7654321");
@@ -146,13 +148,15 @@ namespace RAASADMobile.Tests
 
             Assert.Equal("P2", consulta(LOCAL, "select valor from form_valor where componente_id = 7"));
             Assert.Equal("3", consulta(LOCAL, "select valor from form_valor where componente_id = 51"));
-            Assert.Equal("10/01/2015", consulta(LOCAL, "select valor from form_valor where componente_id = 49"));
+            Assert.Equal("11/01/2015", consulta(LOCAL, "select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
             Assert.True(principal.Enabled);
             Assert.Equal("7654321", consulta(LOCAL, "select valor from form_valor where componente_id = 8"));
             lista(principal).Rows[0].Selected = true;
             salvarComo(principal, "saveTxtOne", Path.Combine(Environment.CurrentDirectory, "um.txt"));
-            Assert.Equal(304, File.ReadAllLines("um.txt")[1].Length);
+            string[] linhas = File.ReadAllLines("um.txt");
+            Assert.Equal(304, linhas[1].Length);
+            Assert.Equal("0301050105", linhas.Single(l => l.StartsWith("05")).Substring(40, 10));
         }
 
         [Fact]

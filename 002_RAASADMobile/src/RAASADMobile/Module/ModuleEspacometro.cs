@@ -90,12 +90,12 @@ namespace RAASADMobile.Module
 
             if (rowId > 0)
             {
-                // At most one procedure is added per call. If row 3 arrives while the list holds
-                // 1, the list grows to 2 and the answer goes to the second entry, so rows must
-                // arrive in ascending order without gaps.
-                if (paciente.procedimentos.Count < rowId)
+                // The answers come grouped by row: a new procedure starts when the row number
+                // changes, and keeps that row number, so rows may have gaps (1 and 3).
+                if (paciente.procedimentos.Count == 0 || paciente.procedimentos[paciente.procedimentos.Count - 1].rowId != rowId.ToString())
                 {
                     Procedimento proc = new Procedimento();
+                    proc.rowId = rowId.ToString();
                     paciente.addProcedimento(proc);
                 }                
             }
@@ -368,7 +368,6 @@ namespace RAASADMobile.Module
                 case 44: // cod ação realizada
 
                     paciente.procedimentos[paciente.procedimentos.Count - 1].codAcaoRealizada = valor.PadRight(10);
-                    // The row number is recorded only when the action code arrives.
                     // getCodigoControle later sums the stored answers of component 44.
                     paciente.procedimentos[paciente.procedimentos.Count - 1].rowId = rowId.ToString();
 
