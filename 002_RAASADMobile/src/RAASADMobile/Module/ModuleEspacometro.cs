@@ -369,7 +369,6 @@ namespace RAASADMobile.Module
 
                     paciente.procedimentos[paciente.procedimentos.Count - 1].codAcaoRealizada = valor.PadRight(10);
                     // getCodigoControle later sums the stored answers of component 44.
-                    paciente.procedimentos[paciente.procedimentos.Count - 1].rowId = rowId.ToString();
 
                     break;
 
