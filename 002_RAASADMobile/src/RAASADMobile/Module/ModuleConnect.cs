@@ -259,7 +259,7 @@ namespace RAASADMobile.Module
             foreach (KeyValuePair<string, object> val in valores)
             {
                 String key = String.Format("@{0}", val.Key);
-                cmd.Parameters.AddWithValue(key, (val.Value == null || val.Value is DBNull) ? (object)null : val.Value.ToString());
+                cmd.Parameters.AddWithValue(key, (val.Value == null || val.Value is DBNull) ? (object)DBNull.Value : val.Value.ToString());
             }
             int returnValue = 0;
             if (inserting)
