@@ -262,6 +262,10 @@ namespace RAASADMobile.Tests
             clicar(principal, "btnRealizaBackup_Click");
             string arquivo = Directory.GetFiles("backup").Single();
             Assert.Matches(@"backup_\d{8}_\d{6}\.bck$", arquivo);
+            // Um backup truncado não é restaurado e deixa o banco como estava.
+            File.WriteAllText("truncado.bck", File.ReadAllText(arquivo).Substring(0, 400));
+            Assert.ThrowsAny<System.Xml.XmlException>(() => new BackupBancoXML().realizaRestauracao("truncado.bck", null));
+            Assert.Equal(antes, dados());
 
             new BackupBancoXML().realizaRestauracao(arquivo, null);
             Assert.Equal(antes, dados());

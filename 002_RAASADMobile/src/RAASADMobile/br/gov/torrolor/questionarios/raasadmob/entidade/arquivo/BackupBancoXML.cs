@@ -482,6 +482,14 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.entidade.arquivo
 
         public void realizaRestauracao(String nomeArquivo, BackgroundWorker worker)
         {
+            //Leitura do arquivo inteiro antes da limpeza: um arquivo ausente, corrompido ou truncado para aqui, com o banco intacto
+            using (XmlTextReader leitura = new XmlTextReader(nomeArquivo))
+            {
+                leitura.XmlResolver = null;
+                while (leitura.Read())
+                {
+                }
+            }
 
             //Limpeza do banco
             ModuleConnect.ClearTable("mob_cnes", Constantes.CONN_MOBILE);
