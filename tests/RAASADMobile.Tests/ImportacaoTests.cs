@@ -42,6 +42,7 @@ namespace RAASADMobile.Tests
                 Assert.Equal("0301050023 ATENÇÃO DOMICILIAR 15.00 201501", consulta(CACHEDB, "select co_procedimento, trim(no_procedimento), trim(vl_sa), dt_competencia from sigtap_procedimento", " "));
                 Assert.Equal("A000 Cólera", consulta(CACHEDB, "select co_cid, trim(no_cid) from sigtap_cid", " "));
                 Assert.Equal("223505 Enfermeiro", consulta(CACHEDB, "select co_ocupacao, trim(no_ocupacao) from sigtap_ocupacao", " "));
+                Assert.Equal("0301050023 223505", consulta(CACHEDB, "select co_procedimento, co_ocupacao from sigtap_procedimento_ocupacao", " "));
                 Assert.Equal("135 Atenção domiciliar", consulta(CACHEDB, "select co_servico, trim(no_servico) from sigtap_servico", " "));
                 Assert.Equal("135 001 Equipe de atenção domiciliar", consulta(CACHEDB, "select co_servico, co_classificacao, trim(no_classificacao) from sigtap_servico_classificacao", " "));
                 Assert.Equal("0301050023 A000 S", consulta(CACHEDB, "select co_procedimento, co_cid, st_principal from sigtap_procedimento_cid", " "));

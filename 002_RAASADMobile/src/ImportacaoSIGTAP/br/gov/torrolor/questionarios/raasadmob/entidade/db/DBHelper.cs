@@ -339,11 +339,13 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
             DBOpenHelper dbOpenDestino = new DBOpenHelper(arquivoDestino);
             ModuleConnect.IniciaTabelasSIGTAP(0);
 
-            int total = 7;
+            int total = 8;
             int atual = 1;
             carregaTabelaProcedimento(dbOpenDestino);
             painelImportacao.Invoke(new Action<int>(painelImportacao.setCargaProgress), atual++ * 100 / total);
             carregaTabelaOcupacao(dbOpenDestino);
+            painelImportacao.Invoke(new Action<int>(painelImportacao.setCargaProgress), atual++ * 100 / total);
+            carregaTabelaProcedimentoOcupacao(dbOpenDestino);
             painelImportacao.Invoke(new Action<int>(painelImportacao.setCargaProgress), atual++ * 100 / total);
             carregaTabelaServico(dbOpenDestino);
             painelImportacao.Invoke(new Action<int>(painelImportacao.setCargaProgress), atual++ * 100 / total);
@@ -467,6 +469,33 @@ GROUP BY procserv.co_procedimento, procserv.co_servico, procserv.co_classificaca
                 row.Add(COLS_TABLE_PROCEDIMENTO_SERVICO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_SERVICO[index++])));
 
                 ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_SERVICO, row, 0);
+            }
+
+            reader.Dispose();
+        }
+
+        private void carregaTabelaProcedimentoOcupacao(DBOpenHelper dbOpenDestino)
+        {
+            // SIGTAP_PROCEDIMENTO_OCUPACAO
+
+
+            string qry = @"SELECT        prococup.co_procedimento, prococup.co_ocupacao, prococup.dt_competencia
+FROM            SIGTAP_PROCEDIMENTO_OCUPACAO AS prococup INNER JOIN
+                         SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON prococup.co_procedimento = reg.co_procedimento
+GROUP BY prococup.co_procedimento, prococup.co_ocupacao, prococup.dt_competencia";
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+
+            //TRATAR AS COLUNAS SOLICITADAS
+            while (reader.Read())
+            {
+                int index = 0;
+                Dictionary<String, Object> row = new Dictionary<String, Object>();
+
+                row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index++])));
+                row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index++])));
+                row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index++])));
+
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_OCUPACAO, row, 0);
             }
 
             reader.Dispose();
