@@ -21,6 +21,7 @@ namespace RAASADMobile.Tests
         public void ImportaOZipDoSigtapParaOCacheDb()
         {
             criarZip("");
+            File.WriteAllText(Path.Combine(pasta, "corrompido.zip"), "não é zip");
             rodar(pasta, nameof(importacaoImportaOZip));
         }
 
@@ -50,8 +51,9 @@ namespace RAASADMobile.Tests
             }
         }
 
-        // A linha curta no fim de tb_cid.txt para só o carregador do CID, com a barra aquém do fim; o que veio antes
-        // dela e os outros arquivos seguem até cachedb.sdf. O zip substitui os arquivos de uma importação anterior.
+        // A linha curta no fim de tb_cid.txt para só o carregador do CID, com a barra aquém do fim, e o usuário é
+        // avisado; o que veio antes dela e os outros arquivos seguem até cachedb.sdf. O zip substitui os arquivos de
+        // uma importação anterior.
         internal static void importacaoComLinhaCurta()
         {
             using (FormPrincipal principal = importar(false))
@@ -63,8 +65,8 @@ namespace RAASADMobile.Tests
             }
         }
 
-        // Sem arquivo escolhido (diálogo cancelado), Importar avisa e não importa; depois escolhe o zip, importa e
-        // espera a carga em cachedb.sdf chegar ao fim.
+        // Sem arquivo escolhido (diálogo cancelado) ou com um zip que não abre, Importar avisa e não importa; depois
+        // escolhe o zip, importa e espera a carga em cachedb.sdf chegar ao fim.
         private static FormPrincipal importar(bool cancelarAntes)
         {
             FormPrincipal principal = abrir();
@@ -74,14 +76,18 @@ namespace RAASADMobile.Tests
                 {
                     escolherArquivo(principal, null);
                     clicar(principal, "btnImportar_Click");
-                    Assert.Equal(new[] { "É necessário informar os arquivos SQLite e o diretório onde estão os arquivos a serem importados" }, dialogos.textos);
+                    escolherArquivo(principal, Path.GetFullPath("corrompido.zip"));
+                    clicar(principal, "btnImportar_Click");
+                    Assert.Equal(new[] { "É necessário informar os arquivos SQLite e o diretório onde estão os arquivos a serem importados",
+                        "Não foi possível extrair o arquivo " + Path.GetFullPath("corrompido.zip") }, dialogos.textos);
                     Assert.Equal(0, campo<ProgressBar>(principal, "progressCid").Value);
                 }
                 escolherArquivo(principal, Path.GetFullPath("sigtap.zip"));
                 clicar(principal, "btnImportar_Click");
                 ProgressBar carga = campo<ProgressBar>(principal, "cargaProgress");
                 esperar(() => carga.Value == 100);
-                Assert.Equal(cancelarAntes ? 1 : 0, dialogos.textos.Count);
+                Assert.Equal(cancelarAntes ? 2 : 1, dialogos.textos.Count);
+                Assert.StartsWith(cancelarAntes ? "Não foi possível extrair" : "Erro ao importar o arquivo tb_cid.txt: ", dialogos.textos.Last());
             }
             return principal;
         }

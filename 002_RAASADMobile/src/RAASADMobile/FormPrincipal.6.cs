@@ -503,18 +503,23 @@ namespace RAASADMobile
             else
             {
                 LeitorArquivo arquivo = new LeitorArquivo();
-                sigtapDir = arquivo.extrairArquivos(sigtapDir);
+                String caminhoArquivos = arquivo.extrairArquivos(sigtapDir);
+                if (caminhoArquivos == null)
+                {
+                    MessageBox.Show("Não foi possível extrair o arquivo " + sigtapDir, "Erro na importação", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 ModuleConnect.IniciaTabelasSIGTAP(4);
 
-                arquivo.lerArquivoCid(sigtapDir, this);
-                arquivo.lerArquivoProcedimento(sigtapDir, this);
-                arquivo.lerArquivoOcupacao(sigtapDir, this);
-                arquivo.lerArquivoProcedimentoCid(sigtapDir, this);
-                arquivo.lerArquivoProcedimentoOcupacao(sigtapDir, this);
-                arquivo.lerArquivoProcedimentRegistro(sigtapDir, this);
-                arquivo.lerArquivoProcedimentServico(sigtapDir, this);
-                arquivo.lerArquivoServicoClassificacao(sigtapDir, this);
-                arquivo.lerArquivoServico(sigtapDir, this);
+                arquivo.lerArquivoCid(caminhoArquivos, this);
+                arquivo.lerArquivoProcedimento(caminhoArquivos, this);
+                arquivo.lerArquivoOcupacao(caminhoArquivos, this);
+                arquivo.lerArquivoProcedimentoCid(caminhoArquivos, this);
+                arquivo.lerArquivoProcedimentoOcupacao(caminhoArquivos, this);
+                arquivo.lerArquivoProcedimentRegistro(caminhoArquivos, this);
+                arquivo.lerArquivoProcedimentServico(caminhoArquivos, this);
+                arquivo.lerArquivoServicoClassificacao(caminhoArquivos, this);
+                arquivo.lerArquivoServico(caminhoArquivos, this);
 
                 arquivo.realizaTransferenciaDados(arquivoSqliteMobile, this);
             }

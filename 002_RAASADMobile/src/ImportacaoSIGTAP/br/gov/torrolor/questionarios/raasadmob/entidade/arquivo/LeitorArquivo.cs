@@ -1,10 +1,11 @@
 /*
  * Unpacks a zipped archive of reference tables and loads its fixed-width text files into the
  * database, each on its own background thread. extrairArquivos takes the archive's directory,
- * creates a SIGTAP folder there, extracts into it and returns that folder. The caller passes the
- * folder to the lerArquivo methods. Each one starts a thread whose worker reads its file line by
- * line, cuts fields at fixed columns and hands each array to the DBHelper singleton. The worker
- * reports a percentage to FormPrincipal through Invoke. The transfer thread waits until all nine
+ * creates a SIGTAP folder there, extracts into it and returns that folder, or null when the archive
+ * can't be extracted. The caller passes the folder to the lerArquivo methods. Each one starts a
+ * thread whose worker reads its file line by line, cuts fields at fixed columns and hands each
+ * array to the DBHelper singleton. The worker reports a percentage to FormPrincipal through Invoke,
+ * and an error that stops its file through informarErro. The transfer thread waits until all nine
  * loader threads have ended.
  */
 using System;
@@ -14,6 +15,7 @@ using System.IO;
 using RAASADMobile;
 using ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db;
 using System.Threading;
+using System.Windows.Forms;
 using Ionic.Zip;
 
 
@@ -79,9 +81,12 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             System.IO.Directory.CreateDirectory(caminhoNovo);
             
             
-            // Decompress catches its own errors, so the folder path is returned even if extraction
-            // failed.
-            Decompress(arquivoZipado, caminhoNovo);
+            // Decompress catches its own errors and answers false, so the caller gets null instead
+            // of a folder without this archive's files.
+            if (!Decompress(arquivoZipado, caminhoNovo))
+            {
+                return null;
+            }
            
             
 
@@ -89,7 +94,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             return caminhoNovo;
         }
 
-        public static void Decompress(String arquivoZipado, String caminhoNovo)
+        public static bool Decompress(String arquivoZipado, String caminhoNovo)
         {
             try
             {
@@ -103,10 +108,21 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             }
             catch (Exception ex1)
             {
-                // Any failure to read or extract the archive ends here, with only a console
-                // message.
+                // Any failure to read or extract the archive ends here, with a console message,
+                // and answers false.
                 System.Console.Error.WriteLine("exception: " + ex1);
+                return false;
             }
+            return true;
+        }
+
+        /// <summary>
+        /// Shows the user, on the form's thread, the error that stopped the load of a file. The
+        /// loader's thread waits until the message is closed.
+        /// </summary>
+        public static void informarErro(FormPrincipal frm, String nomeArquivo, Exception e)
+        {
+            frm.Invoke(new Action(() => MessageBox.Show("Erro ao importar o arquivo " + nomeArquivo + ": " + e.Message)));
         }
 
         public void lerArquivoCid(String caminhoArquivos, FormPrincipal frm)
@@ -304,9 +320,10 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
                 }
                 catch (Exception e)
                 {
-                    // On any error the loop stops with only a console message, and the bar keeps
-                    // its last value.
+                    // On any error the loop stops with a console message and one to the user, and
+                    // the bar keeps its last value.
                     Console.WriteLine("erro {0}", e.Message);
+                    LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO, e);
                 }
             
         }
@@ -366,6 +383,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             {
                 // A failure here leaves the CID bar at its last value.
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_CID, e);
             }
             
         }

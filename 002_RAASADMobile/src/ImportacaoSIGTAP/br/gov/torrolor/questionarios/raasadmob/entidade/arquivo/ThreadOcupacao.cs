@@ -2,7 +2,7 @@
  * Reads a fixed-width text file from the folder given to the constructor, line by line. Each line
  * is cut into its first 6 characters and the next 150, and the pair is inserted through the shared
  * DBHelper instance. After every row a percentage goes to the main form. Any failure is printed to
- * the console and ends the import.
+ * the console, shown to the user and ends the import.
  */
 using System;
 using System.Text;
@@ -54,6 +54,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_OCUPACAO, e);
             }
         }
     }

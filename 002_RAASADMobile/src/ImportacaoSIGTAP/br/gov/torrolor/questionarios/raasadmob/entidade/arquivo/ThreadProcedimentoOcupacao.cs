@@ -2,7 +2,7 @@
  * Imports a fixed-width file in which every line is split into a 10-character field and two
  * 6-character fields. The fields are inserted through the shared DBHelper, and this table's
  * progress bar on the main form is updated after each row. Errors, including lines too short for
- * the fixed offsets, stop the import and are only written to the console.
+ * the fixed offsets, stop the import and are written to the console and shown to the user.
  */
 using System;
 using System.Text;
@@ -54,6 +54,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_OCUPACAO, e);
             }
         }
     }

@@ -58,6 +58,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_REGISTRO, e);
             }
         }
     }

@@ -1,7 +1,7 @@
 /*
  * Imports a fixed-width file into the local database. Each line yields fields of 10, 3, 3 and 6
  * characters, which DBHelper inserts. The main form receives a percentage after every line and 100
- * at the end. Exceptions are only printed to the console.
+ * at the end. Exceptions are printed to the console and shown to the user.
  */
 using System;
 using System.Text;
@@ -51,6 +51,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_PROCEDIMENTO_SERVICO, e);
             }
 
         }

@@ -1,7 +1,8 @@
 /*
  * Imports a fixed-width file, splitting each line into a 3-character field, a 120-character field
  * and a 6-character field, and inserts them with DBHelper. The main form gets a percentage after
- * each line and 100 when reading ends. Errors stop the import and are written to the console.
+ * each line and 100 when reading ends. Errors stop the import, are written to the console and are
+ * shown to the user.
  */
 using System;
 using System.Text;
@@ -53,6 +54,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_SERVICO, e);
             }
         }
     }

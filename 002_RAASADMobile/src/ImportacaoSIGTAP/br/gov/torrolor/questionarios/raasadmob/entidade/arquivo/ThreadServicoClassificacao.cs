@@ -1,8 +1,8 @@
 /*
  * Loads a fixed-width file in which each line is split into fields of 3, 3, 150 and 6 characters
  * and inserted through DBHelper. After every row, progress for this table is sent to the main
- * form. Any exception stops the loop and is reported only on the console, so the form's bar then
- * stays at its last value.
+ * form. Any exception stops the loop and is reported on the console and to the user, and the
+ * form's bar then stays at its last value.
  */
 using System;
 using System.Text;
@@ -52,6 +52,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.arqu
             catch (Exception e)
             {
                 Console.WriteLine("erro {0}", e.Message);
+                LeitorArquivo.informarErro(frm, LeitorArquivo.NOME_ARQUIVO_SERVICO_CLASSIFICACAO, e);
             }
         }
     }
