@@ -51,6 +51,12 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Erro ao sincronizar os atendimentos: " + e.Error.Message);
+                Close();
+                return;
+            }
             SincronizarPacientes pac = new SincronizarPacientes();
             pac.setSerialDeviceAtivo(this.serialDevice);
             pac.Show(formPai);
@@ -107,7 +113,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                 {
                         atualizarAtendimento(dtAtMob, i, dtAtLocal, 0);
                 }
-                else //caso contrario => inserir     
+                else if (dtAtLocal.Rows.Count == 0) //se nao existe no computador => inserir; se ja esta concluido, fica como esta
                     insereAtendimento(dtAtMob.Rows[i]["instancia_id"].ToString(), dtAtMob.Rows[i]["dt_conclusao"].ToString());
 
                 if (worker.WorkerReportsProgress)
@@ -218,18 +224,18 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                     titulo_componente = null;
 
 
-                string sqlInsereValor;
-                sqlInsereValor = "INSERT INTO form_valor(valor,dh_criacao,dh_alteracao,linha,instancia_id,componente_id,container_id,container_repetivel_id,titulo_container,titulo_componente) VALUES('" + escapaSql(valor)
-                                + "','" + escapaSql(dh_criacao)
-                                + "','" + escapaSql(dh_alteracao)
-                                + "','" + escapaSql(linha)
-                                + "','" + instanciaId
-                                + "','" + escapaSql(componente_id)
-                                + "','" + escapaSql(container_id)
-                                + "','" + escapaSql(container_repetivel_id)
-                                + "','" + escapaSql(titulo_container)
-                                + "','" + escapaSql(titulo_componente) + "')";
-                ModuleConnect.InsertOrUpdateSQLCE(sqlInsereValor, 3);
+                Dictionary<string, object> valoresInsere = new Dictionary<string, object>();
+                valoresInsere.Add("valor", valor);
+                valoresInsere.Add("dh_criacao", dh_criacao);
+                valoresInsere.Add("dh_alteracao", dh_alteracao);
+                valoresInsere.Add("linha", linha);
+                valoresInsere.Add("instancia_id", instanciaId);
+                valoresInsere.Add("componente_id", componente_id);
+                valoresInsere.Add("container_id", container_id);
+                valoresInsere.Add("container_repetivel_id", container_repetivel_id);
+                valoresInsere.Add("titulo_container", titulo_container);
+                valoresInsere.Add("titulo_componente", titulo_componente);
+                ModuleConnect.InsertSQLCE("form_valor", valoresInsere, 3);
 
             }   
         }

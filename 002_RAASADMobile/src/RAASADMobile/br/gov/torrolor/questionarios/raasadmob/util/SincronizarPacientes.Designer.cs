@@ -103,6 +103,10 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
         void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Erro ao sincronizar os pacientes: " + e.Error.Message);
+            }
             this.Dispose();
         }
 
