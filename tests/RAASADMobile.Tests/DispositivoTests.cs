@@ -170,6 +170,8 @@ namespace RAASADMobile.Tests
             File.WriteAllText(Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob", "versao_aplicacao.txt"), "versao_sist_mobile=0.1\n");
             Directory.CreateDirectory(Path.Combine(pasta, "mobile"));
             File.WriteAllText(Path.Combine(pasta, "mobile", "RASADMob.exe"), "programa novo");
+            // o programa aberto no dispositivo, que não se deixa escrever
+            System.Diagnostics.Process.Start("ln", "-s /nao/existe \"" + Path.Combine(dispositivo, "Arquivos de Programas", "RAASAD_Mob", "RASADMob.exe") + "\"").WaitForExit();
 
             rodar(pasta, nameof(programaDeCampoAtualizado), dispositivo);
 
@@ -183,7 +185,13 @@ namespace RAASADMobile.Tests
         {
             using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
             {
-                clicar(abrir(), "btnAtualizarMobile_Click");
+                // a cópia falha ao fim da recarga e no botão, e a atualização volta a ser oferecida até dar certo
+                FormPrincipal principal = abrir();
+                clicar(principal, "btnRecarregar_Click");
+                clicar(principal, "btnAtualizarMobile_Click");
+                Assert.Equal(2, dialogos.textos.Count(t => t.StartsWith("Erro ao subir nova versão")));
+                File.Delete(Path.Combine("dispositivo", "Arquivos de Programas", "RAASAD_Mob", "RASADMob.exe"));
+                clicar(principal, "btnAtualizarMobile_Click");
                 Assert.Equal("Dispositivo atualizado com sucesso", dialogos.textos.Last());
             }
         }

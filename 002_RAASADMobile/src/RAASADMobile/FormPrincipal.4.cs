@@ -206,6 +206,7 @@ namespace RAASADMobile
                     }
                     else
                     {
+                        sinc.removeArquivoVersao();
                         MessageBox.Show("Erro ao subir nova versão. Favor fechar o RAASAD_Mob no dispositivo.");
                         mostrarMensagemAdicionais = true;
                     }

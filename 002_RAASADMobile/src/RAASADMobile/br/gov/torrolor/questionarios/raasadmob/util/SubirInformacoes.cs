@@ -50,6 +50,12 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Erro ao recarregar o dispositivo: " + e.Error.Message);
+                this.Close();
+                return;
+            }
             this.subirVersaoNovaMobile();
             this.Close();
             formPai.Focus();
@@ -125,6 +131,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 }
                 else
                 {
+                    psync.removeArquivoVersao();
                     MessageBox.Show("Erro ao subir nova versão. Favor fechar o RAASAD_Mob no dispositivo.");
                     atualizado = true;
                 }
