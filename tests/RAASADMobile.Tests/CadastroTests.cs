@@ -164,6 +164,17 @@ namespace RAASADMobile.Tests
                 Assert.Equal(new[] { "Dispositivo cadastrado com sucesso.", "Dispositivo já cadastrado." }, dialogos.textos);
                 Assert.Equal("1234567|1|" + serial + "|0001", consulta(LOCAL, "SELECT * FROM mob_dispositivo", "|"));
                 Assert.Equal("Equipe Um (EMAD)", selecionar(principal, serial).Parent.Text);
+
+                // de novo, escolhendo nos combos a equipe de mesmo nome de outro CNES
+                executar(LOCAL, "DELETE FROM mob_dispositivo; INSERT INTO mob_cnes (num_cnes, descricao_cnes) VALUES ('7654321', 'Clinica Norte');" +
+                    "INSERT INTO mob_equipe (cnes_pai, nome_equipe, tipo_equipe, co_equipe) VALUES ('7654321', 'Equipe Um', 'EMAD', '0002');");
+                selecionar(principal, "Equipe Um (EMAD)");
+                clicar(principal, "btnNovoDispositivo_Click");
+                FormNovoDispositivo outro = aberta<FormNovoDispositivo>();
+                campo<ComboBox>(outro, "comboCNES").SelectedIndex = 0;
+                campo<ComboBox>(outro, "comboEquipe").SelectedIndex = 0;
+                clicar(outro, "btnSalvarMob_Click");
+                Assert.Equal("7654321|2|" + serial + "|0002", consulta(LOCAL, "SELECT * FROM mob_dispositivo", "|"));
             }
         }
 

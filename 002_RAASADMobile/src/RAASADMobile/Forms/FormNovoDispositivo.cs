@@ -150,13 +150,15 @@ namespace RAASADMobile.Forms
 
                 if (!Module.ModuleConnect.ReadSQLCEBoolean(sqlSelect, 3))
                 {
-                    //instrução sql atualizada para a busca do id da equipe
-                    var sqlCheck = "SELECT * FROM mob_equipe WHERE nome_equipe = '"
-                        + eqp.ToString().Replace("'", "''") + "'";
+                    //instrução sql atualizada para a busca do id da equipe, com o nome e o cnes escolhidos
+                    var sqlCheck = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM mob_equipe WHERE nome_equipe = @nome_equipe AND cnes_pai = @cnes_pai",
+                        Module.ModuleConnect.getConnectionSQLCE(3));
+                    sqlCheck.Parameters.AddWithValue("@nome_equipe", eqp);
+                    sqlCheck.Parameters.AddWithValue("@cnes_pai", cnes);
 
                     //preenche a variavel id_equipe com o id equipe de acordo com a equipe escolhida
                     System.Data.DataTable dtrEquipC = new System.Data.DataTable();
-                    dtrEquipC = Module.ModuleConnect.ReadSQLCEDataTable(sqlCheck, 3);
+                    new System.Data.SqlServerCe.SqlCeDataAdapter(sqlCheck).Fill(dtrEquipC);
 
                     var id_equipe = dtrEquipC.Rows[0]["id_equipe"].ToString();
 
@@ -165,7 +167,7 @@ namespace RAASADMobile.Forms
                     dadosInsert.Add("cnes_pai", cnes);
                     dadosInsert.Add("id_equipe", id_equipe);
                     dadosInsert.Add("serial_equip", serial);
-                    dadosInsert.Add("co_equipe", coEquipeSelecionada);
+                    dadosInsert.Add("co_equipe", dtrEquipC.Rows[0]["co_equipe"].ToString());
 
                     //chamada do método para realizar a inserção na base
                     Module.ModuleConnect.InsertSQLCE("mob_dispositivo", dadosInsert, 3);
