@@ -639,6 +639,11 @@ namespace RAASADMobile
 
         private void btnRemoverUser_Click(object sender, EventArgs e)
         {
+            if (listaMobileUsersSelect.SelectedRows.Count < 1)
+            {
+                MessageBox.Show("É necessário selecionar uma linha");
+                return;
+            }
             int selectedRowID = 0;
             DataGridViewRow adminMobile = listaMobileUsersSelect.SelectedRows[0];
             selectedRowID = Convert.ToInt32(adminMobile.Cells[0].Value.ToString());
@@ -656,7 +661,7 @@ namespace RAASADMobile
             string sql = null;
             string[] selectedRow = new string[6];
 
-            if (listaMobileUsersSelect.CanSelect)
+            if (listaMobileUsers.SelectedRows.Count > 0)
             {
                 currentRow = new DataGridViewRow();
                 currentRow = listaMobileUsers.SelectedRows[0];

@@ -40,7 +40,7 @@ namespace RAASADMobile.Forms
 
         private void buscarUsuariosMobile()
         {
-            string query = "SELECT * FROM usuario_mobile ORDER BY nome_completo";
+            string query = "SELECT * FROM usuario_mobile ORDER BY nome_completo, id";
             DataTable dados = new DataTable();
 
             dados = ModuleConnect.ReadSQLCEDataTable(query, 3);
@@ -54,14 +54,16 @@ namespace RAASADMobile.Forms
         {
             string userSelected = this.comboNomeVinc.SelectedItem.ToString();
 
-            string query = "SELECT * FROM usuario_mobile WHERE nome_completo = '" + EscapeSql(userSelected) + "'";
+            string query = "SELECT * FROM usuario_mobile WHERE nome_completo = '" + EscapeSql(userSelected) + "' ORDER BY id";
             DataTable dados = new DataTable();
+            // entre os de mesmo nome, a linha escolhida na lista (que os traz em ordem de id)
+            int linha = this.comboNomeVinc.SelectedIndex - this.comboNomeVinc.Items.IndexOf(userSelected);
 
             dados = ModuleConnect.ReadSQLCEDataTable(query, 3);
-            txtEmailVinc.Text = dados.Rows[0]["email"].ToString();
-            txtLoginVinc.Text = dados.Rows[0]["login"].ToString();
-            txtCNSVinc.Text = dados.Rows[0]["cns"].ToString();
-            id_usuario_selecionado = dados.Rows[0]["id"].ToString();
+            txtEmailVinc.Text = dados.Rows[linha]["email"].ToString();
+            txtLoginVinc.Text = dados.Rows[linha]["login"].ToString();
+            txtCNSVinc.Text = dados.Rows[linha]["cns"].ToString();
+            id_usuario_selecionado = dados.Rows[linha]["id"].ToString();
         }
 
         private void comboNomeVinc_SelectedIndexChanged(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace RAASADMobile.PortableDevice
         {
             if (rdevman != null)
             {
-                rdevman.Devices.FirstConnectedDevice.StopSync();
+                rdevman.Devices.FirstConnectedDevice?.StopSync();
                 rdevman.Devices.Dispose();
                 rdevman.Dispose();
                 rdevman = null;
