@@ -27,7 +27,7 @@ namespace ServidorWebInquiry
             while (true)
             {
                 HttpListenerContext contexto = servidor.GetContext();
-                string[] partes = contexto.Request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
+                string[] partes = contexto.Request.RawUrl.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
                 XElement resposta = partes.Length == 3 || partes.Length == 4 ? responder(dados, partes) : null;
                 byte[] corpo = Encoding.UTF8.GetBytes(resposta == null ? "" : resposta.ToString(SaveOptions.DisableFormatting));
                 contexto.Response.StatusCode = resposta == null ? 404 : 200;

@@ -141,7 +141,14 @@ namespace RASADMob.Tests
             livre.Start();
             string porta = ((IPEndPoint)livre.LocalEndpoint).Port.ToString();
             livre.Stop();
-            new Thread(() => ServidorWebInquiry.Program.Main(new[] { porta, Path.Combine(pastaSaida, "dados") })) { IsBackground = true }.Start();
+            // the server's users and one more, with no forms and a password with characters that a URL reserves
+            string dados = Path.Combine(pasta, "dados");
+            Directory.CreateDirectory(Path.Combine(dados, "containeres"));
+            File.Copy(questionario, Path.Combine(dados, "containeres", "1.xml"));
+            XElement usuarios = XElement.Load(Path.Combine(pastaSaida, "dados", "usuarios.xml"));
+            usuarios.Add(new XElement("usuario", new XAttribute("id", 8), new XAttribute("login", "sem.formulario"), new XAttribute("senha", "a#1?b%")));
+            usuarios.Save(Path.Combine(dados, "usuarios.xml"));
+            new Thread(() => ServidorWebInquiry.Program.Main(new[] { porta, dados })) { IsBackground = true }.Start();
             string url = "http://127.0.0.1:" + porta;
             esperar(() => { try { return new WebClient().DownloadString(url + "/containerService/containerIdMaterializado/0"); } catch (WebException) { return null; } });
             FieldInfo recursos = typeof(rasadmob).GetField("resourceMan", BindingFlags.NonPublic | BindingFlags.Static);
@@ -157,6 +164,10 @@ namespace RASADMob.Tests
                 Assert.Equal("USUARIO.EXEMPLO", consulta(BANCO, "SELECT login FROM usuario WHERE id = 7"));
                 Assert.Equal("1", consulta(BANCO, "SELECT id_container FROM user_container WHERE id_usuario = 7"));
                 Assert.Contains("componente id=\"35\"", consulta(BANCO, "SELECT CAST(estrutura AS TEXT) FROM container WHERE id = 1"));
+
+                autenticar("sem.formulario", "a#1?b%", login);
+                esperar(() => Application.OpenForms.OfType<ListagemFormularios>().FirstOrDefault(f => f.containerSel == null));
+                Assert.Equal("SEM.FORMULARIO", consulta(BANCO, "SELECT login FROM usuario WHERE id = 8"));
             }
             finally
             {

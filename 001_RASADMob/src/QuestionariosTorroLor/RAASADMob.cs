@@ -57,8 +57,8 @@ namespace QuestionariosTorroLor
         /// </summary>
         public InfoRetornoUsuarioVO infoUser;
         /// <summary>
-        /// Its containeres list hands the forms list its first entry as the selection, so an empty
-        /// list throws on a successful login.
+        /// Its containeres list hands the forms list its first entry as the selection, or none when
+        /// the list is empty.
         /// </summary>
         public QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container.InfoRetornoContainerVO infoContainer;
         /// <summary>
@@ -288,8 +288,8 @@ namespace QuestionariosTorroLor
                 formLogin = this;
                 QuestionariosTorroLor.ListagemFormularios listagemform = new QuestionariosTorroLor.ListagemFormularios();
                 listagemform.containeres = infoContainer.containeres;
-                // The first container becomes the selected one.
-                listagemform.containerSel= infoContainer.containeres[0];
+                // The first container becomes the selected one, if there is any.
+                listagemform.containerSel= infoContainer.containeres.Count > 0 ? infoContainer.containeres[0] : null;
                 listagemform.usuario = infoUser.usuario;
                 listagemform.Show();
                 // avancar para a proxima pagina

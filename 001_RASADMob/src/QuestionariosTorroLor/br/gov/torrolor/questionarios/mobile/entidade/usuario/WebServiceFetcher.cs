@@ -325,7 +325,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
             
             if (consultaWebService || usuarioLocal == null)
             {
-                String mensagemWebRequest = usr.ToUpper() + "/" + senha;
+                String mensagemWebRequest = Uri.EscapeDataString(usr.ToUpper()) + "/" + Uri.EscapeDataString(senha);
                 String resultado = ChamadaHttpGet(METODO_USUARIO_AUTENTICAR, mensagemWebRequest);
                 try
                 {
