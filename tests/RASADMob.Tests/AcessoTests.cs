@@ -211,6 +211,13 @@ namespace RASADMob.Tests
         public void VoltaESai()
         {
             ListagemFormularios formularios = entrar();
+            Action desativar = () => typeof(Form).GetMethod("OnDeactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(RAASADMob.formLogin, new object[] { EventArgs.Empty });
+            using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
+            {
+                // the forms list takes the focus from the log-in form
+                desativar();
+                Assert.Empty(dialogos.textos);
+            }
             Form instancias = listar(formularios).FindForm();
 
             clicar(instancias, "menuItem1_Click");
@@ -221,6 +228,14 @@ namespace RASADMob.Tests
             Assert.True(formularios.IsDisposed);
             Assert.True(RAASADMob.formLogin.Visible);
 
+            // the exit question's box takes the focus; No keeps the program open
+            using (System.Windows.Forms.Timer foco = new System.Windows.Forms.Timer { Interval = 20 })
+            {
+                foco.Tick += (s, e) => { foreach (Form caixa in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) { desativar(); caixa.DialogResult = DialogResult.No; } };
+                foco.Start();
+                clicar(RAASADMob.formLogin, "btnSair_Click");
+                Assert.False(RAASADMob.formLogin.IsDisposed);
+            }
             using (Dialogos dialogos = new Dialogos(DialogResult.Yes))
             {
                 clicar(RAASADMob.formLogin, "btnSair_Click");

@@ -304,8 +304,8 @@ namespace QuestionariosTorroLor
             // question is still shown, and Yes still exits.
             if (executandoSaida)
                 e.Cancel = true;
-            // Set before the message box so that Deactivate, if it fires meanwhile, exits instead
-            // of calling Close again.
+            // Set before the message box; Deactivate, if the box's focus raises it, leaves the
+            // answer to this question.
             executandoSaida = true;
             String msg = rasadmob.msg_confirmar_sair_aplicacao;
             System.Windows.Forms.DialogResult dlgR = System.Windows.Forms.MessageBox.Show(msg, "Fechando a aplicação", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
@@ -367,10 +367,15 @@ namespace QuestionariosTorroLor
 
         /// <summary>
         /// Any deactivation outside an exit calls Close, which raises Closing and its confirmation.
-        /// During an exit it disposes and quits directly.
+        /// During an exit it disposes and quits directly. Another form of the program taking the
+        /// focus (the forms list, the exit question's box) is no deactivation to act on.
         /// </summary>
         private void RAASADMob_Deactivate(object sender, EventArgs e)
         {
+            if (Application.OpenForms.Count > 1)
+            {
+                return;
+            }
             if (this.executandoSaida)
             {
                 this.Dispose();
