@@ -50,7 +50,7 @@ namespace QuestionariosTorroLor
         /// Loop flag read by InfoUsuario: the animation runs while it is false, and setting it true
         /// ends the loop and makes the thread read infoUser.
         /// </summary>
-        public bool stillRun;
+        public volatile bool stillRun;
         /// <summary>
         /// Read by the info thread as soon as stillRun is true, so it must already be filled by
         /// then; if it is null, the mensagem access throws.

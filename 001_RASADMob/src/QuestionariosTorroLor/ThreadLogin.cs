@@ -40,9 +40,9 @@ namespace QuestionariosTorroLor
                 // with codigo 1, so the form handles it like a failed login.
                 MessageBox.Show(strMSG, "Autenticação inválida", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 form.infoUser = new InfoRetornoUsuarioVO();
-                form.stillRun = true;
                 form.infoUser.codigo = 1;
                 form.infoUser.mensagem = RASAD_Mob.Properties.rasadmob.msg_erro_acesso; 
+                form.stillRun = true;
                 return;
             }
            
@@ -64,11 +64,11 @@ namespace QuestionariosTorroLor
                     // user who did sign in is still treated as failed.
                     form.infoUser = new InfoRetornoUsuarioVO();
                     form.infoContainer = new InfoRetornoContainerVO();
-                    form.stillRun = true;
                     form.infoUser.codigo = 1;
                     form.infoUser.mensagem = RASAD_Mob.Properties.rasadmob.msg_erro_acesso;
                     form.infoContainer.codigo =1;
                     form.infoContainer.mensagem = RASAD_Mob.Properties.rasadmob.msg_erro_acesso;
+                    form.stillRun = true;
                     return ;
                 }
                 
