@@ -96,6 +96,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
             InfoRetornoInstanciaVO retorno = new InfoRetornoInstanciaVO();
             retorno.codigo = 0;
             retorno.mensagem = "Instâncias sincronizadas com sucesso";
+            InfoRetornoInstanciaVO falha = null;
             foreach (InstanciaVO instancia in todasInstanciasPorUsuario)
             {
                 String mensagemWebRequest = null;
@@ -132,8 +133,13 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
                         db.deleteInstanciaEnviada(instancia.id_local);
                     }
                 }
+                else
+                {
+                    falha = retorno;
+                }
             }
-            return retorno;
+            // a reply with an error code is not hidden by a later one that succeeds
+            return falha != null && retorno.codigo == 0 ? falha : retorno;
         }
 
         public InfoRetornoContainerVO getRelacaoQuestionariosPorUsuario(UsuarioVO usr, DBHelper db,bool sincronizacao)
@@ -394,11 +400,12 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
             webRequest.Method = "POST";
             webRequest.ContentLength = bytes.Length;
             webRequest.ContentType = "text/xml; encoding='utf-8'";
-            System.IO.Stream stream = webRequest.GetRequestStream();
-            stream.Write(bytes, 0, bytes.Length);
-            stream.Close();
+            System.IO.Stream stream = null;
             try
             {
+                stream = webRequest.GetRequestStream();
+                stream.Write(bytes, 0, bytes.Length);
+                stream.Close();
                 System.Net.HttpWebResponse webResponse = (System.Net.HttpWebResponse)webRequest.GetResponse();
                 if (webResponse.StatusCode == System.Net.HttpStatusCode.OK)
                 {
@@ -412,6 +419,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
                                     "<info_instancia mensagem=\"Não foi possível estabelecer conexão com o servidor: " +
                                     webResponse.StatusCode + "\" codigo=\"1\"></info_instancia>";
                 }
+                webResponse.Close();
             }
             catch (Exception e)
             {
@@ -420,7 +428,10 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
             }
             finally
             {
-                stream.Close();
+                if (stream != null)
+                {
+                    stream.Close();
+                }
             }
 
             return resultado;
