@@ -333,6 +333,17 @@ namespace RASADMob.Tests
             Assert.Equal(new[] { "ANA LIMA", "MARIA LIMA", "PARDA", "BRASILEIRA", "70000000" }, new[] { "comp35", "comp39", "comp27", "comp28", "comp40" }.Select(n => achar(form, n).Text));
             Assert.Equal(new DateTime(2010, 4, 3), ((DateTimePicker)achar(form, "comp29")).Value);
             Assert.True(achar(form, "cont8").Controls.OfType<RadioButton>().Single(r => r.Text == "Feminino").Checked);
+
+            // a second patient's CNS after the first one's: the second keeps its own record number
+            executar("UPDATE info_paciente SET nu_prontuario = '11'; CREATE TEMP TABLE t AS SELECT * FROM info_paciente; UPDATE t SET cns = '898001160000006', nu_prontuario = '22'; INSERT INTO info_paciente SELECT * FROM t;");
+            preencherObrigatorios(form);
+            foreach (string cns in new[] { "898001160000005", "898001160000006" })
+            {
+                preencher(form, "comp32", cns);
+                disparar(achar(form, "comp32"), "OnLostFocus");
+            }
+            clicar(form, "menuItemSalvar_Click");
+            Assert.Equal("22", consulta(BANCO, "SELECT nu_prontuario FROM info_paciente WHERE cns = '898001160000006'"));
         }
     }
 }

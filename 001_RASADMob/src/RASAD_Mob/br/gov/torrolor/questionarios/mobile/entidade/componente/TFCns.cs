@@ -16,6 +16,9 @@ public class TFCns : TextBoxMascarado
 
     public static InfoPacienteVO? infoPaciente;
 
+    // what the form put in before a patient was looked up (the device's CNES and team, a typed record number)
+    private static InfoPacienteVO? infoFormulario;
+
 
     public static void cleanSubscribers()
     {
@@ -32,6 +35,9 @@ public class TFCns : TextBoxMascarado
         if (Text.Length == 15)
         {
             InfoPacienteVO infoPaciente2 = DBHelper.getInstance().getInfoPacientePorCns(Text);
+            // another patient looked up before gives this one none of its record, only what the form put in
+            if (infoPaciente == null || infoPaciente.cns == string.Empty) infoFormulario = infoPaciente;
+            else if (infoPaciente.cns != Text) infoPaciente = infoFormulario;
             if (infoPaciente != null && infoPaciente2 != null)
             {
                 infoPaciente2.nuProntuario =
