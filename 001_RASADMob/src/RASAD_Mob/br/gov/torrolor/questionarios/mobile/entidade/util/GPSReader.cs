@@ -54,18 +54,33 @@ namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.util
 
         private void methodTh()
         {
-            if (!m_demo)
-            {
-                m_serialPort1.Open();
-            }            
             byte[] b = new byte[256];
             try
             {
-                int lidos = m_serialPort1.Read(b, 0, 256);
-
-                if (lidos > 0)
+                if (!m_demo)
                 {
-                    m_readed = Encoding.ASCII.GetString(b, 0, lidos);
+                    m_serialPort1.Open();
+                }            
+                while (m_run)
+                {
+                    if (m_demo)
+                    {
+                        m_readed = randomString();
+                        Thread.Sleep(1000);
+                    }
+                    else
+                    {
+                        int lidos = m_serialPort1.Read(b, 0, 256);
+
+                        if (lidos > 0)
+                        {
+                            m_readed = Encoding.ASCII.GetString(b, 0, lidos);
+                        }
+                    }
+                    if (dataReceived != null)
+                    {
+                        dataReceived(m_readed);
+                    }
                 }
             }
             catch (Exception e)
