@@ -50,15 +50,15 @@ namespace QuestionariosTorroLor
         /// Loop flag read by InfoUsuario: the animation runs while it is false, and setting it true
         /// ends the loop and makes the thread read infoUser.
         /// </summary>
-        public bool stillRun;
+        public volatile bool stillRun;
         /// <summary>
         /// Read by the info thread as soon as stillRun is true, so it must already be filled by
         /// then; if it is null, the mensagem access throws.
         /// </summary>
         public InfoRetornoUsuarioVO infoUser;
         /// <summary>
-        /// Its containeres list hands the forms list its first entry as the selection, so an empty
-        /// list throws on a successful login.
+        /// Its containeres list hands the forms list its first entry as the selection, or none when
+        /// the list is empty.
         /// </summary>
         public QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container.InfoRetornoContainerVO infoContainer;
         /// <summary>
@@ -288,8 +288,8 @@ namespace QuestionariosTorroLor
                 formLogin = this;
                 QuestionariosTorroLor.ListagemFormularios listagemform = new QuestionariosTorroLor.ListagemFormularios();
                 listagemform.containeres = infoContainer.containeres;
-                // The first container becomes the selected one.
-                listagemform.containerSel= infoContainer.containeres[0];
+                // The first container becomes the selected one, if there is any.
+                listagemform.containerSel= infoContainer.containeres.Count > 0 ? infoContainer.containeres[0] : null;
                 listagemform.usuario = infoUser.usuario;
                 listagemform.Show();
                 // avancar para a proxima pagina
@@ -304,8 +304,8 @@ namespace QuestionariosTorroLor
             // question is still shown, and Yes still exits.
             if (executandoSaida)
                 e.Cancel = true;
-            // Set before the message box so that Deactivate, if it fires meanwhile, exits instead
-            // of calling Close again.
+            // Set before the message box; Deactivate, if the box's focus raises it, leaves the
+            // answer to this question.
             executandoSaida = true;
             String msg = rasadmob.msg_confirmar_sair_aplicacao;
             System.Windows.Forms.DialogResult dlgR = System.Windows.Forms.MessageBox.Show(msg, "Fechando a aplicação", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
@@ -367,10 +367,15 @@ namespace QuestionariosTorroLor
 
         /// <summary>
         /// Any deactivation outside an exit calls Close, which raises Closing and its confirmation.
-        /// During an exit it disposes and quits directly.
+        /// During an exit it disposes and quits directly. Another form of the program taking the
+        /// focus (the forms list, the exit question's box) is no deactivation to act on.
         /// </summary>
         private void RAASADMob_Deactivate(object sender, EventArgs e)
         {
+            if (Application.OpenForms.Count > 1)
+            {
+                return;
+            }
             if (this.executandoSaida)
             {
                 this.Dispose();
