@@ -130,6 +130,7 @@ namespace RAASADMobile.Tests
                         clicar(atendimento, "btnExcluirProcedimento_Click");
                     }
                     Assert.Equal(2, procedimentos.Rows.Count);
+                    Assert.Equal(2, campo<ComboBox>(atendimento, "cmbCID10CausasAss").Items.Count);
                     Assert.Equal(new object[] { "0301050105", "A00 ", "225125", "700000000000002" }, new[] { 0, 3, 4, 5 }.Select(c => procedimentos.Rows[0].Cells[c].Value));
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";

@@ -276,6 +276,8 @@ namespace RAASADMobile.Forms
                 String sql = "delete from form_valor where instancia_id = "+atendimentoId+" and linha = "+this.dtProcedimentos.SelectedRows[0].Tag;
                 ModuleConnect.DeleteSQLCE(sql,3);
                 this.dtProcedimentos.Rows.Clear();
+                this.cmbCid10Principal.Items.Clear();
+                this.cmbCID10CausasAss.Items.Clear();
                 loadForm();
             }
 
