@@ -369,9 +369,10 @@ namespace RAASADMobile.Tests
                 clicar(principal, "btnEditarPaciente_Click");
                 paciente = aberta<FormPaciente>();
                 campo<TextBox>(paciente, "txtP_nome").Text = "JOSE DA SILVA SANTOS";
+                campo<MaskedTextBox>(paciente, "txtP_cns").Text = "898000000000009";
                 clicar(paciente, "btnSalvarPaciente_Click");
-                Assert.Equal("JOSE DA SILVA SANTOS|15/12/1940|BRANCA|M|11987654321", consulta(CACHEDB, "SELECT nome, data_nascimento, raca_cor, sexo, tel_celular FROM info_paciente WHERE cns = '898000000000001'", "|"));
-                Assert.Equal("898000000000001|JOSE DA SILVA SANTOS", consulta(LOCAL, "SELECT valor FROM form_valor ORDER BY componente_id", "|"));
+                Assert.Equal("JOSE DA SILVA SANTOS|15/12/1940|BRANCA|M|11987654321", consulta(CACHEDB, "SELECT nome, data_nascimento, raca_cor, sexo, tel_celular FROM info_paciente WHERE cns = '898000000000009'", "|"));
+                Assert.Equal("898000000000009|JOSE DA SILVA SANTOS", consulta(LOCAL, "SELECT valor FROM form_valor ORDER BY componente_id", "|"));
 
                 lista.ClearSelection();
                 lista.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Tag == "898000000000002").Selected = true;

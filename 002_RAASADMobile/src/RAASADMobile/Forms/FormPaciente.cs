@@ -251,7 +251,7 @@ namespace RAASADMobile.Forms
 
         public static void corrigeValoresAtendimentos(Paciente paciente)
         {
-            String sqlGet = "select vlr2.instancia_id from form_valor vlr2 where vlr2.componente_id = 32 and vlr2.valor = '" + EscapeSql(paciente.cns) + "'";
+            String sqlGet = "select vlr2.instancia_id from form_valor vlr2 where vlr2.componente_id = 32 and vlr2.valor = '" + EscapeSql(FormPaciente.paciente.cns) + "'";
             DataTable dtFecha = ModuleConnect.ReadSQLCEDataTable(sqlGet, ModuleConnect.ModuleDatabase.Notifica);
             string ids = "";
             for (int i = 0; i < dtFecha.Rows.Count; i++) {
