@@ -190,7 +190,9 @@ namespace RAASADMobile.Tests
         [Fact]
         public void ExportaTodosOsConcluidos()
         {
-            local(atendimento(1, 1, "20150110 10:00:00") + atendimento(2, 0, "20150111 10:00:00", "02/2015") + atendimento(3, 2, "20150112 10:00:00", "03/2015"));
+            local(atendimento(1, 1, "20150110 10:00:00") + atendimento(2, 0, "20150111 10:00:00", "02/2015") + atendimento(3, 2, "20150112 10:00:00", "03/2015") +
+                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) SELECT 1, componente_id, 0, column1, valor FROM form_valor, " +
+                "(VALUES (2), (3), (4), (5), (6), (7), (8)) WHERE instancia_id = 1 AND linha = 1; DELETE FROM form_valor WHERE instancia_id = 3 AND componente_id = 9;");
             rodar(pasta, nameof(atendimentoExportaTodos));
         }
 
@@ -219,7 +221,10 @@ namespace RAASADMobile.Tests
             }
 
             string[] linhas = File.ReadAllLines(arquivo);
-            Assert.Equal(new[] { "01", "04", "05", "04", "05" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("01,04,05,05,05,05,05,05,05,05,04,05", string.Join(",", linhas.Select(l => l.Substring(0, 2))));
+            // Oito procedimentos 0301050104 somam mais que um Int32; o 04 sem CID de causas associadas guarda a largura.
+            Assert.StartsWith("01#RAS#2015010000011977ASD", linhas[0]);
+            Assert.Equal(new[] { 304, 304 }, linhas.Where(l => l.StartsWith("04")).Select(l => l.Length));
             Assert.Equal(new[] { "201501", "201503" }, linhas.Where(l => l.StartsWith("04")).Select(l => l.Substring(4, 6)));
             Assert.Equal("3,0,3", string.Join(",", consulta(LOCAL, "select status from form_instancia order by id").Split('|')));
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));

@@ -495,7 +495,7 @@ namespace RAASADMobile.Module
             linha.Append(paciente.codDestinoPaciente);
             linha.Append(paciente.dhConclusao == DateTime.MinValue ? "        " : paciente.dhConclusao.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
             linha.Append((paciente.cidPrincipal != null) ? paciente.cidPrincipal.PadRight(16) : "".PadRight(16));
-            linha.Append((paciente.cidCausasAssociadas != null) ? paciente.cidCausasAssociadas.PadRight(4) : "".PadRight(16));
+            linha.Append((paciente.cidCausasAssociadas != null) ? paciente.cidCausasAssociadas.PadRight(4) : "".PadRight(4));
             linha.Append("  ");
             linha.Append(paciente.origemPaciente);
             linha.Append(paciente.coberturaEstrategiaSaudeFamilia);
@@ -586,7 +586,7 @@ namespace RAASADMobile.Module
 
             System.Data.DataTable table = ModuleConnect.ReadSQLCEDataTable(sql, 3);
 
-            int soma = 0;
+            Int64 soma = 0;
             // int.Parse accepts the surrounding blanks left by padding, but any non-digit text or
             // a value beyond the Int32 range throws.
             for (int i = 0; i < table.Rows.Count; i++) { soma += int.Parse(table.Rows[i][0].ToString()); }
