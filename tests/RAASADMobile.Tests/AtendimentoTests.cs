@@ -278,7 +278,13 @@ namespace RAASADMobile.Tests
         [Fact]
         public void ConsolidaOsAtendimentosDoPacienteNoMes()
         {
-            local(ESTRUTURA + "UPDATE mob_equipe SET cnes_pai = '7654321';" + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00") + atendimento(3, 2, "20150112 10:00:00", "02/2015"));
+            // O atendimento 2 tem a linha 1 gravada depois da 2; o 3, uma linha sem latitude/longitude, que o arquivo (0) pede;
+            // um vínculo EMAD/EMAP aponta uma EMAP que não existe.
+            local(ESTRUTURA + "UPDATE mob_equipe SET cnes_pai = '7654321';" + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00") + atendimento(3, 2, "20150112 10:00:00", "02/2015") +
+                "UPDATE form_valor SET linha = 2 WHERE instancia_id = 2 AND linha = 1; INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) " +
+                "SELECT 2, componente_id, 0, 1, valor FROM form_valor WHERE instancia_id = 2 AND linha = 2; INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) " +
+                "VALUES (3, 44, 0, 2, '0301050105'); INSERT INTO mob_emad_emap VALUES ('0001', '0009', '7654321');");
+            File.WriteAllText(Path.Combine(pasta, "ConsolidacaoAtendimentosRes.txt"), "realizar_consistencia=1\nincluir_latitude_longitude=0\n");
             rodar(pasta, nameof(atendimentoConsolida));
         }
 
@@ -292,7 +298,8 @@ namespace RAASADMobile.Tests
             Assert.True(principal.Enabled);
             Assert.Equal("1|3", consulta(LOCAL, "select id from form_instancia order by id"));
             Assert.Equal(2, lista(principal).Rows.Count);
-            Assert.Equal("1,1|1,2|3,1", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("1,1|1,2|1,3|3,1|3,2", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("1,1|1,2|1,3|3,1|3,2", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 53 order by instancia_id, linha"));
             Assert.Equal("7654321|7654321", consulta(LOCAL, "select valor from form_valor where componente_id = 2"));
             Assert.NotEmpty(Directory.GetFiles("backup"));
         }

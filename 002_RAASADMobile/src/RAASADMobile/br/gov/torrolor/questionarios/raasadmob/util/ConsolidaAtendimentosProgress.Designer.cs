@@ -17,6 +17,8 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.Label labelInfo;
         private static bool readinFirstTime = false;
+        // Set when this pass finds the flag at 0, so the other instances of the pass also receive the rows.
+        private bool incluirLatitudeLongitude = false;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -231,7 +233,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                         
                         String pesquisaLinhasArrumar = "select * \r\n" +
                                             "from form_valor vlr1\r\n" +
-                                            "where vlr1.instancia_id = " + instancia + " and vlr1.linha >= 0;";
+                                            "where vlr1.instancia_id = " + instancia + " and vlr1.linha >= 0 order by vlr1.linha;";
 
                         Int32 linhaArrumar = linha;
                         Int32 linhaAtual = -1;
@@ -414,6 +416,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                     if (line2Arr[1].Equals("0"))
                     {
                         precisaInserir = true;
+                        incluirLatitudeLongitude = true;
                         file.Close();
                         StreamWriter sw = new StreamWriter(path + "\\ConsolidacaoAtendimentosRes.txt", false);
                         sw.WriteLine(line1);
@@ -429,7 +432,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 file.Close();
             }
 
-            if (precisaInserir)
+            if (precisaInserir || incluirLatitudeLongitude)
             {
                 String sqlLinhas = "select vlr1.linha linha from form_valor vlr1 \r\n" +
                                 "where vlr1.instancia_id = "+instanciaId+" and vlr1.linha > 0 \r\n" +
@@ -503,6 +506,10 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 String coEquipeEMAP = dtTableEMAPEMAD.Rows[i]["id_equipe_emap"].ToString();
                 String sqlEquipeEMAP = "select * from mob_equipe where co_equipe = '"+escapaSql(coEquipeEMAP)+"'";
                 DataTable dtEquipeEMAP = ModuleConnect.ReadSQLCEDataTable(sqlEquipeEMAP, 3);
+                if (dtEquipeEMAP.Rows.Count == 0)
+                {
+                    continue;
+                }
                 String cnesPai = dtEquipeEMAP.Rows[0]["cnes_pai"].ToString();
 
                 Dictionary<String, Object> dicEMAPEMAD = new Dictionary<string, object>();
