@@ -7,7 +7,7 @@ namespace RAASADMobile.Module
         public static Boolean validaCns(String cns)
         {
             const int Len = 15;
-            if (cns.Trim().Length != Len)
+            if (cns.Trim().Length != Len || !System.Text.RegularExpressions.Regex.IsMatch(cns, "^[0-9]+$"))
             {
                 return false;
             }
