@@ -135,6 +135,7 @@ namespace RAASADMobile.Tests
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";
                     campo<TextBox>(atendimento, "txtCNES").AppendText("7654321");
+                    campo<ComboBox>(atendimento, "cmbCid10Principal").SelectedIndex = 0; // A00, o primeiro da lista
                     clicar(atendimento, "btnSalvar_Click");
                 }
                 catch (Exception x)
@@ -147,7 +148,7 @@ namespace RAASADMobile.Tests
             clicar(principal, "btnEditarAtendimento_Click");
             Assert.Null(erro);
 
-            Assert.Equal("P2", consulta(LOCAL, "select valor from form_valor where componente_id = 7"));
+            Assert.Equal("P2|A00", consulta(LOCAL, "select valor from form_valor where componente_id in (7, 6) order by componente_id desc"));
             Assert.Equal("3", consulta(LOCAL, "select valor from form_valor where componente_id = 51"));
             Assert.Equal("11/01/2015", consulta(LOCAL, "select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);

@@ -367,7 +367,7 @@ namespace RAASADMobile.Forms
 
             
 
-            if (this.cmbCid10Principal.SelectedIndex < 1)
+            if (this.cmbCid10Principal.SelectedIndex < 0)
             {
                 msg = "O CID 10 principal deve ser preenchido";
             }
