@@ -130,10 +130,12 @@ namespace RAASADMobile.Tests
                         clicar(atendimento, "btnExcluirProcedimento_Click");
                     }
                     Assert.Equal(2, procedimentos.Rows.Count);
+                    Assert.Equal(2, campo<ComboBox>(atendimento, "cmbCID10CausasAss").Items.Count);
                     Assert.Equal(new object[] { "0301050105", "A00 ", "225125", "700000000000002" }, new[] { 0, 3, 4, 5 }.Select(c => procedimentos.Rows[0].Cells[c].Value));
                     campo<TextBox>(atendimento, "txtProntuario").Text = "P2";
                     procedimentos.Rows[0].Cells[1].Value = "3";
                     campo<TextBox>(atendimento, "txtCNES").AppendText("7654321");
+                    campo<ComboBox>(atendimento, "cmbCid10Principal").SelectedIndex = 0; // A00, o primeiro da lista
                     clicar(atendimento, "btnSalvar_Click");
                 }
                 catch (Exception x)
@@ -146,7 +148,7 @@ namespace RAASADMobile.Tests
             clicar(principal, "btnEditarAtendimento_Click");
             Assert.Null(erro);
 
-            Assert.Equal("P2", consulta(LOCAL, "select valor from form_valor where componente_id = 7"));
+            Assert.Equal("P2|A00", consulta(LOCAL, "select valor from form_valor where componente_id in (7, 6) order by componente_id desc"));
             Assert.Equal("3", consulta(LOCAL, "select valor from form_valor where componente_id = 51"));
             Assert.Equal("11/01/2015", consulta(LOCAL, "select valor from form_valor where componente_id = 49"));
             Assert.Equal("P2", lista(principal).Rows[0].Cells[3].Value);
@@ -189,7 +191,9 @@ namespace RAASADMobile.Tests
         [Fact]
         public void ExportaTodosOsConcluidos()
         {
-            local(atendimento(1, 1, "20150110 10:00:00") + atendimento(2, 0, "20150111 10:00:00", "02/2015") + atendimento(3, 2, "20150112 10:00:00", "03/2015"));
+            local(atendimento(1, 1, "20150110 10:00:00") + atendimento(2, 0, "20150111 10:00:00", "02/2015") + atendimento(3, 2, "20150112 10:00:00", "03/2015") +
+                "INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) SELECT 1, componente_id, 0, column1, valor FROM form_valor, " +
+                "(VALUES (2), (3), (4), (5), (6), (7), (8)) WHERE instancia_id = 1 AND linha = 1; DELETE FROM form_valor WHERE instancia_id = 3 AND componente_id = 9;");
             rodar(pasta, nameof(atendimentoExportaTodos));
         }
 
@@ -218,7 +222,10 @@ namespace RAASADMobile.Tests
             }
 
             string[] linhas = File.ReadAllLines(arquivo);
-            Assert.Equal(new[] { "01", "04", "05", "04", "05" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("01,04,05,05,05,05,05,05,05,05,04,05", string.Join(",", linhas.Select(l => l.Substring(0, 2))));
+            // Oito procedimentos 0301050104 somam mais que um Int32; o 04 sem CID de causas associadas guarda a largura.
+            Assert.StartsWith("01#RAS#2015010000011977ASD", linhas[0]);
+            Assert.Equal(new[] { 304, 304 }, linhas.Where(l => l.StartsWith("04")).Select(l => l.Length));
             Assert.Equal(new[] { "201501", "201503" }, linhas.Where(l => l.StartsWith("04")).Select(l => l.Substring(4, 6)));
             Assert.Equal("3,0,3", string.Join(",", consulta(LOCAL, "select status from form_instancia order by id").Split('|')));
             Assert.True(lista(principal).Rows.Cast<DataGridViewRow>().All(r => r.Cells[1].Style.ForeColor == Color.Green));
@@ -276,7 +283,13 @@ namespace RAASADMobile.Tests
         [Fact]
         public void ConsolidaOsAtendimentosDoPacienteNoMes()
         {
-            local(ESTRUTURA + "UPDATE mob_equipe SET cnes_pai = '7654321';" + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00") + atendimento(3, 2, "20150112 10:00:00", "02/2015"));
+            // O atendimento 2 tem a linha 1 gravada depois da 2; o 3, uma linha sem latitude/longitude, que o arquivo (0) pede;
+            // um vínculo EMAD/EMAP aponta uma EMAP que não existe.
+            local(ESTRUTURA + "UPDATE mob_equipe SET cnes_pai = '7654321';" + atendimento(1, 2, "20150110 10:00:00") + atendimento(2, 2, "20150111 10:00:00") + atendimento(3, 2, "20150112 10:00:00", "02/2015") +
+                "UPDATE form_valor SET linha = 2 WHERE instancia_id = 2 AND linha = 1; INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) " +
+                "SELECT 2, componente_id, 0, 1, valor FROM form_valor WHERE instancia_id = 2 AND linha = 2; INSERT INTO form_valor (instancia_id, componente_id, container_id, linha, valor) " +
+                "VALUES (3, 44, 0, 2, '0301050105'); INSERT INTO mob_emad_emap VALUES ('0001', '0009', '7654321');");
+            File.WriteAllText(Path.Combine(pasta, "ConsolidacaoAtendimentosRes.txt"), "realizar_consistencia=1\nincluir_latitude_longitude=0\n");
             rodar(pasta, nameof(atendimentoConsolida));
         }
 
@@ -290,7 +303,8 @@ namespace RAASADMobile.Tests
             Assert.True(principal.Enabled);
             Assert.Equal("1|3", consulta(LOCAL, "select id from form_instancia order by id"));
             Assert.Equal(2, lista(principal).Rows.Count);
-            Assert.Equal("1,1|1,2|3,1", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("1,1|1,2|1,3|3,1|3,2", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 44 order by instancia_id, linha"));
+            Assert.Equal("1,1|1,2|1,3|3,1|3,2", consulta(LOCAL, "select instancia_id, linha from form_valor where componente_id = 53 order by instancia_id, linha"));
             Assert.Equal("7654321|7654321", consulta(LOCAL, "select valor from form_valor where componente_id = 2"));
             Assert.NotEmpty(Directory.GetFiles("backup"));
         }

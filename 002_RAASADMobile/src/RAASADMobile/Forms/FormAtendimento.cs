@@ -276,6 +276,8 @@ namespace RAASADMobile.Forms
                 String sql = "delete from form_valor where instancia_id = "+atendimentoId+" and linha = "+this.dtProcedimentos.SelectedRows[0].Tag;
                 ModuleConnect.DeleteSQLCE(sql,3);
                 this.dtProcedimentos.Rows.Clear();
+                this.cmbCid10Principal.Items.Clear();
+                this.cmbCID10CausasAss.Items.Clear();
                 loadForm();
             }
 
@@ -365,7 +367,7 @@ namespace RAASADMobile.Forms
 
             
 
-            if (this.cmbCid10Principal.SelectedIndex < 1)
+            if (this.cmbCid10Principal.SelectedIndex < 0)
             {
                 msg = "O CID 10 principal deve ser preenchido";
             }
