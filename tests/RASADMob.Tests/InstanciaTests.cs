@@ -36,7 +36,8 @@ namespace RASADMob.Tests
                 "INSERT INTO sigtap_cid VALUES ('A00', 'COLERA', '', '');" +
                 "INSERT INTO sigtap_ocupacao VALUES ('225125', 'MEDICO CLINICO');" +
                 "INSERT INTO sigtap_servico VALUES ('101', 'ATENCAO DOMICILIAR', '201501');" +
-                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301050074', 'VISITA DOMICILIAR', '1', 'I');",
+                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301010030', 'CONSULTA', '1', 'I'), ('0301050074', 'VISITA DOMICILIAR', '1', 'I');" +
+                "INSERT INTO sigtap_procedimento_raasad VALUES ('0301050074', 'VISITA DOMICILIAR');",
                 File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
             return formularios;
         }
@@ -147,6 +148,7 @@ namespace RASADMob.Tests
         public void EditaInstancia()
         {
             ListagemFormularios formularios = entrarComQuestionario();
+            executar("INSERT INTO info_paciente (cns, nome) VALUES ('898001160000003', 'PEDRO');"); // as the desktop loads it, with no address
             NovaInstanciaForm form = cadastrar(formularios);
             preencherObrigatorios(form);
             clicar(form, "menuItemSalvar_Click");
@@ -163,6 +165,7 @@ namespace RASADMob.Tests
 
             Assert.Equal("PEDRO ALVES", consulta(BANCO, "SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND componente_id = 35"));
             Assert.NotEqual("", consulta(BANCO, "SELECT dh_alteracao FROM instancia WHERE id = 4"));
+            Assert.Equal("PEDRO ALVES", consulta(BANCO, "SELECT nome FROM info_paciente WHERE cns = '898001160000003'"));
         }
 
         [Fact]

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade;
 using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.container;
+using QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.usuario;
 using Xunit;
 
 namespace RASADMob.Tests
@@ -51,6 +53,33 @@ namespace RASADMob.Tests
             Assert.Equal(Enumerable.Range(43, 9).Select(i => (long?)i), procedimento.componentes.Select(c => c.id).OrderBy(i => i));
             Assert.Equal("cns", componentes.Single(c => c.id == 32).subtipo);
             Assert.Equal(15, componentes.Single(c => c.id == 32).tamanhoMaximo);
+        }
+
+        // What the field program stores itself (a user of the server, its container, an instance) is read back.
+        [Fact]
+        public void LeOQueOProprioProgramaGuarda()
+        {
+            using (new AcessoTests())
+            {
+                DBHelper db = DBHelper.getInstance();
+                UsuarioVO usuario = new UsuarioVO { id = 7, login = "usuario.exemplo", senha = "1" };
+                db.insertUsuario(usuario);
+                db.insertUpdateContainer(new ContainerVO { id = 1, titulo = "RAAS-AD", obrigatorio = true }, "");
+                db.insertUsuarioContainer(7, 1);
+                AcessoTests.executar("INSERT INTO instancia (id, dh_criacao, usuario_id, container_id) VALUES (1, '20150110 09:00:00', 7, 1);" +
+                    "INSERT INTO valor (valor, dh_criacao, instancia_id, container_id) VALUES ('Não', '20150110 09:00:00', 1, 4);");
+
+                Assert.Equal("USUARIO.EXEMPLO", db.getUsuario().login);
+                Assert.Equal("USUARIO.EXEMPLO", db.getUsuarios().Single().login);
+                Assert.True(db.getContaineresPorUsuario(7).containeres.Single().obrigatorio);
+                Assert.Null(db.getTodasInstanciasMaterializadasPorUsuario(usuario).Single().valores.Single().componente.id);
+                using (SQLiteConnection trava = new SQLiteConnection("Data Source=" + AcessoTests.BANCO))
+                {
+                    trava.Open();
+                    new SQLiteCommand("BEGIN EXCLUSIVE", trava).ExecuteNonQuery();
+                    Assert.ThrowsAny<SQLiteException>(() => db.autenticaUsuario("usuario.exemplo", "1"));
+                }
+            }
         }
     }
 }

@@ -85,7 +85,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "id")], container.id);
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "titulo")], container.titulo);
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "descricao")], container.descricao);
-                values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "obrigatorio")], container.obrigatorio.ToString());
+                values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "obrigatorio")], container.obrigatorio ? "1" : "0");
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "ordem")], container.ordem);
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "repetivel")], container.repetivel ? "1" : "0");
                 values.Add(COLS_TABLE_CONTAINER[Array.IndexOf(COLS_TABLE_CONTAINER, "tipo")], container.tipo);
@@ -455,8 +455,8 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
         public List<ProcedimentoVO> getListaProcedimentosPorCodigo(String codigo) {
         	List<ProcedimentoVO> procedimentos = new List<ProcedimentoVO>();
             String query = "select * from " + DB_TABLE_SIGTAP_PROCEDIMENTO +
-            										" where co_procedimento like '%"+ escapaAspas(codigo == null || codigo == string.Empty ? "" : codigo)+"%'"+
-			           								" or  no_procedimento like '%"+escapaAspas(codigo)+"%'"+
+            										" where (co_procedimento like '%"+ escapaAspas(codigo == null || codigo == string.Empty ? "" : codigo)+"%'"+
+			           								" or  no_procedimento like '%"+escapaAspas(codigo)+"%')"+
 			           								" and co_procedimento in (select co_procedimento from sigtap_procedimento_raasad)";
             DataTable dt = dbOpenHelper.GetDataTable(query);
             foreach (DataRow procedRow in dt.Rows) {
@@ -693,9 +693,9 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                 usuario.login = (string)userRow[COLS_TABLE_USER[i++]];
                 usuario.senha = (string)userRow[COLS_TABLE_USER[i++]];
                 i++; //dh_atualizacao
-                usuario.cns = (string)userRow[COLS_TABLE_USER[i++]];
-                usuario.dataNascimento = (string)userRow[COLS_TABLE_USER[i++]];
-                usuario.cbo = (string)userRow[COLS_TABLE_USER[i++]];
+                usuario.cns = userRow[COLS_TABLE_USER[i++]] as string;
+                usuario.dataNascimento = userRow[COLS_TABLE_USER[i++]] as string;
+                usuario.cbo = userRow[COLS_TABLE_USER[i++]] as string;
                 usuario.ultimoLogado = (bool)userRow[COLS_TABLE_USER[i++]];
                 usuarios.Add(usuario);
             }
@@ -722,13 +722,13 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                 {
                     usuario.dhAtualizacao = DateTime.ParseExact(dhAtualizacao.ToString(),"yyyyMMdd HH:mm:ss",CultureInfo.InvariantCulture);
                 }
-                usuario.cns = (string)userRow[COLS_TABLE_USER[i++]];
+                usuario.cns = userRow[COLS_TABLE_USER[i++]] as string;
                 Object dataNascimento = userRow[COLS_TABLE_USER[i++]];
                 if (!(dataNascimento is DBNull))
                 {
                     usuario.dataNascimento = (string)dataNascimento;
                 }
-                usuario.cbo = (string)userRow[COLS_TABLE_USER[i++]];
+                usuario.cbo = userRow[COLS_TABLE_USER[i++]] as string;
                 usuario.ultimoLogado = (bool)userRow[COLS_TABLE_USER[i++]];
                 break;
 
@@ -806,21 +806,21 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
             foreach (DataRow userRow in dt.Rows) {
                 int i = 0;
                 usuario.cns = (string)userRow[COLS_TABLE_INFO_PACIENTE[i++]];
-                usuario.setNome((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setDataNascimento((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setNacionalidade((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setRacaCor((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setEtnia((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setNomeMae((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setNomeResponsavel((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setMunicipioResidencia((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setUf((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setCodIbgeMunicipio((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setCep((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setEndereco((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setComplemento((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setTelCelular((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
-                usuario.setTelContato((string)userRow[COLS_TABLE_INFO_PACIENTE[i++]]);
+                usuario.setNome(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setDataNascimento(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setNacionalidade(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setRacaCor(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setEtnia(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setNomeMae(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setNomeResponsavel(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setMunicipioResidencia(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setUf(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setCodIbgeMunicipio(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setCep(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setEndereco(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setComplemento(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setTelCelular(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                usuario.setTelContato(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
                 Object sexo = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
                 Object nuProntuario = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
                 Object cnes = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
@@ -901,9 +901,9 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                 {
                     usuario.dhAtualizacao = DateTime.ParseExact(dhAtualizacao.ToString(),"yyyyMMdd HH:mm:ss",CultureInfo.InvariantCulture);
                 }       
-                usuario.cns = (string)userRow[COLS_TABLE_USER[i++]];
-                usuario.dataNascimento = (string)userRow[COLS_TABLE_USER[i++]];
-                usuario.cbo = (string)userRow[COLS_TABLE_USER[i++]];
+                usuario.cns = userRow[COLS_TABLE_USER[i++]] as string;
+                usuario.dataNascimento = userRow[COLS_TABLE_USER[i++]] as string;
+                usuario.cbo = userRow[COLS_TABLE_USER[i++]] as string;
                 usuario.ultimoLogado = (bool)userRow[COLS_TABLE_USER[i++]];
 
 
@@ -942,7 +942,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                     }
                 }
             } catch (Exception) {
-
+                throw;
             }
             return usuario;
         }
@@ -1090,7 +1090,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
         {
             List<InstanciaVO> instancias = new List<InstanciaVO>();
 
-            DataTable dt = dbOpenHelper.GetDataTable("select * from "+ DB_TABLE_INSTANCIA +" where container_id = "+ containerId);
+            DataTable dt = dbOpenHelper.GetDataTable("select * from "+ DB_TABLE_INSTANCIA +" where usuario_id = " + usuarioId + " and container_id = "+ containerId);
             foreach (DataRow instanciaRow in dt.Rows) {
             	InstanciaVO instancia = new InstanciaVO();
                 int i = 0;
@@ -1343,9 +1343,9 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                 instancia.enviado = int.Parse((instanciaRow[COLS_TABLE_INSTANCIA[i++]]).ToString()) > 0? true : false;
                 instancia.latitude = (long)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
                 instancia.longitude = (long)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
-                instancia.descricao = (string)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
-                instancia.identificacao = (string)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
-                instancia.status = (byte)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
+                instancia.descricao = instanciaRow[COLS_TABLE_INSTANCIA[i++]] as string;
+                instancia.identificacao = instanciaRow[COLS_TABLE_INSTANCIA[i++]] as string;
+                instancia.status = (byte)((long)instanciaRow[COLS_TABLE_INSTANCIA[i++]]);
                 i++; //usuario_id
                 ContainerVO container = new ContainerVO();
                 container.id = (long)instanciaRow[COLS_TABLE_INSTANCIA[i++]];
@@ -1369,7 +1369,10 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
 
 
                     ComponenteVO component = new ComponenteVO();
-                    component.id = (long) valorRow[COLS_TABLE_VALOR[j++]];
+                    Object compId = valorRow[COLS_TABLE_VALOR[j++]];
+                    if ( !(compId is DBNull) ) {
+                        component.id = (long)compId;
+                    }
                     valor.componente = component;
                     
                     ContainerVO containerVal = new ContainerVO();

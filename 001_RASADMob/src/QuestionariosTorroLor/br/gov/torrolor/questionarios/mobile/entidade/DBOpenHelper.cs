@@ -8,12 +8,12 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade
 {
     class DBOpenHelper
     {
-        public static string dbConnection;
+        public string dbConnection;
 
-        private static SQLiteConnection cnn = null;
+        private SQLiteConnection cnn = null;
 
-        // creates the global connection if none exists
-        private static SQLiteConnection getConnection()
+        // creates this helper's connection, to its own database file, if none exists
+        private SQLiteConnection getConnection()
         {
             if (cnn == null)
                 cnn = new SQLiteConnection(dbConnection);
@@ -70,6 +70,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade
             catch(Exception e)
             {
                 Console.WriteLine(e.StackTrace);
+                throw;
             }
             finally
             {                            
@@ -111,7 +112,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
-                result = 0; // falha na execução do comando
+                throw; // falha na execução do comando: Update, Delete, Insert e ClearTable a tratam
             }
             finally
             {
@@ -134,7 +135,9 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade
                 obj = mycommand.ExecuteScalar();
             }
             catch
-            { }
+            {
+                throw;
+            }
             finally
             {
                 cnn.Close();
@@ -225,7 +228,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade
                 
                 foreach (DataRow table in tables.Rows)
                 {
-                    this.ClearTable(table["NAME"].ToString());
+                    returnCode = this.ClearTable(table["NAME"].ToString()) && returnCode;
                 }
             }
             catch
