@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using QuestionariosTorroLor;
 using RASAD_Mob;
@@ -187,6 +188,17 @@ namespace RASADMob.Tests
                 Assert.Equal(rasadmob.msg_confirmar_sair_inclusao_instancia, dialogos.textos.Single());
             }
             Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
+        }
+
+        // a questionnaire whose row date has a maximum length
+        [Fact]
+        public void LinhaComDataDeTamanhoMaximo()
+        {
+            ListagemFormularios formularios = entrarComQuestionario();
+            executar("UPDATE container SET estrutura = @estrutura;", Encoding.UTF8.GetBytes(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml"))
+                .Replace("nome=\"Data\" tipo=\"CampoData\"", "nome=\"Data\" tipo=\"CampoData\" tamanhoMaximo=\"10\"")));
+            adicionarLinha(cadastrar(formularios), "2");
+            Assert.Equal("06/01/2015", consulta(BANCO, "SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 49"));
         }
 
         // a new instance with two repeatable rows (51 = 2 and 3), on the page of their list

@@ -464,7 +464,7 @@ namespace QuestionariosTorroLor
                 errors[key] = new ErrorInformation(comp, null, "preenchimento obrigatório", pagina);
                 retorno = false;
             }
-            else if (comp.tamanhoMaximo > 0 && ((TextBox)getControlPorNome(painelInsercao, key)).Text.Trim().Length > 0 && ((TextBox)getControlPorNome(painelInsercao, key)).Text.Trim().Length > comp.tamanhoMaximo)
+            else if (comp.tamanhoMaximo > 0 && getControlPorNome(painelInsercao, key) is TextBox && ((TextBox)getControlPorNome(painelInsercao, key)).Text.Trim().Length > 0 && ((TextBox)getControlPorNome(painelInsercao, key)).Text.Trim().Length > comp.tamanhoMaximo)
             {
                 errors[key] = new ErrorInformation(comp, null, "tamanho máximo excedido", pagina);
                 retorno = false;
