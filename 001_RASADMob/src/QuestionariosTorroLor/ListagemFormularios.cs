@@ -95,24 +95,31 @@ namespace QuestionariosTorroLor
             String msg = "";
             int i = 0;
             this.running = true;
-            while (!this.stillRun)
+            try
             {
-                // Cycles the dots, one per pass: after eleven passes the text has eleven dots and
-                // i is 11, so the next pass resets to a single dot, one step about every 300 ms.
-                if (i > 10)
+                while (!this.stillRun)
                 {
-                    msg = "";
-                    i = 0;
+                    // Cycles the dots, one per pass: after eleven passes the text has eleven dots and
+                    // i is 11, so the next pass resets to a single dot, one step about every 300 ms.
+                    if (i > 10)
+                    {
+                        msg = "";
+                        i = 0;
+                    }
+                    msg += ".";
+                    // Call the control updater on the UI thread, between control updates do some work
+                    this.Invoke(controlUpader, new object[] { statusBar1, "recuperando " + msg, null });
+                    //
+                    Thread.Sleep(300);
+                    i++;
                 }
-                msg += ".";
-                // Call the control updater on the UI thread, between control updates do some work
-                this.Invoke(controlUpader, new object[] { statusBar1, "recuperando " + msg, null });
-                //
-                Thread.Sleep(300);
-                i++;
+                // Call the final update control on the UI thread
+                this.BeginInvoke(controlUpader, new object[] { statusBar1, this.infoInstancias.mensagem, this.infoInstancias });
             }
-            // Call the final update control on the UI thread
-            this.BeginInvoke(controlUpader, new object[] { statusBar1, this.infoInstancias.mensagem, this.infoInstancias });
+            catch (InvalidOperationException)
+            {
+                // the form was closed while the listing ran: there is nothing left to update
+            }
             this.running = false;
         }
 

@@ -82,22 +82,22 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.in
                 //latitude e longitude
                 case SORT_TYPES.LOCALIZACAO:
                     // Compares the sum of latitude and longitude: 10+20 against 5+30 gives 30 <
-                    // 35, so -1; when this sum is equal or larger the result is 1.
+                    // 35, so -1; when this sum is larger the result is 1, and equal sums give 0.
                     if ((this.latitude + this.longitude) < (another.latitude + another.longitude)) result = -1;
-                    else result = 1; 
+                    else if ((this.latitude + this.longitude) > (another.latitude + another.longitude)) result = 1; 
                     break;
                 //status: pendente - finalizado
                 case SORT_TYPES.STATUS:
-                    // A pending record sorts first whatever the other's status; otherwise equal
+                    // A pending record sorts before one of another status; otherwise equal
                     // statuses give 0 and anything else gives 1.
-                    if (this.status == STATUS_PENDENTE) result = -1; else
+                    if (this.status == STATUS_PENDENTE && another.status != STATUS_PENDENTE) result = -1; else
                     if (this.status == another.status) result = 0; else
                     result = 1; 
                     break;
                 case SORT_TYPES.ENVIADO:
-                    // Sent records come first: this sent gives -1, both unsent give 0, and this
-                    // unsent with the other sent gives 1.
-                    if (this.enviado) result = -1; else
+                    // Sent records come first: this sent with the other unsent gives -1, both
+                    // sent or both unsent give 0, and this unsent with the other sent gives 1.
+                    if (this.enviado && !another.enviado) result = -1; else
                     if (this.enviado == another.enviado) result = 0; else
                     if (!this.enviado) result = 1;
                     break;
