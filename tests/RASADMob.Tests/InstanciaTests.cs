@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using QuestionariosTorroLor;
 using RASAD_Mob;
@@ -36,7 +37,8 @@ namespace RASADMob.Tests
                 "INSERT INTO sigtap_cid VALUES ('A00', 'COLERA', '', '');" +
                 "INSERT INTO sigtap_ocupacao VALUES ('225125', 'MEDICO CLINICO');" +
                 "INSERT INTO sigtap_servico VALUES ('101', 'ATENCAO DOMICILIAR', '201501');" +
-                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301050074', 'VISITA DOMICILIAR', '1', 'I');",
+                "INSERT INTO sigtap_procedimento (co_procedimento, no_procedimento, tp_complexidade, tp_sexo) VALUES ('0301010030', 'CONSULTA', '1', 'I'), ('0301050074', 'VISITA DOMICILIAR', '1', 'I');" +
+                "INSERT INTO sigtap_procedimento_raasad VALUES ('0301050074', 'VISITA DOMICILIAR');",
                 File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml")));
             return formularios;
         }
@@ -147,6 +149,7 @@ namespace RASADMob.Tests
         public void EditaInstancia()
         {
             ListagemFormularios formularios = entrarComQuestionario();
+            executar("INSERT INTO info_paciente (cns, nome) VALUES ('898001160000003', 'PEDRO');"); // as the desktop loads it, with no address
             NovaInstanciaForm form = cadastrar(formularios);
             preencherObrigatorios(form);
             clicar(form, "menuItemSalvar_Click");
@@ -163,6 +166,7 @@ namespace RASADMob.Tests
 
             Assert.Equal("PEDRO ALVES", consulta(BANCO, "SELECT group_concat(valor) FROM valor WHERE instancia_id = 4 AND componente_id = 35"));
             Assert.NotEqual("", consulta(BANCO, "SELECT dh_alteracao FROM instancia WHERE id = 4"));
+            Assert.Equal("PEDRO ALVES", consulta(BANCO, "SELECT nome FROM info_paciente WHERE cns = '898001160000003'"));
         }
 
         [Fact]
@@ -184,6 +188,17 @@ namespace RASADMob.Tests
                 Assert.Equal(rasadmob.msg_confirmar_sair_inclusao_instancia, dialogos.textos.Single());
             }
             Assert.Equal("0", consulta(BANCO, "SELECT COUNT(*) FROM valor WHERE instancia_id = 4"));
+        }
+
+        // a questionnaire whose row date has a maximum length
+        [Fact]
+        public void LinhaComDataDeTamanhoMaximo()
+        {
+            ListagemFormularios formularios = entrarComQuestionario();
+            executar("UPDATE container SET estrutura = @estrutura;", Encoding.UTF8.GetBytes(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml_container.xml"))
+                .Replace("nome=\"Data\" tipo=\"CampoData\"", "nome=\"Data\" tipo=\"CampoData\" tamanhoMaximo=\"10\"")));
+            adicionarLinha(cadastrar(formularios), "2");
+            Assert.Equal("06/01/2015", consulta(BANCO, "SELECT valor FROM valor WHERE instancia_id = 4 AND componente_id = 49"));
         }
 
         // a new instance with two repeatable rows (51 = 2 and 3), on the page of their list
