@@ -162,15 +162,15 @@ namespace QuestionariosTorroLor
                 int qtCols = 4;
                 Dictionary<int, ComponenteVO> dicCampos = new Dictionary<int, ComponenteVO>();
 
-                header = new ColHeader("id   ", HorizontalAlignment.Left,true, 3);
+                header = new ColHeader("id   ", HorizontalAlignment.Left,true, ColHeader.TIPO_INTEIRO);
                 lstView.Columns.Add(header);
                 dicCampos.Add(35, container.containeres[0].componentes[0]);
-                header = new ColHeader("nome", HorizontalAlignment.Left, true, 1);
+                header = new ColHeader("nome", HorizontalAlignment.Left, true, ColHeader.TIPO_STRING);
                 lstView.Columns.Add(header);
-                header = new ColHeader("data", HorizontalAlignment.Left, true, 2);
+                header = new ColHeader("data", HorizontalAlignment.Left, true, ColHeader.TIPO_DATA);
                 lstView.Columns.Add(header);
                 dicCampos.Add(32, container.containeres[0].componentes[0]);
-                header = new ColHeader("CNS", HorizontalAlignment.Left, true, 1);
+                header = new ColHeader("CNS", HorizontalAlignment.Left, true, ColHeader.TIPO_STRING);
                 lstView.Columns.Add(header);
                 
                 int[] lengths = new int[qtCols];

@@ -50,15 +50,15 @@ namespace QuestionariosTorroLor
 
                 switch (tipoOrdenamento)
                 {
-                    case 2: // Data
+                    case ColHeader.TIPO_DATA:
                         DateTime d1 = DateTime.ParseExact(dt1, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                         DateTime d2 = DateTime.ParseExact(dt2, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                         n = d1.CompareTo(d2) * (ascending ? 1 : -1);
                         break;
-                    case 1: // Localização
+                    case ColHeader.TIPO_STRING:
                         n = dt1.CompareTo(dt2) * (ascending ? 1 : -1);
                         break;
-                    case 3: // Enviado
+                    case ColHeader.TIPO_INTEIRO:
                         n = dt1.CompareTo(dt2) * (ascending ? 1 : -1);
                         break;
                 }
