@@ -338,13 +338,13 @@ public class CidListForm : System.Windows.Forms.Form
             {
                 case FLAG_CID:
                 {
-                    string txt2 = lvCids.Items[index].Text;
-                    List<CidVO> cids2 = DBHelper.getInstance().getListaCidsPorCodigo(txt2);
-                    CidVO cid2 = cids2[0];
-                    campoTexto!.Text = cid2.coCid;
+                    string codigo = lvCids.Items[index].Text;
+                    List<CidVO> cids = DBHelper.getInstance().getListaCidsPorCodigo(codigo);
+                    CidVO cid = cids[0];
+                    campoTexto!.Text = cid.coCid;
                     if (lblTxto != null)
                     {
-                        lblTxto.Text = cid2.noCid;
+                        lblTxto.Text = cid.noCid;
                         lblTxto.Show();
                     }
 
@@ -352,9 +352,9 @@ public class CidListForm : System.Windows.Forms.Form
                 }
                 case FLAG_OCUPACAO:
                 {
-                    string txt4 = lvCids.Items[index].Text;
+                    string codigo = lvCids.Items[index].Text;
                     List<OcupacaoVO> ocupacoes = DBHelper.getInstance()
-                        .getListaOcupacoesPorCodigo(txt4);
+                        .getListaOcupacoesPorCodigo(codigo);
                     OcupacaoVO ocupacao = ocupacoes[0];
                     campoTexto!.Text = ocupacao.coOcupacao;
                     if (lblTxto != null)
@@ -367,13 +367,13 @@ public class CidListForm : System.Windows.Forms.Form
                 }
                 case FLAG_SERVICO:
                 {
-                    string txt3 = lvCids.Items[index].Text;
-                    List<ServicoVO> cids3 = DBHelper.getInstance().getListaServicoPorCodigo(txt3);
-                    ServicoVO cid3 = cids3[0];
-                    campoTexto!.Text = cid3.coServico;
+                    string codigo = lvCids.Items[index].Text;
+                    List<ServicoVO> servicos = DBHelper.getInstance().getListaServicoPorCodigo(codigo);
+                    ServicoVO servico = servicos[0];
+                    campoTexto!.Text = servico.coServico;
                     if (lblTxto != null)
                     {
-                        lblTxto.Text = cid3.noServico;
+                        lblTxto.Text = servico.noServico;
                         lblTxto.Show();
                     }
 
@@ -381,13 +381,13 @@ public class CidListForm : System.Windows.Forms.Form
                 }
                 case FLAG_PROCEDIMENTO:
                 {
-                    string txt2 = lvCids.Items[index].Text;
-                    List<ProcedimentoVO> cids2 = DBHelper.getInstance().getListaProcedimentosPorCodigo(txt2);
-                    ProcedimentoVO cid2 = cids2[0];
-                    campoTexto!.Text = cid2.coProcedimento;
+                    string codigo = lvCids.Items[index].Text;
+                    List<ProcedimentoVO> procedimentos = DBHelper.getInstance().getListaProcedimentosPorCodigo(codigo);
+                    ProcedimentoVO procedimento = procedimentos[0];
+                    campoTexto!.Text = procedimento.coProcedimento;
                     if (lblTxto != null)
                     {
-                        lblTxto.Text = cid2.noProcedimento;
+                        lblTxto.Text = procedimento.noProcedimento;
                         lblTxto.Show();
                     }
 
@@ -395,32 +395,29 @@ public class CidListForm : System.Windows.Forms.Form
                 }
                 case FLAG_RACA:
                 {
-                    string text = lvCids.Items[index].Text;
-                    campoTexto!.Text = text;
+                    campoTexto!.Text = lvCids.Items[index].Text;
                     break;
                 }
                 case FLAG_NACIONALIDADES:
                 {
-                    string text = lvCids.Items[index].Text;
-                    campoTexto!.Text = text;
+                    campoTexto!.Text = lvCids.Items[index].Text;
                     break;
                 }
                 case FLAG_TRIBO:
                 {
-                    string text = lvCids.Items[index].Text;
-                    campoTexto!.Text = text;
+                    campoTexto!.Text = lvCids.Items[index].Text;
                     break;
                 }
                 case FLAG_CLASSIFICACAO:
                 {
-                    string txt = lvCids.Items[index].Text;
-                    List<ServicoClassificacaoVO> cids = DBHelper.getInstance()
-                        .getListaClassificacoesPorCodigoServico(txt, ((TFClassificacao)campoTexto!).servico.Text);
-                    ServicoClassificacaoVO cid = cids[0];
-                    campoTexto!.Text = cid.coClassificacao;
+                    string codigo = lvCids.Items[index].Text;
+                    List<ServicoClassificacaoVO> classificacoes = DBHelper.getInstance()
+                        .getListaClassificacoesPorCodigoServico(codigo, ((TFClassificacao)campoTexto!).servico.Text);
+                    ServicoClassificacaoVO classificacao = classificacoes[0];
+                    campoTexto!.Text = classificacao.coClassificacao;
                     if (lblTxto != null)
                     {
-                        lblTxto.Text = cid.noClassificacao;
+                        lblTxto.Text = classificacao.noClassificacao;
                         lblTxto.Show();
                     }
 
