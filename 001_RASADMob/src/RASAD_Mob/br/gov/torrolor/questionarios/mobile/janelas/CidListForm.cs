@@ -155,8 +155,8 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string cbo = campoTexto.Text;
-        List<ServicoVO> listaServicos = DBHelper.getInstance().getListaServicoPorCodigo(cbo);
+        string codigo = campoTexto.Text;
+        List<ServicoVO> listaServicos = DBHelper.getInstance().getListaServicoPorCodigo(codigo);
         var header = new ColumnHeader { Text = "No. Serviço" };
         lvCids.Columns.Add(header);
         header = new ColumnHeader
@@ -179,8 +179,8 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string cbo = campoTexto.Text;
-        List<ProcedimentoVO> listaProcedimentos = DBHelper.getInstance().getListaProcedimentosPorCodigo(cbo);
+        string codigo = campoTexto.Text;
+        List<ProcedimentoVO> listaProcedimentos = DBHelper.getInstance().getListaProcedimentosPorCodigo(codigo);
         var header = new ColumnHeader { Text = "No. Procedimento" };
         lvCids.Columns.Add(header);
         header = new ColumnHeader
@@ -203,7 +203,6 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string racaConteudo = campoTexto.Text;
         var header = new ColumnHeader { Text = "Raca" };
         lvCids.Columns.Add(header);
         header = new ColumnHeader();
@@ -222,7 +221,6 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string nacionalidadeConteudo = campoTexto.Text;
         var header = new ColumnHeader { Text = "Nacionalidade" };
         lvCids.Columns.Add(header);
         header = new ColumnHeader();
@@ -237,13 +235,12 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string tribo = campoTexto.Text;
         var header = new ColumnHeader { Text = "Tribo" };
         lvCids.Columns.Add(header);
         header = new ColumnHeader();
         lvCids.View = View.Details;
         List<string> tribos = DBHelper.getInstance().getListaTribos(campoTextoResponsavel.Text);
-        foreach (string nacionalidade in tribos) lvCids.Items.Add(new ListViewItem(nacionalidade));
+        foreach (string tribo in tribos) lvCids.Items.Add(new ListViewItem(tribo));
         flagCid = FLAG_TRIBO;
     }
 
@@ -252,7 +249,6 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string cbo = campoTexto.Text;
         var campoProcedimentoTextBox = ((TFCid10)campoTextoResponsavel).procedimento;
         if (campoProcedimentoTextBox.Text != string.Empty && campoProcedimentoTextBox.Text.Length > 8)
         {
@@ -286,7 +282,6 @@ public class CidListForm : System.Windows.Forms.Form
         campoTexto = campoTextoResponsavel;
         this.owner = owner;
         lblTxto = lbl;
-        string cbo = campoTexto.Text;
         var campoClassificacaoTextBox = ((TFClassificacao)campoTextoResponsavel).servico;
         if (campoClassificacaoTextBox.Text != string.Empty)
         {
