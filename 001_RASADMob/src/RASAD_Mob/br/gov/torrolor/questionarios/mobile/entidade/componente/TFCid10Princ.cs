@@ -25,10 +25,10 @@ namespace RASAD_Mob.br.gov.torrolor.questionarios.mobile.entidade.componente
         {
             String noCid10 = "";
 
-            List<CidVO> listaOcupacao = DBHelper.getInstance().getListaCidsPorCodigo(txt);
-            if (listaOcupacao.Count > 0)
+            List<CidVO> listaCids = DBHelper.getInstance().getListaCidsPorCodigo(txt);
+            if (listaCids.Count > 0)
             {
-                noCid10 = listaOcupacao[0].noCid;
+                noCid10 = listaCids[0].noCid;
             }
 
             return noCid10;
