@@ -34,28 +34,28 @@ public class TFCns : TextBoxMascarado
     {
         if (Text.Length == 15)
         {
-            InfoPacienteVO infoPaciente2 = DBHelper.getInstance().getInfoPacientePorCns(Text);
+            InfoPacienteVO infoPacienteCns = DBHelper.getInstance().getInfoPacientePorCns(Text);
             // another patient looked up before gives this one none of its record, only what the form put in
             if (infoPaciente == null || infoPaciente.cns == string.Empty) infoFormulario = infoPaciente;
             else if (infoPaciente.cns != Text) infoPaciente = infoFormulario;
-            if (infoPaciente != null && infoPaciente2 != null)
+            if (infoPaciente != null && infoPacienteCns != null)
             {
-                infoPaciente2.nuProntuario =
+                infoPacienteCns.nuProntuario =
                     ((infoPaciente.nuProntuario != string.Empty)
                         ? infoPaciente.nuProntuario
-                        : infoPaciente2.nuProntuario);
-                infoPaciente2.cnes = ((infoPaciente.cnes != string.Empty) ? infoPaciente.cnes : infoPaciente2.cnes);
-                infoPaciente2.codEquipe =
+                        : infoPacienteCns.nuProntuario);
+                infoPacienteCns.cnes = ((infoPaciente.cnes != string.Empty) ? infoPaciente.cnes : infoPacienteCns.cnes);
+                infoPacienteCns.codEquipe =
                     ((infoPaciente.codEquipe != string.Empty)
                         ? infoPaciente.codEquipe
-                        : infoPaciente2.codEquipe);
+                        : infoPacienteCns.codEquipe);
             }
 
             if (infoPaciente == null) infoPaciente = new InfoPacienteVO();
-            if (infoPaciente2 != null)
+            if (infoPacienteCns != null)
             {
-                infoPaciente = infoPaciente2;
-                foreach (EventoSubscriber subscriber in subscribers) subscriber.setConteudo(infoPaciente2);
+                infoPaciente = infoPacienteCns;
+                foreach (EventoSubscriber subscriber in subscribers) subscriber.setConteudo(infoPacienteCns);
                 parentForm!.Invoke(parentForm.Update);
             }
         }
