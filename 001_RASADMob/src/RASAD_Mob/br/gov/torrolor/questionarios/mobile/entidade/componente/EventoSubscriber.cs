@@ -36,10 +36,10 @@ public class EventoSubscriber
         dtSubscriber = dt;
     }
 
-    public EventoSubscriber(string nome, TFRaca dt)
+    public EventoSubscriber(string nome, TFRaca raca)
     {
         nomeSubscriber = nome;
-        racaSubscriber = dt;
+        racaSubscriber = raca;
     }
 
     public EventoSubscriber(string nome, TFEtniaIndigena ei)
