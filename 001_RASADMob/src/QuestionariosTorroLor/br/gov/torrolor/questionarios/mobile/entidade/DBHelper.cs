@@ -801,48 +801,48 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
          */
         public InfoPacienteVO getInfoPacientePorCns(String cns) {
             DataTable dt = dbOpenHelper.GetDataTable("select * from " + DB_TABLE_INFO_PACIENTE + " where cns = '"+escapaAspas(cns)+"'");
-            InfoPacienteVO usuario = new InfoPacienteVO();
-            bool fl = false;
-            foreach (DataRow userRow in dt.Rows) {
+            InfoPacienteVO paciente = new InfoPacienteVO();
+            bool encontrado = false;
+            foreach (DataRow pacienteRow in dt.Rows) {
                 int i = 0;
-                usuario.cns = (string)userRow[COLS_TABLE_INFO_PACIENTE[i++]];
-                usuario.setNome(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setDataNascimento(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setNacionalidade(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setRacaCor(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setEtnia(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setNomeMae(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setNomeResponsavel(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setMunicipioResidencia(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setUf(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setCodIbgeMunicipio(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setCep(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setEndereco(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setComplemento(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setTelCelular(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                usuario.setTelContato(userRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
-                Object sexo = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
-                Object nuProntuario = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
-                Object cnes = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
-                Object codEquipe = userRow[COLS_TABLE_INFO_PACIENTE[i++]];
+                paciente.cns = (string)pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]];
+                paciente.setNome(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setDataNascimento(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setNacionalidade(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setRacaCor(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setEtnia(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setNomeMae(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setNomeResponsavel(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setMunicipioResidencia(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setUf(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setCodIbgeMunicipio(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setCep(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setEndereco(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setComplemento(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setTelCelular(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                paciente.setTelContato(pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]] as string);
+                Object sexo = pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]];
+                Object nuProntuario = pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]];
+                Object cnes = pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]];
+                Object codEquipe = pacienteRow[COLS_TABLE_INFO_PACIENTE[i++]];
                 if (!(sexo is DBNull))
                 {
-                    usuario.setSexo((string)sexo);
+                    paciente.setSexo((string)sexo);
                 }
                 if(!(nuProntuario is DBNull)){
-                    usuario.nuProntuario = (string)nuProntuario;
+                    paciente.nuProntuario = (string)nuProntuario;
                 }
                 if( !(cnes is DBNull)){
-                    usuario.cnes = (string)cnes;
+                    paciente.cnes = (string)cnes;
                 }
                 if( !(codEquipe is DBNull)){
-                    usuario.codEquipe = (string)codEquipe;
+                    paciente.codEquipe = (string)codEquipe;
                 }
-                fl = true;
+                encontrado = true;
                 break;
             }
-            if (fl) {
-                return usuario;
+            if (encontrado) {
+                return paciente;
             }
 
             return null;
