@@ -929,8 +929,8 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
                     usuario.senha = (string)userRow[COLS_TABLE_USER[i++]];
                     Object dhAtualizacao = userRow[COLS_TABLE_USER[i++]];
                     usuario.cns = userRow[COLS_TABLE_USER[i]] is DBNull ? "" : (string)userRow[COLS_TABLE_USER[i]];
-                    usuario.dataNascimento = !((userRow as DataRow)[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
-                    usuario.cbo = !((userRow as DataRow)[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
+                    usuario.dataNascimento = !(userRow[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
+                    usuario.cbo = !(userRow[COLS_TABLE_USER[++i]] is DBNull) ? (string)userRow[COLS_TABLE_USER[i]] : "";
                     if (!usuario.senha.Equals(senha))
                     {
                         usuario = null;
