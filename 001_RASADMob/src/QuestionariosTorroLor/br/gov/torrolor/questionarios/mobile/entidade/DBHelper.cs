@@ -1167,7 +1167,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
         public List<ValorVO> getValoresPorInstancia(long instanciaId)
         {
             DataTable dt = dbOpenHelper.GetDataTable("select * from " + DB_TABLE_VALOR + " where instancia_id = " + instanciaId);
-            List<ValorVO> valores = recuperaListafemValores(dt);
+            List<ValorVO> valores = recuperaListaValores(dt);
             return valores;
         }
 
@@ -1196,7 +1196,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
 											    " and componente_id in ("+ compIdIn +")");
             }
             
-			List<ValorVO> valores = recuperaListafemValores(dt);
+			List<ValorVO> valores = recuperaListaValores(dt);
             return valores;
         }
 
@@ -1211,7 +1211,7 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade {
             return dt;
         }
 
-        private static List<ValorVO> recuperaListafemValores(DataTable dt)
+        private static List<ValorVO> recuperaListaValores(DataTable dt)
         {
             List<ValorVO> valores = new List<ValorVO>();
             foreach ( DataRow valRow in dt.Rows)
