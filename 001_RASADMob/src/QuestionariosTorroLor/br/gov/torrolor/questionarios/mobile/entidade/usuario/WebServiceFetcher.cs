@@ -162,16 +162,16 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.us
                 ||
                 retorno.containeres.Count < 1)
             {
-                String params_ = ChamadaHttpGet(METODO_CONTAINER_USUARIO, String.Format("{0}", usr.id));
+                String resultado = ChamadaHttpGet(METODO_CONTAINER_USUARIO, String.Format("{0}", usr.id));
                 try
                 {
                     parametros.dhAtualizacaoContainer = DateTime.Now;
                     db.updateConfigParams(parametros);
-                    serviceRetorno = deserializar<InfoRetornoContainerVO>(params_, serviceRetorno);
+                    serviceRetorno = deserializar<InfoRetornoContainerVO>(resultado, serviceRetorno);
                     foreach (ContainerVO container in serviceRetorno.containeres)
                     {
-                        String result2 = ChamadaHttpGet(METODO_CONTAINER_DETALHADO, String.Format("{0}", container.id));
-                        db.insertUpdateContainer(container, result2);
+                        String estrutura = ChamadaHttpGet(METODO_CONTAINER_DETALHADO, String.Format("{0}", container.id));
+                        db.insertUpdateContainer(container, estrutura);
                         db.insertUsuarioContainer(usr.id, container.id);
                     }
                 }
