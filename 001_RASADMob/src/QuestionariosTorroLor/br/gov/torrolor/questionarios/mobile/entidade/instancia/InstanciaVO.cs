@@ -76,8 +76,8 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.in
             switch (InstanciaVO.SORT_TYPE)
             {
                 //Data de Armazenamento
-                case SORT_TYPES.DATA_ARMAZENAMENTO: DateTime utcDateTime = this.dhCriacao;
-                    result = utcDateTime.CompareTo(another.dhCriacao); 
+                case SORT_TYPES.DATA_ARMAZENAMENTO:
+                    result = this.dhCriacao.CompareTo(another.dhCriacao); 
                     break;
                 //latitude e longitude
                 case SORT_TYPES.LOCALIZACAO:
@@ -101,8 +101,8 @@ namespace QuestionariosTorroLor.br.gov.torrolor.questionarios.mobile.entidade.in
                     if (this.enviado == another.enviado) result = 0; else
                     if (!this.enviado) result = 1;
                     break;
-                default: DateTime utcDateTimeTwo = this.dhCriacao;
-                    result = utcDateTimeTwo.CompareTo(another.dhCriacao); 
+                default:
+                    result = this.dhCriacao.CompareTo(another.dhCriacao); 
                     break;
             }
             return result;
