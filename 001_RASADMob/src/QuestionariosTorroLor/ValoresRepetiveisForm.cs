@@ -311,29 +311,29 @@ namespace QuestionariosTorroLor
                         }
                     }
 
-                    ComponenteVO comp1 = new ComponenteVO();
-                    comp1.id = 52;
-                    comp1.nome = "Latitude";
-                    comp1.descricao = "Latitude";
-                    ValorVO valor1 = this.formOriginal.insereComponenteBanco(comp1, instancia, painelInsercao, lin, containerManipulado.id);
-                    if (valor1 != null && valor1.id != null && valor1.id > 0)
+                    ComponenteVO compLatitude = new ComponenteVO();
+                    compLatitude.id = 52;
+                    compLatitude.nome = "Latitude";
+                    compLatitude.descricao = "Latitude";
+                    ValorVO valorLatitude = this.formOriginal.insereComponenteBanco(compLatitude, instancia, painelInsercao, lin, containerManipulado.id);
+                    if (valorLatitude != null && valorLatitude.id != null && valorLatitude.id > 0)
                     {
 
-                        valor1.chaveMapValores = "comp" + comp1.id + " " + lin;
+                        valorLatitude.chaveMapValores = "comp" + compLatitude.id + " " + lin;
 
-                        NovaInstanciaForm.valores[valor1.chaveMapValores] = valor1;
+                        NovaInstanciaForm.valores[valorLatitude.chaveMapValores] = valorLatitude;
                     }
-                    ComponenteVO comp2 = new ComponenteVO();
-                    comp2.id = 53;
-                    comp2.nome = "Longitude";
-                    comp2.descricao = "Longitude";
-                    ValorVO valor2 = this.formOriginal.insereComponenteBanco(comp2, instancia, painelInsercao, lin, containerManipulado.id);
-                    if (valor2 != null && valor2.id != null && valor2.id > 0)
+                    ComponenteVO compLongitude = new ComponenteVO();
+                    compLongitude.id = 53;
+                    compLongitude.nome = "Longitude";
+                    compLongitude.descricao = "Longitude";
+                    ValorVO valorLongitude = this.formOriginal.insereComponenteBanco(compLongitude, instancia, painelInsercao, lin, containerManipulado.id);
+                    if (valorLongitude != null && valorLongitude.id != null && valorLongitude.id > 0)
                     {
 
-                        valor2.chaveMapValores = "comp" + comp2.id + " " + lin;
+                        valorLongitude.chaveMapValores = "comp" + compLongitude.id + " " + lin;
 
-                        NovaInstanciaForm.valores[valor2.chaveMapValores] = valor2;
+                        NovaInstanciaForm.valores[valorLongitude.chaveMapValores] = valorLongitude;
                     }
                 }
                 else
