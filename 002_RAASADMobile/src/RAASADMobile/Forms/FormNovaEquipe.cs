@@ -94,7 +94,7 @@ namespace RAASADMobile.Forms
             this.radioEMAP.TabStop = true;
             this.radioEMAP.Text = "EMAP";
             this.radioEMAP.UseVisualStyleBackColor = true;
-            this.radioEMAP.CheckedChanged += new EventHandler(this.radioEPAD_CheckedChanged);
+            this.radioEMAP.CheckedChanged += new EventHandler(this.radioEMAP_CheckedChanged);
             this.label1.AutoSize = true;
             this.label1.Location = new Point(6, 41);
             this.label1.Name = "label1";
@@ -111,15 +111,15 @@ namespace RAASADMobile.Forms
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(284, 129);
             this.ControlBox = false;
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.txtCoEquipe);
-            this.Controls.Add((Control)this.radioEMAP);
-            this.Controls.Add((Control)this.radioEMAD);
-            this.Controls.Add((Control)this.btnCancelarMob);
-            this.Controls.Add((Control)this.btnSalvarMob);
-            this.Controls.Add((Control)this.labelEmailMob);
-            this.Controls.Add((Control)this.labelNomeMob);
-            this.Controls.Add((Control)this.txtNomeEquipe);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtCoEquipe);
+            this.Controls.Add(this.radioEMAP);
+            this.Controls.Add(this.radioEMAD);
+            this.Controls.Add(this.btnCancelarMob);
+            this.Controls.Add(this.btnSalvarMob);
+            this.Controls.Add(this.labelEmailMob);
+            this.Controls.Add(this.labelNomeMob);
+            this.Controls.Add(this.txtNomeEquipe);
             this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.Name = "FormNovaEquipe";
             this.StartPosition = FormStartPosition.CenterScreen;
@@ -151,8 +151,8 @@ namespace RAASADMobile.Forms
         {
             if (!this.flagAlteracao)
             {
-                this.txtNomeEquipe.Text = (string)null;
-                if (!(coEquipe != string.Empty))
+                this.txtNomeEquipe.Text = null;
+                if (coEquipe == string.Empty)
                     return;
                 this.radioEMAP.Enabled = false;
             }
@@ -190,52 +190,52 @@ namespace RAASADMobile.Forms
             {
                 if (!this.flagAlteracao)
                 {
-                    Dictionary<string, object> dictionary1 = new Dictionary<string, object>();
-                    dictionary1.Add("cnes_pai", (object)this.cnesPai);
-                    dictionary1.Add("nome_equipe", (object)this.txtNomeEquipe.Text);
-                    dictionary1.Add("tipo_equipe", (object)this.tipoEquipe);
-                    dictionary1.Add("co_equipe", (object)this.txtCoEquipe.Text);
+                    Dictionary<string, object> dadosEquipe = new Dictionary<string, object>();
+                    dadosEquipe.Add("cnes_pai", this.cnesPai);
+                    dadosEquipe.Add("nome_equipe", this.txtNomeEquipe.Text);
+                    dadosEquipe.Add("tipo_equipe", this.tipoEquipe);
+                    dadosEquipe.Add("co_equipe", this.txtCoEquipe.Text);
                     if (this.coEquipe != string.Empty)
                     {
-                        Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-                        dictionary2.Add("id_equipe_emad", (object)this.txtCoEquipe.Text);
-                        dictionary2.Add("id_equipe_emap", (object)this.coEquipe);
-                        dictionary2.Add("cnes_pai", (object)this.cnesPai);
-                        ModuleConnect.InsertSQLCE("mob_emad_emap", (Dictionary<string, object>)dictionary2, 3);
+                        Dictionary<string, object> dadosEmadEmap = new Dictionary<string, object>();
+                        dadosEmadEmap.Add("id_equipe_emad", this.txtCoEquipe.Text);
+                        dadosEmadEmap.Add("id_equipe_emap", this.coEquipe);
+                        dadosEmadEmap.Add("cnes_pai", this.cnesPai);
+                        ModuleConnect.InsertSQLCE("mob_emad_emap", dadosEmadEmap, 3);
                     }
-                    ModuleConnect.InsertSQLCE("mob_equipe", (Dictionary<string, object>)dictionary1, 3);
+                    ModuleConnect.InsertSQLCE("mob_equipe", dadosEquipe, 3);
                     this.closeForm();
-                    int num = (int)MessageBox.Show("Equipe salva com sucesso.");
+                    MessageBox.Show("Equipe salva com sucesso.");
                     this.buscarArvore();
                 }
                 else
                 {
-                    Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                    dictionary.Add("nome_equipe", (object)this.txtNomeEquipe.Text);
-                    dictionary.Add("co_equipe", (object)this.txtCoEquipe.Text);
-                    ModuleConnect.UpdateSQLCE("mob_equipe", (Dictionary<string, object>)dictionary, 3, "id_equipe = " + this.equipe.idEquipe);
-                    dictionary.Clear();
-                    dictionary.Add("co_equipe", (object)this.txtCoEquipe.Text);
-                    ModuleConnect.UpdateSQLCE("mob_dispositivo", (Dictionary<string, object>)dictionary, 3, "co_equipe = '" + EscapeSql(this.equipe.coEquipe) + "'");
-                    dictionary.Clear();
-                    dictionary.Add("id_equipe", (object)this.txtCoEquipe.Text);
-                    ModuleConnect.UpdateSQLCE("info_paciente", (Dictionary<string, object>)dictionary, 0, "id_equipe = '" + EscapeSql(this.equipe.coEquipe) + "'");
-                    dictionary.Clear();
-                    dictionary.Add("valor", (object)this.txtCoEquipe.Text);
-                    ModuleConnect.UpdateSQLCE("form_valor", (Dictionary<string, object>)dictionary, 3, "componente_id = 50 and valor = '" + EscapeSql(this.equipe.coEquipe) + "'");
-                    dictionary.Clear();
-                    dictionary.Add("novo", (object)this.txtCoEquipe.Text);
-                    dictionary.Add("antigo", (object)this.equipe.coEquipe);
-                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emad = @novo where id_equipe_emad = @antigo", dictionary, 3, false);
-                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emap = @novo where id_equipe_emap = @antigo", dictionary, 3, false);
-                    int num = (int)MessageBox.Show("Equipe salva com sucesso.");
+                    Dictionary<string, object> dados = new Dictionary<string, object>();
+                    dados.Add("nome_equipe", this.txtNomeEquipe.Text);
+                    dados.Add("co_equipe", this.txtCoEquipe.Text);
+                    ModuleConnect.UpdateSQLCE("mob_equipe", dados, 3, "id_equipe = " + this.equipe.idEquipe);
+                    dados.Clear();
+                    dados.Add("co_equipe", this.txtCoEquipe.Text);
+                    ModuleConnect.UpdateSQLCE("mob_dispositivo", dados, 3, "co_equipe = '" + EscapeSql(this.equipe.coEquipe) + "'");
+                    dados.Clear();
+                    dados.Add("id_equipe", this.txtCoEquipe.Text);
+                    ModuleConnect.UpdateSQLCE("info_paciente", dados, 0, "id_equipe = '" + EscapeSql(this.equipe.coEquipe) + "'");
+                    dados.Clear();
+                    dados.Add("valor", this.txtCoEquipe.Text);
+                    ModuleConnect.UpdateSQLCE("form_valor", dados, 3, "componente_id = 50 and valor = '" + EscapeSql(this.equipe.coEquipe) + "'");
+                    dados.Clear();
+                    dados.Add("novo", this.txtCoEquipe.Text);
+                    dados.Add("antigo", this.equipe.coEquipe);
+                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emad = @novo where id_equipe_emad = @antigo", dados, 3, false);
+                    ModuleConnect.ExecuteNonQuerySQLCE("mob_emad_emap", "update mob_emad_emap set id_equipe_emap = @novo where id_equipe_emap = @antigo", dados, 3, false);
+                    MessageBox.Show("Equipe salva com sucesso.");
                     this.closeForm();
                     this.buscarArvore();
                 }
             }
             else
             {
-                int num = (int)MessageBox.Show("Todos os campos são de preenchimento obrigatório.");
+                MessageBox.Show("Todos os campos são de preenchimento obrigatório.");
             }
         }
 
@@ -244,21 +244,21 @@ namespace RAASADMobile.Forms
             this.tipoEquipe = "EMAD";
         }
 
-        private void radioEPAD_CheckedChanged(object sender, EventArgs e)
+        private void radioEMAP_CheckedChanged(object sender, EventArgs e)
         {
             this.tipoEquipe = "EMAP";
         }
 
         private bool validateForms()
         {
-            bool flag = true;
+            bool valido = true;
             if (this.txtNomeEquipe.Text.Trim() == "")
-                flag = false;
+                valido = false;
             if (this.txtCoEquipe.Text.Trim() == "")
-                flag = false;
+                valido = false;
             if (this.tipoEquipe == null)
-                flag = false;
-            return flag;
+                valido = false;
+            return valido;
         }
     }
 
