@@ -593,7 +593,7 @@ namespace RAASADMobile
             if (e.Button == MouseButtons.Right)
             {
                 // Point where the mouse is clicked
-                Point p = new Point(Convert.ToInt32(e.X), Convert.ToInt32(e.Y));
+                Point p = new Point(e.X, e.Y);
 
                 // Get the node that the user has clicked.
                 TreeNode node = this.treeViewCNES.GetNodeAt(p);

@@ -459,7 +459,7 @@ private void sincronizarAparelho()
                 if (dtForm_instancia != null)
                 {
                     //Obtendo a quantidade de linhas retornadas
-                    int qtLinhas = Convert.ToInt32(dtForm_instancia.Rows.Count);
+                    int qtLinhas = dtForm_instancia.Rows.Count;
 
                     //Configurando a barra de Progresso
                     systemProgressBar.Minimum = 0;

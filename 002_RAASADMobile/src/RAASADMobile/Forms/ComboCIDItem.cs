@@ -10,8 +10,7 @@ namespace RAASADMobile.Forms
             if (obj is ComboCIDItem)
             {
                 ComboCIDItem rh = (ComboCIDItem)obj;
-                bool temp = this.codCid == rh.codCid;
-                return temp;
+                return this.codCid == rh.codCid;
             }
             else
                 return false;

@@ -49,7 +49,7 @@ namespace RAASADMobile.Forms
             //declaração da variavel que receberá a posição do cnes encontrado
             int posicaoCombo = -1;
             //percorre o dtr com os cnes encontrados e preenche o combo
-            for (int index = 0; index < System.Convert.ToInt32(dtrCNES.Rows.Count); index++)
+            for (int index = 0; index < dtrCNES.Rows.Count; index++)
             {
                 //preenche os itens do combobox com os cnes encontrados
                 this.comboCNES.Items.Add(dtrCNES.Rows[index]["num_cnes"].ToString() + " - " + dtrCNES.Rows[index]["descricao_cnes"].ToString());
@@ -92,7 +92,7 @@ namespace RAASADMobile.Forms
                 //declaração da variavel que avalia a posição da equipe
                 int posicaoCombo = -1;
                 //percorre o dtr preenchendo o combo equipe
-                for (int index = 0; index < System.Convert.ToInt32(dtrEquip.Rows.Count); index++)
+                for (int index = 0; index < dtrEquip.Rows.Count; index++)
                 {
                     //preenchimento do combo
                     this.comboEquipe.Items.Add(dtrEquip.Rows[index]["nome_equipe"].ToString());

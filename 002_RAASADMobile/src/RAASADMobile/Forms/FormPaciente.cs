@@ -140,7 +140,7 @@ namespace RAASADMobile.Forms
                 string sql = "SELECT * FROM sgas_tribo_indigena ORDER BY no_tribo_indigena";
                 DataTable reader = new DataTable();
                 reader = ModuleConnect.ReadSQLCEDataTable(sql);
-                for (int i = 0; i < Convert.ToInt32(reader.Rows.Count); i++)
+                for (int i = 0; i < reader.Rows.Count; i++)
                 {
                     this.comboP_etnia.Items.Add(reader.Rows[i]["no_tribo_indigena"].ToString());
                 }
@@ -153,7 +153,7 @@ namespace RAASADMobile.Forms
             string sql = "SELECT ds_nacionalidade FROM sgas_nacionalidade ORDER BY ds_nacionalidade";
             DataTable reader = new DataTable();
             reader = ModuleConnect.ReadSQLCEDataTable(sql);
-            for (int i = 0; i < Convert.ToInt32(reader.Rows.Count); i++)
+            for (int i = 0; i < reader.Rows.Count; i++)
             {
                 this.comboP_nacionalidade.Items.Add(reader.Rows[i]["ds_nacionalidade"].ToString());
             }

@@ -180,7 +180,7 @@ namespace RAASADMobile.Forms
             dsOcupacao = ModuleConnect.ReadSQLCEDataTable(sql, LOCAL_DESKTOP);
 
             //realiza a execução da busca e retorno no dataset
-            for (int i = 0; i < Convert.ToInt32(dsOcupacao.Rows.Count); i++)
+            for (int i = 0; i < dsOcupacao.Rows.Count; i++)
             {
                 //cria um text com o nome da ocupação
                 comboCboMob.Items.Add(dsOcupacao.Rows[i]["co_ocupacao"].ToString() + " - " + dsOcupacao.Rows[i]["no_ocupacao"].ToString());

@@ -44,7 +44,7 @@ namespace RAASADMobile.Forms
             DataTable dados = new DataTable();
 
             dados = ModuleConnect.ReadSQLCEDataTable(query, 3);
-            for (int i = 0; i < Convert.ToInt32(dados.Rows.Count); i++)
+            for (int i = 0; i < dados.Rows.Count; i++)
             {
                 this.comboNomeVinc.Items.Add(dados.Rows[i]["nome_completo"].ToString());
             }

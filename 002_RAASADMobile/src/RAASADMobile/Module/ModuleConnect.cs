@@ -508,7 +508,7 @@ namespace RAASADMobile.Module
                 conn.Open();
                 SQLiteDataAdapter dataAdapter = new SQLiteDataAdapter(querySQL, conn);
                 dataAdapter.Fill(returnValue);
-                if (Convert.ToInt32(returnValue.Rows.Count) != 0)
+                if (returnValue.Rows.Count != 0)
                 {
                     retorno = true;
                 }
