@@ -205,7 +205,7 @@ namespace RAASADMobile
             imgDispositivoRec.Image = RAASADMobile.Properties.Resources.ico_device_NOTrecharge;
             this.toolStripStatusLabel1.Text = "Nenhum dispositivo conectado.";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             SERIAL_DEVICE_ATIVO = null;
             blockBtnSincronizar();
@@ -229,20 +229,20 @@ namespace RAASADMobile
             try
             {
                 dataStatus = ModuleConnect.executeSQLiteResult(upQuery, 1, null);
-                if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 1)
+                if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_ZERADO)
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 1;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_ZERADO;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Aparelho com base zerada e pronto para uso";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database;
                     UpdatingLabelQtdMob("0");
                     blockBtnSincronizar();
                     unblockBtnRecarregar();
                 }
-                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 2)
+                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_SINCRONIZAR)
                 {
                     MOBILE_STATUS = true;
-                    MOBILE_DB_STATUS = 2;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_SINCRONIZAR;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Clique em sincronizar para baixar o conteudo";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_con;
                     UpdatingLabelQtdMob(getQtdAtendimentosUpdate().ToString());
@@ -251,10 +251,10 @@ namespace RAASADMobile
                     unblockBtnsDispositivos();
                     unblockBtnsVincular();
                 }
-                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 3)
+                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_SINCRONIZADO)
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 3;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_SINCRONIZADO;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Aparelho já sincronizado, clique em recarregar para atualizar";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_nodata;
                     UpdatingLabelQtdMob("0");
@@ -266,7 +266,7 @@ namespace RAASADMobile
                 else
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 0;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Banco de dados não detectado.";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_nodata;
                     UpdatingLabelQtdMob("0");
@@ -310,7 +310,7 @@ namespace RAASADMobile
             imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database;
             this.toolStripStatusLabel1.Text = "Dispositivo desconectado: Aparelho com base zerada e pronto para uso";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             systemProgressBar.Value = 0;
             MessageBox.Show("Dispositivo recarregado com sucesso.");
@@ -323,7 +323,7 @@ namespace RAASADMobile
             imgDispositivoRec.Image = RAASADMobile.Properties.Resources.ico_device_NOTrecharge;
             this.toolStripStatusLabel1.Text = "Nenhum dispositivo conectado.";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             SERIAL_DEVICE_ATIVO = null;
         }

@@ -240,7 +240,7 @@ public void buscarArquivosExportar()
             listaDadosExportar.Rows.Add(row);
 
             //Alterando a cor do texto da linha de quando está finalizado
-            if (Convert.ToInt32(dTable.Rows[i]["status"]) == 3)
+            if (Convert.ToInt32(dTable.Rows[i]["status"]) == STATUS_FORMULARIO_EXPORTADO)
             {
                 for (int j = 1; j <= 6; j++)
                 {
@@ -359,16 +359,16 @@ private void sincronizarAparelho()
         sincronizaAtendimentos.ShowDialog(this);
     }
     else {
-        if (MOBILE_DB_STATUS == 0) {
+        if (MOBILE_DB_STATUS == STATUS_DB_MOBILE_NODATA) {
             MessageBox.Show("Nenhum dispositivo conectado.");
         }
         else {
-            if (MOBILE_DB_STATUS == 1)
+            if (MOBILE_DB_STATUS == STATUS_DB_MOBILE_ZERADO)
             {
                 MessageBox.Show("Aparelho conectado com base zerada e pronto para uso.");
             }
             else {
-                if (MOBILE_DB_STATUS == 3)
+                if (MOBILE_DB_STATUS == STATUS_DB_MOBILE_SINCRONIZADO)
                 {
                     MessageBox.Show("Aparelho conectado já sincronizado anteriormente, clique em recarregar para atualizar a base de dados.");
                 }

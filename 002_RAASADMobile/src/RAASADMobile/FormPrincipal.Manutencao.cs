@@ -285,7 +285,7 @@ namespace RAASADMobile
                               escapaAspas(SERIAL_DEVICE_ATIVO) + "', '" + escapaAspas(codMunicipio) + "', '" + escapaAspas(uf) + "')";
                     ModuleConnect.executeSQLiteInsert(sqlInsertInfoAparelho, 1);
 
-                    String sqlInsertStatus = "update status set id_status = " + 1;
+                    String sqlInsertStatus = "update status set id_status = " + STATUS_DB_MOBILE_ZERADO;
                     ModuleConnect.executeSQLiteInsert(sqlInsertStatus, 1);
 
 
@@ -308,7 +308,7 @@ namespace RAASADMobile
                     }
 
                     PortableRecharge portableRecharge = new PortableRecharge();
-                    portableRecharge.rechargeDevice(0);
+                    portableRecharge.rechargeDevice(RECHARGE_NEW);
 
                     this.checkBaseMobile();
                     MessageBox.Show("Base do dispositivo limpa com sucesso");

@@ -245,7 +245,7 @@ namespace RAASADMobile
                     preencheTabelaSigtap(ModuleConnect.DB_TABLE_SGAS_TRIBO_INDIGENA, ModuleConnect.COLS_TABLE_SGAS_TRIBO_INDIGENA);
 
                     // recarrega banco
-                    recarregar.rechargeDevice(0);
+                    recarregar.rechargeDevice(RECHARGE_NEW);
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace RAASADMobile
         //metodo chamado para atualizar o status de exportacao de uma linha
         private void updateInstanciaExport(int instanciaId)
         {
-            string sql = "UPDATE form_instancia SET status = " + 3 + " WHERE id = " + instanciaId;
+            string sql = "UPDATE form_instancia SET status = " + STATUS_FORMULARIO_EXPORTADO + " WHERE id = " + instanciaId;
             ModuleConnect.InsertOrUpdateSQLCE(sql, 3);
         }
 

@@ -221,12 +221,12 @@ namespace RAASADMobile
         //Atualiza o status da sincronização na tabela status
         public void AtualizaStatusSincronizacaoDevice()
         {
-            string sqlUpdateDevice = "UPDATE status SET id_status=" + 3 + " WHERE id_status=" + 2;
+            string sqlUpdateDevice = "UPDATE status SET id_status=" + STATUS_DB_MOBILE_SINCRONIZADO + " WHERE id_status=" + STATUS_DB_MOBILE_SINCRONIZAR;
             if (ModuleConnect.executeSQLiteInsert(sqlUpdateDevice, 1))
             {
 
                 PortableRecharge portable = new PortableRecharge();
-                portable.rechargeDevice(1);
+                portable.rechargeDevice(RECHARGE_TMP);
 
             }
 

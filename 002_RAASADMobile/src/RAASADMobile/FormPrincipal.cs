@@ -21,7 +21,7 @@ namespace RAASADMobile
         /// 1 BANCO RECÉM CRIADO E ZERADO
         /// 2 BANCO ENCONTRADO E COM DADOS GRAVADOS
         /// </summary>
-        private int MOBILE_DB_STATUS = 0;
+        private int MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
 
         /// <summary>
         /// Variavel para operação com usuário próprios do RAAS 
