@@ -30,20 +30,20 @@ namespace RAASADMobile
                 Console.WriteLine(e.Message);
             }
 
-            TreeNode TnNova = new TreeNode();
+            TreeNode noRaiz = new TreeNode();
 
-            TnNova.Name = "CNES";
-            TnNova.Text = "Estabelecimentos";
-            TnNova.Tag = "GERAL";
+            noRaiz.Name = "CNES";
+            noRaiz.Text = "Estabelecimentos";
+            noRaiz.Tag = "GERAL";
 
             if (!invoke)
             {
-                treeViewCNES.Nodes.Add(TnNova);
+                treeViewCNES.Nodes.Add(noRaiz);
                 treeViewCNES.Nodes[0].Expand();
             }
             else
             {
-                frm.Invoke(new Action<TreeNode>(frm.addTreeNode), TnNova);
+                frm.Invoke(new Action<TreeNode>(frm.addTreeNode), noRaiz);
             }
 
             string sqlCNES = "SELECT * FROM mob_cnes ORDER BY descricao_cnes";
@@ -69,19 +69,19 @@ namespace RAASADMobile
 
             for (int i = 0; i < dtCNES.Rows.Count; i++)
             {
-                TreeNode newNode1 = new TreeNode();
-                newNode1.Name = dtCNES.Rows[i]["num_cnes"].ToString();
-                newNode1.Text = dtCNES.Rows[i]["descricao_cnes"].ToString();
-                newNode1.Tag = "CNES";
-                newNode1.ImageIndex = 0;
+                TreeNode noCNES = new TreeNode();
+                noCNES.Name = dtCNES.Rows[i]["num_cnes"].ToString();
+                noCNES.Text = dtCNES.Rows[i]["descricao_cnes"].ToString();
+                noCNES.Tag = "CNES";
+                noCNES.ImageIndex = 0;
 
                 if (!invoke)
                 {
-                    treeViewCNES.Nodes[0].Nodes.Add(newNode1);
+                    treeViewCNES.Nodes[0].Nodes.Add(noCNES);
                 }
                 else
                 {
-                    frm.Invoke(new Action<TreeNode>(frm.addSubNode), newNode1);
+                    frm.Invoke(new Action<TreeNode>(frm.addSubNode), noCNES);
                 }
 
                 string sqlEquipe = "select equipe.* from mob_equipe equipe\r\n" +
@@ -92,102 +92,102 @@ namespace RAASADMobile
 
                 for (int j = 0; j < dtEquipe.Rows.Count; j++)
                 {
-                    TreeNode newNode = new TreeNode();
-                    newNode.Name = dtEquipe.Rows[j]["co_equipe"].ToString();
-                    newNode.Text = dtEquipe.Rows[j]["nome_equipe"].ToString() + " (" + dtEquipe.Rows[j]["tipo_equipe"].ToString() + ")";
-                    newNode.Tag = "EQUIPE " + dtEquipe.Rows[j]["tipo_equipe"].ToString().ToUpper();
-                    newNode.ImageIndex = 1;
-                    newNode.SelectedImageIndex = 1;
+                    TreeNode noEquipe = new TreeNode();
+                    noEquipe.Name = dtEquipe.Rows[j]["co_equipe"].ToString();
+                    noEquipe.Text = dtEquipe.Rows[j]["nome_equipe"].ToString() + " (" + dtEquipe.Rows[j]["tipo_equipe"].ToString() + ")";
+                    noEquipe.Tag = "EQUIPE " + dtEquipe.Rows[j]["tipo_equipe"].ToString().ToUpper();
+                    noEquipe.ImageIndex = 1;
+                    noEquipe.SelectedImageIndex = 1;
 
                     if (!invoke)
                     {
-                        treeViewCNES.Nodes[0].LastNode.Nodes.Add(newNode);
+                        treeViewCNES.Nodes[0].LastNode.Nodes.Add(noEquipe);
                     }
                     else
                     {
-                        frm.Invoke(new Action<TreeNode>(frm.addSubSubNode), newNode);
+                        frm.Invoke(new Action<TreeNode>(frm.addSubSubNode), noEquipe);
                     }
 
-                    inserirNoPaciente(invoke, newNode);
+                    inserirNoPaciente(invoke, noEquipe);
 
 
-                    string subSql = "select equipe.* from mob_equipe equipe\r\n" +
+                    string sqlEquipesVinculadas = "select equipe.* from mob_equipe equipe\r\n" +
                                     "                        inner join mob_emad_emap emap\r\n" +
                                     "                        on equipe.co_equipe = emap.id_equipe_emad\r\n" +
                                     "                        where emap.id_equipe_emap = '" + escaparSql(dtEquipe.Rows[j]["co_equipe"].ToString()) + "'";
-                    DataTable subTable = new DataTable();
-                    subTable = ModuleConnect.ReadSQLCEDataTable(subSql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    DataTable dtEquipesVinculadas = new DataTable();
+                    dtEquipesVinculadas = ModuleConnect.ReadSQLCEDataTable(sqlEquipesVinculadas, (int) ModuleConnect.tipoConexao.SERVIDOR);
 
-                    for (int a = 0; a < subTable.Rows.Count; a++)
+                    for (int a = 0; a < dtEquipesVinculadas.Rows.Count; a++)
                     {
-                        TreeNode subNewNode_1 = new TreeNode();
-                        subNewNode_1.Name = subTable.Rows[a]["co_equipe"].ToString();
-                        subNewNode_1.Text = subTable.Rows[a]["nome_equipe"].ToString() + " (" + subTable.Rows[a]["tipo_equipe"].ToString() + ")";
-                        subNewNode_1.Tag = "EQUIPE " + subTable.Rows[a]["tipo_equipe"].ToString().ToUpper();
-                        subNewNode_1.ImageIndex = 1;
-                        subNewNode_1.SelectedImageIndex = 1;
+                        TreeNode noEquipeVinculada = new TreeNode();
+                        noEquipeVinculada.Name = dtEquipesVinculadas.Rows[a]["co_equipe"].ToString();
+                        noEquipeVinculada.Text = dtEquipesVinculadas.Rows[a]["nome_equipe"].ToString() + " (" + dtEquipesVinculadas.Rows[a]["tipo_equipe"].ToString() + ")";
+                        noEquipeVinculada.Tag = "EQUIPE " + dtEquipesVinculadas.Rows[a]["tipo_equipe"].ToString().ToUpper();
+                        noEquipeVinculada.ImageIndex = 1;
+                        noEquipeVinculada.SelectedImageIndex = 1;
 
-                        inserirNoPaciente(invoke, subNewNode_1);
+                        inserirNoPaciente(invoke, noEquipeVinculada);
 
                         if (!invoke)
                         {
-                            newNode.Nodes.Add(subNewNode_1);
+                            noEquipe.Nodes.Add(noEquipeVinculada);
                         }
                         else
                         {
                             List<object> nodesToBeAdded = new List<object>();
-                            nodesToBeAdded.Add(newNode);
-                            nodesToBeAdded.Add(subNewNode_1);
+                            nodesToBeAdded.Add(noEquipe);
+                            nodesToBeAdded.Add(noEquipeVinculada);
                             frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
                         }
 
-                        string subSql2 = "select * from mob_dispositivo where id_equipe = " + subTable.Rows[a]["id_equipe"].ToString();
-                        DataTable subTable2 = ModuleConnect.ReadSQLCEDataTable(subSql2, (int) ModuleConnect.tipoConexao.SERVIDOR);
-                        for (int b = 0; b < subTable2.Rows.Count; b++)
+                        string sqlDispositivosEquipeVinculada = "select * from mob_dispositivo where id_equipe = " + dtEquipesVinculadas.Rows[a]["id_equipe"].ToString();
+                        DataTable dtDispositivosEquipeVinculada = ModuleConnect.ReadSQLCEDataTable(sqlDispositivosEquipeVinculada, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                        for (int b = 0; b < dtDispositivosEquipeVinculada.Rows.Count; b++)
                         {
-                            TreeNode subNewNode2 = new TreeNode();
-                            subNewNode2.Name = subTable2.Rows[b]["cnes_pai"].ToString();
-                            subNewNode2.Text = subTable2.Rows[b]["serial_equip"].ToString();
-                            subNewNode2.Tag = "DEVICE";
-                            subNewNode2.ImageIndex = 2;
-                            subNewNode2.SelectedImageIndex = 3;
+                            TreeNode noDispositivo = new TreeNode();
+                            noDispositivo.Name = dtDispositivosEquipeVinculada.Rows[b]["cnes_pai"].ToString();
+                            noDispositivo.Text = dtDispositivosEquipeVinculada.Rows[b]["serial_equip"].ToString();
+                            noDispositivo.Tag = "DEVICE";
+                            noDispositivo.ImageIndex = 2;
+                            noDispositivo.SelectedImageIndex = 3;
 
                             if (!invoke)
                             {
-                                subNewNode_1.Nodes.Add(subNewNode2);
+                                noEquipeVinculada.Nodes.Add(noDispositivo);
                             }
                             else
                             {
                                 List<object> nodesToBeAdded = new List<object>();
-                                nodesToBeAdded.Add(subNewNode_1);
-                                nodesToBeAdded.Add(subNewNode2);
+                                nodesToBeAdded.Add(noEquipeVinculada);
+                                nodesToBeAdded.Add(noDispositivo);
                                 frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), nodesToBeAdded);
                             }
                         }
                     }
 
-                    string subSql3 = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
-                    DataTable subTable3 = ModuleConnect.ReadSQLCEDataTable(subSql3, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    string sqlDispositivos = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
+                    DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, (int) ModuleConnect.tipoConexao.SERVIDOR);
 
-                    for (int b = 0; b < subTable3.Rows.Count; b++)
+                    for (int b = 0; b < dtDispositivos.Rows.Count; b++)
                     {
-                        TreeNode subNewNode2 = new TreeNode();
-                        subNewNode2.Name = subTable3.Rows[b]["cnes_pai"].ToString();
-                        subNewNode2.Text = subTable3.Rows[b]["serial_equip"].ToString();
-                        subNewNode2.Tag = "DEVICE";
-                        subNewNode2.ImageIndex = 2;
-                        subNewNode2.SelectedImageIndex = 3;
+                        TreeNode noDispositivo = new TreeNode();
+                        noDispositivo.Name = dtDispositivos.Rows[b]["cnes_pai"].ToString();
+                        noDispositivo.Text = dtDispositivos.Rows[b]["serial_equip"].ToString();
+                        noDispositivo.Tag = "DEVICE";
+                        noDispositivo.ImageIndex = 2;
+                        noDispositivo.SelectedImageIndex = 3;
 
                         if (!invoke)
                         {
-                            newNode.Nodes.Add(subNewNode2);
+                            noEquipe.Nodes.Add(noDispositivo);
                         }
                         else
                         {
-                            List<object> subNode3 = new List<object>();
-                            subNode3.Add(newNode);
-                            subNode3.Add(subNewNode2);
-                            frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), subNode3);
+                            List<object> nodesToBeAdded = new List<object>();
+                            nodesToBeAdded.Add(noEquipe);
+                            nodesToBeAdded.Add(noDispositivo);
+                            frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), nodesToBeAdded);
                         }
                     }
 
@@ -206,11 +206,11 @@ namespace RAASADMobile
             procurarSerialAtivo();
         }
 
-        private void inserirNoPaciente(bool execInvoke, TreeNode newNode1)
+        private void inserirNoPaciente(bool execInvoke, TreeNode noEquipe)
         {
             if (exibirPacientesArvore)
             {
-                string sqlPaciente = "select nome, cns from info_paciente where id_equipe = '" + escaparSql(newNode1.Name) + "' order by nome";
+                string sqlPaciente = "select nome, cns from info_paciente where id_equipe = '" + escaparSql(noEquipe.Name) + "' order by nome";
                 var dataPacientes = ModuleConnect.ReadSQLCEDataTable(sqlPaciente);
 
                 for (int i = 0; i < dataPacientes.Rows.Count; i++)
@@ -218,22 +218,22 @@ namespace RAASADMobile
                     string nome = dataPacientes.Rows[i][0].ToString();
                     string cns = dataPacientes.Rows[i][1].ToString();
 
-                    TreeNode newNode = new TreeNode();
-                    newNode.Name = cns;
-                    newNode.Text = nome.ToUpper() + " - " + cns;
-                    newNode.Tag = "PACIENTE";
-                    newNode.ImageIndex = 4;
-                    newNode.SelectedImageIndex = 4;
+                    TreeNode noPaciente = new TreeNode();
+                    noPaciente.Name = cns;
+                    noPaciente.Text = nome.ToUpper() + " - " + cns;
+                    noPaciente.Tag = "PACIENTE";
+                    noPaciente.ImageIndex = 4;
+                    noPaciente.SelectedImageIndex = 4;
 
                     if (!execInvoke)
                     {
-                        newNode1.Nodes.Add(newNode);
+                        noEquipe.Nodes.Add(noPaciente);
                     }
                     else
                     {
                         List<object> nodesToBeAdded = new List<object>();
-                        nodesToBeAdded.Add(newNode1);
-                        nodesToBeAdded.Add(newNode);
+                        nodesToBeAdded.Add(noEquipe);
+                        nodesToBeAdded.Add(noPaciente);
                         frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
                     }
                 }

@@ -658,9 +658,9 @@ namespace RAASADMobile
 
 
         //Adicionar um nó ao último nó existente, ou seja, Adicionar outro nó em um nó filho
-        public void addSubSubNode(TreeNode newNode1)
+        public void addSubSubNode(TreeNode noEquipe)
         {
-            treeViewCNES.Nodes[0].LastNode.Nodes.Add(newNode1);
+            treeViewCNES.Nodes[0].LastNode.Nodes.Add(noEquipe);
 
             this.Update();
         } //Fim de adicionar 
@@ -685,8 +685,8 @@ namespace RAASADMobile
             TreeNode treeComp;
 
             treeComp = (TreeNode)values[0];
-            TreeNode newNode3 = (TreeNode)values[1];
-            treeComp.Nodes.Add(newNode3);
+            TreeNode noDispositivo = (TreeNode)values[1];
+            treeComp.Nodes.Add(noDispositivo);
 
             this.Update();
         }
@@ -697,9 +697,9 @@ namespace RAASADMobile
             TreeNode treeComp;
 
             treeComp = (TreeNode)values[0];
-            TreeNode newNode1 = (TreeNode)values[1];
+            TreeNode novoNo = (TreeNode)values[1];
 
-            treeComp.Nodes.Add(newNode1); // Adiciona o nó na árvore que foi criado
+            treeComp.Nodes.Add(novoNo); // Adiciona o nó na árvore que foi criado
 
             this.Update(); //Atualizar árvore
         } //Fim de adicionar nó/filho na árvore

@@ -50,8 +50,8 @@ namespace RAASADMobile
         private static void syncProcedimentos(String instanciaIdLocal, String instanciaIdMobile) {
 
             string sql = "SELECT linha, valor, dh_criacao FROM form_valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdLocal) + "'";
-            DataTable dataTable1 = new DataTable();
-            dataTable1 = ModuleConnect.ReadSQLCEDataTable(sql, 3); //LOCAL
+            DataTable dataTableLocal = new DataTable();
+            dataTableLocal = ModuleConnect.ReadSQLCEDataTable(sql, 3); //LOCAL
 
             string sqlMobile = "SELECT linha, valor, dh_criacao FROM valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdMobile) + "'";
             DataTable dataTableMobile = new DataTable();
@@ -61,9 +61,9 @@ namespace RAASADMobile
 
                 Boolean insert = true;
 
-                for (int j = 0; j < dataTable1.Rows.Count; j++) {
+                for (int j = 0; j < dataTableLocal.Rows.Count; j++) {
                     if (dataTableMobile.Rows[i]["dh_criacao"].ToString() == 
-                        dataTable1.Rows[j]["dh_criacao"].ToString()) {
+                        dataTableLocal.Rows[j]["dh_criacao"].ToString()) {
                         insert = false;
                         break;
                     }
