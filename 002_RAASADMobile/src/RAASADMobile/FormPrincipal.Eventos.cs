@@ -137,15 +137,15 @@ namespace RAASADMobile
                 query.WithinInterval = new TimeSpan(0, 0, 3);
                 query.Condition = @"TargetInstance ISA 'Win32_USBControllerdevice'";
 
-                w = new ManagementEventWatcher(scope, query);
-                w.EventArrived += new EventArrivedEventHandler(USBRemoved);
-                w.Start();
+                watcherUSB = new ManagementEventWatcher(scope, query);
+                watcherUSB.EventArrived += new EventArrivedEventHandler(USBRemoved);
+                watcherUSB.Start();
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
-                if (w != null)
-                    w.Stop();
+                if (watcherUSB != null)
+                    watcherUSB.Stop();
             }
         }
 
@@ -160,15 +160,15 @@ namespace RAASADMobile
                 query.WithinInterval = new TimeSpan(0, 0, 3);
                 query.Condition = @"TargetInstance ISA 'Win32_USBControllerdevice'";
 
-                w = new ManagementEventWatcher(scope, query);
-                w.EventArrived += new EventArrivedEventHandler(USBInserted);
-                w.Start();
+                watcherUSB = new ManagementEventWatcher(scope, query);
+                watcherUSB.EventArrived += new EventArrivedEventHandler(USBInserted);
+                watcherUSB.Start();
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
-                if (w != null)
-                    w.Stop();
+                if (watcherUSB != null)
+                    watcherUSB.Stop();
             }
         }
 
@@ -487,10 +487,10 @@ namespace RAASADMobile
             portableDeviceManager.DeviceConnected -= new EventHandler<RemoteDeviceConnectEventArgs>(USBInserted);
             portableDeviceManager.DeviceDisconnected -= new EventHandler<RemoteDeviceConnectEventArgs>(USBRemoved);
             base.Dispose();
-            if (w != null)
+            if (watcherUSB != null)
             {
-                w.Stop();
-                w.Dispose();
+                watcherUSB.Stop();
+                watcherUSB.Dispose();
             }
             System.Environment.Exit(0);
         }

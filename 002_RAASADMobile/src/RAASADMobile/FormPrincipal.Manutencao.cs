@@ -322,6 +322,6 @@ namespace RAASADMobile
 
         private delegate void ButtonDelegate();
         private delegate void LabelDelegate(String message);
-        private static ManagementEventWatcher w = null;
+        private static ManagementEventWatcher watcherUSB = null;
     }
 }
