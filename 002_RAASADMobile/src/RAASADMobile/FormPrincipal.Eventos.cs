@@ -35,7 +35,7 @@ namespace RAASADMobile
                 String coCnes = "";
                 String cnesQuery = "select cnes_pai from mob_equipe where co_equipe = '" + id.Replace("'", "''") + "'";
 
-                DataTable dtCnes = ModuleConnect.ReadSQLCEDataTable(cnesQuery, 3);
+                DataTable dtCnes = ModuleConnect.ReadSQLCEDataTable(cnesQuery, ModuleConnect.LOCAL_DATABASE);
                 if (dtCnes.Rows.Count > 0)
                 {
                     coCnes = dtCnes.Rows[0][0].ToString();
@@ -57,7 +57,7 @@ namespace RAASADMobile
 
                 Paciente paciente = new Paciente();
                 String query = "select * from info_paciente where cns = '" + Convert.ToString(currentRow.Tag).Replace("'", "''") + "'";
-                DataTable dataPacientes = ModuleConnect.ReadSQLCEDataTable(query, 0);
+                DataTable dataPacientes = ModuleConnect.ReadSQLCEDataTable(query, ModuleConnect.CACHE_DESKTOP);
                 if (dataPacientes.Rows.Count > 0)
                 {
                     paciente.cns = dataPacientes.Rows[0]["cns"].ToString();
@@ -121,7 +121,7 @@ namespace RAASADMobile
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 String deleteCommand = "DELETE FROM info_paciente WHERE cns = '" + (selectedCod == null ? null : selectedCod.Replace("'", "''")) + "'";
-                ModuleConnect.DeleteSQLCE(deleteCommand, 0);
+                ModuleConnect.DeleteSQLCE(deleteCommand, ModuleConnect.CACHE_DESKTOP);
                 buscarPacientesCadastrados();
             }
         }
@@ -228,7 +228,7 @@ namespace RAASADMobile
 
             try
             {
-                dataStatus = ModuleConnect.executeSQLiteResult(upQuery, 1, null);
+                dataStatus = ModuleConnect.executeSQLiteResult(upQuery, ModuleConnect.CACHE_MOBILE, null);
                 if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_ZERADO)
                 {
                     MOBILE_STATUS = false;
@@ -509,7 +509,7 @@ namespace RAASADMobile
                     MessageBox.Show("Não foi possível extrair o arquivo " + sigtapDir, "Erro na importação", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                ModuleConnect.IniciaTabelasSIGTAP(4);
+                ModuleConnect.IniciaTabelasSIGTAP(ModuleConnect.CACHE_SIGTAP);
 
                 arquivo.lerArquivoCid(caminhoArquivos, this);
                 arquivo.lerArquivoProcedimento(caminhoArquivos, this);

@@ -133,7 +133,7 @@ public void buscarMobileUsers() {
     sql = "SELECT * FROM usuario_mobile";
 
     //Fazendo a pesquisa no banco de dados do mobile
-    listaMobileUsers.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+    listaMobileUsers.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 }
 
 public void buscarSelectedUsers()
@@ -147,7 +147,7 @@ public void buscarSelectedUsers()
             " ON umv.id_user_mobile = um.id" +
             " WHERE serial_equip = '" + escapaAspas(equipamento) + "'" +
             " ORDER BY nome_completo";
-        listaMobileUsersSelect.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+        listaMobileUsersSelect.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
         if (SERIAL_DEVICE_ATIVO != null)
             unblockBtnsVincular();
@@ -186,7 +186,7 @@ public void buscarArquivosExportar()
         "      and inst.[id] = vlr6.[instancia_id] and vlr6.[componente_id] = 3  \r\n" +
         "order by nome";
 
-    dTable = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+    dTable = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
     //Limpando a lista da grid
     listaDadosExportar.Rows.Clear();
@@ -269,7 +269,7 @@ public void buscarPacientesCadastrados(string filtroNome)
         sql = "SELECT cns, nome, data_nascimento, sexo, cnes, tel_contato FROM info_paciente WHERE nome like '%" + escapaAspas(filtroNome) + "%' ORDER BY nome";
     }
 
-    DataTable dTable = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+    DataTable dTable = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.CACHE_DESKTOP);
 
     listaPacientes.Rows.Clear();
 
@@ -313,7 +313,7 @@ public void atualizarQuantidadeAparelhos()
 {
     String sql = "SELECT COUNT(id_situacao) as situacao_count FROM arquivos_sincronizados WHERE id_situacao = '3' GROUP BY id_situacao";
     DataTable dTable = new DataTable();
-    dTable = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+    dTable = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
     if (dTable.Rows.Count > 0)
     {
@@ -330,7 +330,7 @@ public void atualizarQuantidadeQuestionarios()
     String sql = "SELECT SUM(qtd_questionarios) as total_quest \r\n" +
         "FROM arquivos_sincronizados WHERE id_situacao = '3'";
     DataTable dTable = new DataTable();
-    dTable = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+    dTable = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
     if (dTable.Rows.Count > 0 && dTable.Rows[0]["total_quest"].ToString() != "")
     {
@@ -383,13 +383,13 @@ private void sincronizarAparelho()
 
             //Obtendo todas as instâncias de questionários que estão no Mobile
             String sql = "select * from instancia";
-            DataTable dtInstancias = ModuleConnect.executeSQLiteResult(sql, 1, null);
+            DataTable dtInstancias = ModuleConnect.executeSQLiteResult(sql, ModuleConnect.CACHE_MOBILE, null);
 
             for (int i = 0; i < dtInstancias.Rows.Count; i++)
             {
                 //Buscando instância similar no servidor CACHE
                 String sqlInstancia = "select * from form_instancia where dh_criacao = '" + escapaAspas(dtInstancias.Rows[i]["dh_criacao"].ToString()) + "'";
-                DataTable dtInstanciaCACHE = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, 3);
+                DataTable dtInstanciaCACHE = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, ModuleConnect.LOCAL_DATABASE);
 
                 if (dtInstanciaCACHE.Rows.Count == 0)
                 {
@@ -425,7 +425,7 @@ private void sincronizarAparelho()
                                             escapaAspas(dtLinha.Rows[idx]["container_repetivel_id"].ToString()) + "','" +
                                             escapaAspas(dtLinha.Rows[idx]["titulo_container"].ToString()) + "','" +
                                             escapaAspas(dtLinha.Rows[idx]["titulo_componente"].ToString()) + "')";
-            ModuleConnect.InsertOrUpdateSQLCE(sqlInsert, 3);
+            ModuleConnect.InsertOrUpdateSQLCE(sqlInsert, ModuleConnect.LOCAL_DATABASE);
         }
 
         private void syncInstancia()
@@ -453,7 +453,7 @@ private void sincronizarAparelho()
 
                 //Executando a pesquisa no banco mobile (SQLite)
                 DataTable dtForm_instancia = new DataTable();
-                dtForm_instancia = ModuleConnect.executeSQLiteResult(sql, 1, null);
+                dtForm_instancia = ModuleConnect.executeSQLiteResult(sql, ModuleConnect.CACHE_MOBILE, null);
 
                 //Verificando se a busca retornou resultados
                 if (dtForm_instancia != null)
@@ -488,7 +488,7 @@ private void sincronizarAparelho()
                             "and b.[componente_id] = 3\r\n" +
                             "and a.[valor] = '" + escapaAspas(dtForm_instancia.Rows[i]["cns"].ToString()) + 
                                 "' and b.[valor] = '" + escapaAspas(dtForm_instancia.Rows[i]["mes_atendimento"].ToString()) + "'";
-                        DataTable dtInstanciaCACHE = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, 3);
+                        DataTable dtInstanciaCACHE = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, ModuleConnect.LOCAL_DATABASE);
 
 
 
@@ -505,7 +505,7 @@ private void sincronizarAparelho()
                                 string sqlLinhaCache = "select max(vlr1.[linha])\r\n" +
                                                         "from form_valor vlr1\r\n" +
                                                         "where vlr1.[instancia_id] = " + dtInstanciaCACHE.Rows[0]["instancia_id"].ToString() + " and vlr1.[linha] >= 0;";
-                                DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(sqlLinhaCache, 3);
+                                DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(sqlLinhaCache, ModuleConnect.LOCAL_DATABASE);
                                 int nuLinha = (dtLinha.Rows.Count > 0 && dtLinha.Rows[0][0].ToString() != "") ? int.Parse(dtLinha.Rows[0][0].ToString()) : 0;
 
 
@@ -516,7 +516,7 @@ private void sincronizarAparelho()
 
                                 int linhaAtual = nuLinha;
                                 int linhaAnterior = -1;
-                                DataTable dt = ModuleConnect.executeSQLiteResult(sqlValores, 1, null);
+                                DataTable dt = ModuleConnect.executeSQLiteResult(sqlValores, ModuleConnect.CACHE_MOBILE, null);
                                 for (int j = 0; j < dt.Rows.Count; j++)
                                 {
                                     int linha = int.Parse(dt.Rows[j]["linha"].ToString());
@@ -544,7 +544,7 @@ private void sincronizarAparelho()
 
                         DataTable dtBanco = new DataTable();
 
-                        dtBanco = ModuleConnect.ReadSQLCEDataTable(sqlCACHE, 3);
+                        dtBanco = ModuleConnect.ReadSQLCEDataTable(sqlCACHE, ModuleConnect.LOCAL_DATABASE);
 
                         //Verificando o resultado da pesquisa
                         //Caso possua algum dado instanciado no CACHE, irá fazer a atualização
@@ -558,7 +558,7 @@ private void sincronizarAparelho()
                                 //Obtendo as intâncias que serão utilizadas no insert
                                 String sqlInstanciaOrigem = "SELECT * FROM instancia WHERE id = " + dtForm_instancia.Rows[i]["instancia_id"].ToString();
                                 DataTable dtInstanciaOrigem = new DataTable();
-                                dtInstanciaOrigem = ModuleConnect.executeSQLiteResult(sqlInstanciaOrigem, 1, null);
+                                dtInstanciaOrigem = ModuleConnect.executeSQLiteResult(sqlInstanciaOrigem, ModuleConnect.CACHE_MOBILE, null);
                                 string id_server = dtInstanciaOrigem.Rows[0]["id_server"].ToString() ;
                                 if (id_server == "" ||
                                     id_server == null) {
@@ -654,12 +654,12 @@ private void sincronizarAparelho()
                                                                 escapaAspas(equipamento) + "')";
 
                                 //Fazendo a inserção no banco de dados
-                                if (ModuleConnect.InsertOrUpdateSQLCE(sqlInsert, 3))
+                                if (ModuleConnect.InsertOrUpdateSQLCE(sqlInsert, ModuleConnect.LOCAL_DATABASE))
                                 {
                                     //Realizando a busca da última instância inserida no banco CACHE
                                     String sqlSelect = "SELECT MAX(id) as id FROM form_instancia";
                                     DataTable dtInstanciaDestino = new DataTable();
-                                    dtInstanciaDestino = ModuleConnect.ReadSQLCEDataTable(sqlSelect, 3);
+                                    dtInstanciaDestino = ModuleConnect.ReadSQLCEDataTable(sqlSelect, ModuleConnect.LOCAL_DATABASE);
 
                                     InstanciaId instanciaId = new InstanciaId();
                                     instanciaId.instanciaIdOld = dtForm_instancia.Rows[i]["instancia_id"].ToString();
@@ -695,11 +695,11 @@ private void sincronizarAparelho()
                             if (dtForm_instancia.Rows[i]["dt_conclusao"].ToString() != "")
                             {
                                 sql = "UPDATE form_instancia SET status = 2 WHERE id = " + instanciaId;
-                                ModuleConnect.InsertOrUpdateSQLCE(sql, 3);
+                                ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
                                 sql = "UPDATE form_valor SET valor = '" + escapaAspas(dtForm_instancia.Rows[i]["dt_conclusao"].ToString()) +
                                     "' WHERE instancia_id = " + instanciaId + " AND componente_id = 5";
-                                ModuleConnect.InsertOrUpdateSQLCE(sql, 3);
+                                ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
                             }
 
                             atualizaValoresAlterados(instanciaId, instanciaIdMobile);
@@ -719,7 +719,7 @@ private void sincronizarAparelho()
             string sqlCache = "select * from form_instancia where id = " + instanciaIdLocal;
             string sqlMobile = "select * from instancia where id = " + instanciaIdMobile;
 
-            DataTable dtCache = ModuleConnect.ReadSQLCEDataTable(sqlCache, 3);
+            DataTable dtCache = ModuleConnect.ReadSQLCEDataTable(sqlCache, ModuleConnect.LOCAL_DATABASE);
             if (dtCache != null && dtCache.Rows.Count>0) {
                 string dhalteracaoCache = dtCache.Rows[0]["dh_alteracao"].ToString();
                 string dhalteracaoCacheConvert;
@@ -732,7 +732,7 @@ private void sincronizarAparelho()
                 }
                 DateTime dataCacheAlteracao = DateTime.ParseExact(dhalteracaoCacheConvert, "yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture);
 
-                DataTable dtMobile = ModuleConnect.executeSQLiteResult(sqlMobile, 1, null);
+                DataTable dtMobile = ModuleConnect.executeSQLiteResult(sqlMobile, ModuleConnect.CACHE_MOBILE, null);
                 string dhalteracaoMobileConvert;
                 if (!(dtMobile.Rows[0]["dh_alteracao"] is DBNull) && !(dtMobile.Rows[0]["dh_alteracao"].ToString().Trim() == ""))
                 {
@@ -751,7 +751,7 @@ private void sincronizarAparelho()
                         "', longitude = '" + escapaAspas(dtMobile.Rows[0]["longitude"].ToString()) + 
                         "', latitude = '" + escapaAspas(dtMobile.Rows[0]["latitude"].ToString()) + 
                         "' where id = " + instanciaIdLocal;
-                    ModuleConnect.InsertOrUpdateSQLCE(sql_update_form_instancia, 3);
+                    ModuleConnect.InsertOrUpdateSQLCE(sql_update_form_instancia, ModuleConnect.LOCAL_DATABASE);
 
                     atualizaValoresAtendimento(instanciaIdLocal, instanciaIdMobile);
                 }

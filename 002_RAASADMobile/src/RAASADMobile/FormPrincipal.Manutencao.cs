@@ -145,7 +145,7 @@ namespace RAASADMobile
             if (dialogResult == DialogResult.OK)
             {
                 String sqlCleanup = "update form_instancia set status = 1 where status = 3";
-                ModuleConnect.InsertOrUpdateSQLCE(sqlCleanup, 3);
+                ModuleConnect.InsertOrUpdateSQLCE(sqlCleanup, ModuleConnect.LOCAL_DATABASE);
                 this.buscarArquivosExportar();
             }
         }
@@ -245,7 +245,7 @@ namespace RAASADMobile
                             "            and equipe.[co_equipe] = disp.[co_equipe]\r\n                            and disp.[serial_equip] = '" +
                             escapaAspas(SERIAL_DEVICE_ATIVO) + "'";
 
-                DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
                 if (dt.Rows.Count > 0)
                 {
@@ -273,24 +273,24 @@ namespace RAASADMobile
                     String sqlInfoAparelho = "delete from info_aparelho";
                     String sqlContainer = "delete from container";
 
-                    ModuleConnect.executeSQLiteInsert(sqlInstancia, 1);
-                    ModuleConnect.executeSQLiteInsert(sqlValor, 1);
-                    ModuleConnect.executeSQLiteInsert(sqlInfoPaciente, 1);
-                    ModuleConnect.executeSQLiteInsert(sqlInfoAparelho, 1);
-                    ModuleConnect.executeSQLiteInsert(sqlContainer, 1);
+                    ModuleConnect.executeSQLiteInsert(sqlInstancia, ModuleConnect.CACHE_MOBILE);
+                    ModuleConnect.executeSQLiteInsert(sqlValor, ModuleConnect.CACHE_MOBILE);
+                    ModuleConnect.executeSQLiteInsert(sqlInfoPaciente, ModuleConnect.CACHE_MOBILE);
+                    ModuleConnect.executeSQLiteInsert(sqlInfoAparelho, ModuleConnect.CACHE_MOBILE);
+                    ModuleConnect.executeSQLiteInsert(sqlContainer, ModuleConnect.CACHE_MOBILE);
 
                     String sqlInsertInfoAparelho = "insert into info_aparelho (cnes, estabelecimento, tipo_equipe, " +
                         "subtipo_equipe, equipe, co_equipe, serial, cod_ibge, uf) values ('" + escapaAspas(cnes) + "', '" + escapaAspas(nome) + "', '" +
                                113 + "', '" + escapaAspas(subTipoEquipe) + "', '" + escapaAspas(nomeEquipe) + "', '" + escapaAspas(coEquipe) + "', '" +
                               escapaAspas(SERIAL_DEVICE_ATIVO) + "', '" + escapaAspas(codMunicipio) + "', '" + escapaAspas(uf) + "')";
-                    ModuleConnect.executeSQLiteInsert(sqlInsertInfoAparelho, 1);
+                    ModuleConnect.executeSQLiteInsert(sqlInsertInfoAparelho, ModuleConnect.CACHE_MOBILE);
 
                     String sqlInsertStatus = "update status set id_status = " + STATUS_DB_MOBILE_ZERADO;
-                    ModuleConnect.executeSQLiteInsert(sqlInsertStatus, 1);
+                    ModuleConnect.executeSQLiteInsert(sqlInsertStatus, ModuleConnect.CACHE_MOBILE);
 
 
                     String sSelCampos = "select * from container";
-                    DataTable dtResult = ModuleConnect.ReadSQLCEDataTable(sSelCampos, 0);
+                    DataTable dtResult = ModuleConnect.ReadSQLCEDataTable(sSelCampos, ModuleConnect.CACHE_DESKTOP);
                     if (dtResult.Rows.Count > 0)
                     {
                         Dictionary<string, Object> vals = new Dictionary<string, Object>();
@@ -304,7 +304,7 @@ namespace RAASADMobile
                         vals.Add("repetivel", dtResult.Rows[0]["repetivel"].ToString());
                         vals.Add("estrutura", dtResult.Rows[0]["estrutura"]);
 
-                        ModuleConnect.Insert("CONTAINER", vals, 1);
+                        ModuleConnect.Insert("CONTAINER", vals, ModuleConnect.CACHE_MOBILE);
                     }
 
                     PortableRecharge portableRecharge = new PortableRecharge();

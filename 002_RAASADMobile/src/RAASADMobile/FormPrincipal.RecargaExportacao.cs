@@ -42,7 +42,7 @@ namespace RAASADMobile
             }
             else
             {
-                instanciasIds = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, 0);
+                instanciasIds = ModuleConnect.ReadSQLCEDataTable(sqlInstancia, ModuleConnect.CACHE_DESKTOP);
             }
 
             for (int w = 0; w < instanciasIds.Rows.Count; w++)
@@ -254,7 +254,7 @@ namespace RAASADMobile
         {
             //busco todas as informacoes do dispositivo lancadas anteriormente na mesa
             string sqlDevice = "SELECT * FROM mob_dispositivo WHERE serial_equip = '" + escaparSql(SERIAL_DEVICE_ATIVO) + "'";
-            System.Data.DataTable equip = ModuleConnect.ReadSQLCEDataTable(sqlDevice, 3);
+            System.Data.DataTable equip = ModuleConnect.ReadSQLCEDataTable(sqlDevice, ModuleConnect.LOCAL_DATABASE);
 
             string cnesFilho = equip.Rows[0]["cnes_pai"].ToString();
             string coEquipe = equip.Rows[0]["id_equipe"].ToString();
@@ -262,7 +262,7 @@ namespace RAASADMobile
             //buco informacoes referentes ao estabelecimento ao qual eh lotado esse device
             string cnes = "SELECT * FROM mob_cnes WHERE num_cnes = '" + escaparSql(cnesFilho) + "'";
             System.Data.DataTable estabelecimento = new System.Data.DataTable();
-            estabelecimento = ModuleConnect.ReadSQLCEDataTable(cnes, 3);
+            estabelecimento = ModuleConnect.ReadSQLCEDataTable(cnes, ModuleConnect.LOCAL_DATABASE);
 
             string descricaoEstabelecimento = estabelecimento.Rows[0]["descricao_cnes"].ToString();
             string codIBGE = estabelecimento.Rows[0]["co_ibge"].ToString();
@@ -272,7 +272,7 @@ namespace RAASADMobile
             //busca informacoes sobre a equipe a qual este device fez dowload
             string equipe = "SELECT * FROM mob_equipe WHERE id_equipe = " + coEquipe;
             System.Data.DataTable equipeTable = new System.Data.DataTable();
-            equipeTable = ModuleConnect.ReadSQLCEDataTable(equipe, 3);
+            equipeTable = ModuleConnect.ReadSQLCEDataTable(equipe, ModuleConnect.LOCAL_DATABASE);
 
             string nomeEquipe = equipeTable.Rows[0]["nome_equipe"].ToString();
             string nuIne = equipeTable.Rows[0]["co_equipe"].ToString();
@@ -310,7 +310,7 @@ namespace RAASADMobile
                                 ON umv.id_user_mobile = um.id
                                 WHERE serial_equip = '" + escaparSql(serialEquipamento) + "' ORDER BY nome_completo";
             System.Data.DataTable paraUsuario = new System.Data.DataTable();
-            paraUsuario = ModuleConnect.ReadSQLCEDataTable(sqlUsers, 3);
+            paraUsuario = ModuleConnect.ReadSQLCEDataTable(sqlUsers, ModuleConnect.LOCAL_DATABASE);
 
             if (paraUsuario.Rows.Count == 0)
             {
@@ -353,7 +353,7 @@ namespace RAASADMobile
 
             //carrega as informacoes dos formularios existentes no mobile
             string sqlContainers = "select * from container";
-            System.Data.DataTable containers = ModuleConnect.ReadSQLCEDataTable(sqlContainers, 0);
+            System.Data.DataTable containers = ModuleConnect.ReadSQLCEDataTable(sqlContainers, ModuleConnect.CACHE_DESKTOP);
 
             if (containers.Rows.Count > 0)
             {
@@ -407,7 +407,7 @@ namespace RAASADMobile
         private void preencheTabelaSigtap(string nomeTabela, string[] colunas)
         {
             string sql = "select * from " + nomeTabela;
-            System.Data.DataTable tabela = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+            System.Data.DataTable tabela = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.CACHE_DESKTOP);
             ModuleConnect.ClearSQLiteTable(nomeTabela, CreateConnectionEnum.DATABASE_SQLITE);
 
             for (int w = 0; w < tabela.Rows.Count; w++)
@@ -434,7 +434,7 @@ namespace RAASADMobile
                 id = Convert.ToInt32(row.Cells[0].Value.ToString());
 
                 string usertToDelete = "DELETE FROM usuario_mobile WHERE id=" + id;
-                ModuleConnect.DeleteSQLCE(usertToDelete, 3);
+                ModuleConnect.DeleteSQLCE(usertToDelete, ModuleConnect.LOCAL_DATABASE);
 
                 buscarMobileUsers(); //chamo o metodo que recarrega a grid com os usuarios da mesa
 
@@ -458,10 +458,10 @@ namespace RAASADMobile
                     String idInstance = listaDadosExportar.SelectedRows[0].Cells[0].Value.ToString(); ;
 
                     string sqlFormValor = "DELETE FROM form_instancia WHERE id = " + idInstance;
-                    ModuleConnect.DeleteSQLCE(sqlFormValor, 3);
+                    ModuleConnect.DeleteSQLCE(sqlFormValor, ModuleConnect.LOCAL_DATABASE);
 
                     sqlFormValor = "DELETE FROM form_valor WHERE instancia_id = " + idInstance;
-                    ModuleConnect.DeleteSQLCE(sqlFormValor, 3);
+                    ModuleConnect.DeleteSQLCE(sqlFormValor, ModuleConnect.LOCAL_DATABASE);
 
                     //Modificar das quantidades da pag inicial
                     atualizarQuantidadeAparelhos();
@@ -503,7 +503,7 @@ namespace RAASADMobile
 
                 DataTable instanceFormulario = new DataTable();
                 string sqlForInstance2 = "select * from form_instancia where id = " + id;
-                instanceFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance2, 3);
+                instanceFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance2, ModuleConnect.LOCAL_DATABASE);
 
                 if (instanceFormulario.Rows.Count > 0)
                 {
@@ -546,13 +546,13 @@ namespace RAASADMobile
         {
             DataTable entityFormulario = new DataTable();
             string sqlForInstance = "select * from form_instancia where id = " + id;
-            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance, 3);
+            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlForInstance, ModuleConnect.LOCAL_DATABASE);
 
             string competencia = entityFormulario.Rows[0]["competencia"].ToString();
 
             //busca os dados desta linha
             string sqlGetFields = "SELECT * FROM form_valor WHERE instancia_id = " + id + " ORDER BY linha, componente_id";
-            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlGetFields, 3);
+            entityFormulario = ModuleConnect.ReadSQLCEDataTable(sqlGetFields, ModuleConnect.LOCAL_DATABASE);
 
             Paciente paciente = new Paciente();
             paciente.competenciaExportacao = competencia;
@@ -608,7 +608,7 @@ namespace RAASADMobile
         private void updateInstanciaExport(int instanciaId)
         {
             string sql = "UPDATE form_instancia SET status = " + STATUS_FORMULARIO_EXPORTADO + " WHERE id = " + instanciaId;
-            ModuleConnect.InsertOrUpdateSQLCE(sql, 3);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
         }
 
         //  EDIÇÃO -----------------------//

@@ -21,7 +21,7 @@ namespace RAASADMobile
 
             // SELECIONA OS VALORES QUE SAO DIFERENTES
             string sql = "select * from valor where instancia_id = '" + escapaSql(instanciaIdMobile) + "' and dh_alteracao is not null";
-            DataTable dt = ModuleConnect.executeSQLiteResult(sql,1); //MOBILE
+            DataTable dt = ModuleConnect.executeSQLiteResult(sql,ModuleConnect.CACHE_MOBILE); //MOBILE
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {
@@ -40,7 +40,7 @@ namespace RAASADMobile
                 String dhCriacao = dt.Rows[i]["dh_criacao"].ToString();
 
                 ModuleConnect.UpdateSQLCE("form_valor", inserirValor,
-                    3, " instancia_id = '" + escapaSql(instanciaIdLocal) + "' and " +
+                    ModuleConnect.LOCAL_DATABASE, " instancia_id = '" + escapaSql(instanciaIdLocal) + "' and " +
                     sqlUpdateCondition + " and dh_criacao = '" + escapaSql(dhCriacao) + "'");
             }
             
@@ -51,11 +51,11 @@ namespace RAASADMobile
 
             string sql = "SELECT linha, valor, dh_criacao FROM form_valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdLocal) + "'";
             DataTable dataTableLocal = new DataTable();
-            dataTableLocal = ModuleConnect.ReadSQLCEDataTable(sql, 3); //LOCAL
+            dataTableLocal = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE); //LOCAL
 
             string sqlMobile = "SELECT linha, valor, dh_criacao FROM valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdMobile) + "'";
             DataTable dataTableMobile = new DataTable();
-            dataTableMobile = ModuleConnect.executeSQLiteResult(sqlMobile, 1); //MOBILE
+            dataTableMobile = ModuleConnect.executeSQLiteResult(sqlMobile, ModuleConnect.CACHE_MOBILE); //MOBILE
 
             for (int i = 0; i < dataTableMobile.Rows.Count; i++) {
 
@@ -87,7 +87,7 @@ namespace RAASADMobile
 
             // PEGA UM NOVO VALOR DE LINHA
             String sqlLinha = "select max(linha) linha from form_valor where linha > 0 and instancia_id = '" + escapaSql(instanciaIdLocal) + "'";
-            System.Data.DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(sqlLinha, 3);
+            System.Data.DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(sqlLinha, ModuleConnect.LOCAL_DATABASE);
 
             int numeroLinha = 1;
             if (dtLinha.Rows.Count > 0 && dtLinha.Rows[0]["linha"].ToString().Trim() != "") {
@@ -96,7 +96,7 @@ namespace RAASADMobile
 
             string sqlProcLocal = "SELECT *  FROM valor  WHERE linha = '" + escapaSql(linha) + "' AND instancia_id = '" + escapaSql(instanciaIdMobile) + "'";
             DataTable dadosProc = new DataTable();
-            dadosProc = ModuleConnect.executeSQLiteResult(sqlProcLocal, 1); //MOBILE
+            dadosProc = ModuleConnect.executeSQLiteResult(sqlProcLocal, ModuleConnect.CACHE_MOBILE); //MOBILE
             for (int kProc = 0; kProc < dadosProc.Rows.Count; kProc++)
             {
 
@@ -113,7 +113,7 @@ namespace RAASADMobile
                                                     "','" + escapaSql(dhCriacao) + "','" + escapaSql(dhAlteracao) + "','" + numeroLinha + "','" +
                                                     escapaSql(instanciaIdLocal) + "','" + escapaSql(componenteId) + "','" + escapaSql(containerId) + "','" + escapaSql(containerRepetivelId) + "','" +
                                                     escapaSql(tituloContainer) + "','" + escapaSql(tituloComponente) + "')";
-                ModuleConnect.InsertOrUpdateSQLCE(sqlInserirProcedimento, 3); //LOCAL
+                ModuleConnect.InsertOrUpdateSQLCE(sqlInserirProcedimento, ModuleConnect.LOCAL_DATABASE); //LOCAL
             }
 
         }
@@ -128,7 +128,7 @@ namespace RAASADMobile
 
             lock (instanciaIdEnvio)
             {
-                dt = ModuleConnect.executeSQLiteResult(strSql, 1);
+                dt = ModuleConnect.executeSQLiteResult(strSql, ModuleConnect.CACHE_MOBILE);
                 if (dt != null)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -191,7 +191,7 @@ namespace RAASADMobile
                                             + escapaSql(tituloContainer) + "','"
                                             + escapaSql(tituloComponente) + "')";
 
-                        if (!ModuleConnect.InsertOrUpdateSQLCE(strValor, 3))//LOCAL
+                        if (!ModuleConnect.InsertOrUpdateSQLCE(strValor, ModuleConnect.LOCAL_DATABASE))//LOCAL
                         {
                             MessageBox.Show("Erro ao INSERIR procedimentos.");
                         }
@@ -206,7 +206,7 @@ namespace RAASADMobile
 
             String strSql = "SELECT * FROM info_aparelho";
             DataTable dt = new DataTable();
-            dt = ModuleConnect.executeSQLiteResult(strSql, 1);
+            dt = ModuleConnect.executeSQLiteResult(strSql, ModuleConnect.CACHE_MOBILE);
             if (dt != null && dt.Rows.Count > 0)
             {
                 dispositivoInfo[0] = dt.Rows[0]["competencia"].ToString();
@@ -222,7 +222,7 @@ namespace RAASADMobile
         public void AtualizaStatusSincronizacaoDevice()
         {
             string sqlUpdateDevice = "UPDATE status SET id_status=" + STATUS_DB_MOBILE_SINCRONIZADO + " WHERE id_status=" + STATUS_DB_MOBILE_SINCRONIZAR;
-            if (ModuleConnect.executeSQLiteInsert(sqlUpdateDevice, 1))
+            if (ModuleConnect.executeSQLiteInsert(sqlUpdateDevice, ModuleConnect.CACHE_MOBILE))
             {
 
                 PortableRecharge portable = new PortableRecharge();
@@ -243,7 +243,7 @@ namespace RAASADMobile
             {
                 String sql = "select co_equipe from mob_dispositivo where serial_equip = '" + escapaSql(SERIAL_DEVICE_ATIVO) + "'";
                 String tipoEquipe = "";
-                DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (dados.Rows.Count > 0)
                 {
                     coEquipe = dados.Rows[0][0].ToString();
@@ -256,7 +256,7 @@ namespace RAASADMobile
                 }
 
                 sql = "select tipo_equipe from mob_equipe where co_equipe = '" + escapaSql(coEquipe) + "'";
-                dados = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                dados = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (dados.Rows.Count > 0)
                 {
                     tipoEquipe = dados.Rows[0][0].ToString();
@@ -282,38 +282,38 @@ namespace RAASADMobile
             {
                 //Faz a comparação remótamente
                 String sql = "SELECT * FROM info_paciente";
-                pacientes = ModuleConnect.executeSQLiteResult(sql, 1);
+                pacientes = ModuleConnect.executeSQLiteResult(sql, ModuleConnect.CACHE_MOBILE);
 
                 for (int i = 0; i < pacientes.Rows.Count; i++)
                 {
                     Paciente p = recuperaPaciente(pacientes.Rows[i]);
-                    insertUpdatePaciente(p, 0);
+                    insertUpdatePaciente(p, ModuleConnect.CACHE_DESKTOP);
                 }
 
             }
             else
             {
                 // Insere as tabelas de instância e valor mas limpa antes para não dar falha no CNS
-                ModuleConnect.ClearSQLiteTable("instancia", 1);
-                ModuleConnect.ClearSQLiteTable("valor", 1);
-                ModuleConnect.ClearSQLiteTable("info_paciente", 1);
+                ModuleConnect.ClearSQLiteTable("instancia", ModuleConnect.CACHE_MOBILE);
+                ModuleConnect.ClearSQLiteTable("valor", ModuleConnect.CACHE_MOBILE);
+                ModuleConnect.ClearSQLiteTable("info_paciente", ModuleConnect.CACHE_MOBILE);
 
                 //Verifica se é EMAD ou EMAP para saber quais pacientes vai relacionar
                 if (ehEMAD)
                 {
                     String sql = "select * from info_paciente where id_equipe = '" + escapaSql(coEquipe) + "'";
-                    DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+                    DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.CACHE_DESKTOP);
                     for (int i = 0; i < dados.Rows.Count; i++)
                     {
                         Paciente p = recuperaPaciente(dados.Rows[i]);
-                        insertUpdatePaciente(p, 1);
+                        insertUpdatePaciente(p, ModuleConnect.CACHE_MOBILE);
                         insertAtendimentos(p);
                     }
                 }
                 else
                 {
                     String sql = "select id_equipe_emad from mob_emad_emap where id_equipe_emap = '" + escapaSql(coEquipe) + "'";
-                    DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                    DataTable dados = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                     String coEquipes = "'" + escapaSql(coEquipe) + "'";
                     for (int i = 0; i < dados.Rows.Count; i++)
                     {
@@ -321,12 +321,12 @@ namespace RAASADMobile
                     }
                     
                     sql = "select * from info_paciente where id_equipe in (" + coEquipes + ")";
-                    dados = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+                    dados = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.CACHE_DESKTOP);
 
                     for (int i = 0; i < dados.Rows.Count; i++)
                     {
                         Paciente p = recuperaPaciente(dados.Rows[i]);
-                        insertUpdatePaciente(p, 1);
+                        insertUpdatePaciente(p, ModuleConnect.CACHE_MOBILE);
                         insertAtendimentos(p);
                     }
                 }
@@ -347,13 +347,13 @@ namespace RAASADMobile
                                                     and (vlr2.valor = '' or vlr2.valor is null)
                                                     and vlr.[valor] = '" + escapaSql(paciente.cns) + "'";
 
-            DataTable inst = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+            DataTable inst = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
             if (inst.Rows.Count > 0) {
 
                 //Verifica se o atendimento existe na base mobile, se existir apagar e inserir novamente.
                 // A criação de atendimento no mobile é feita com o cns
                 String sqlInst = "select instancia_id from valor where componente_id = 32 and valor = '" + escapaSql(paciente.cns) + "'";
-                DataTable dados = ModuleConnect.executeSQLiteResult(sqlInst, 1);
+                DataTable dados = ModuleConnect.executeSQLiteResult(sqlInst, ModuleConnect.CACHE_MOBILE);
                 String instanciaId = "";
                 if (dados.Rows.Count > 0) {
                     instanciaId = dados.Rows[0]["instancia_id"].ToString();
@@ -361,7 +361,7 @@ namespace RAASADMobile
 
                 String instanciaIdLocal = inst.Rows[0]["id"].ToString();
                 String sqlVal = "select * from form_valor where instancia_id = '" + escapaSql(instanciaIdLocal) + "'";
-                DataTable vals = ModuleConnect.ReadSQLCEDataTable(sqlVal, 3);
+                DataTable vals = ModuleConnect.ReadSQLCEDataTable(sqlVal, ModuleConnect.LOCAL_DATABASE);
 
                 long id = 0;
 
@@ -381,7 +381,7 @@ namespace RAASADMobile
                                                         "0" : inst.Rows[0]["longitude"]);
 
 
-                            ModuleConnect.Update("instancia", upd, "id = '" + escapaSql(instanciaId) + "'", 1, null);
+                            ModuleConnect.Update("instancia", upd, "id = '" + escapaSql(instanciaId) + "'", ModuleConnect.CACHE_MOBILE, null);
                         }
 
                         String key = "";
@@ -403,7 +403,7 @@ namespace RAASADMobile
                                             + key + " and instancia_id = '" + escapaSql(instanciaId) + "'";
 
                         ModuleConnect.Update("valor", upd1, condition,
-                            1, null);
+                            ModuleConnect.CACHE_MOBILE, null);
                     }
                     else
                     {
@@ -426,7 +426,7 @@ namespace RAASADMobile
                             ins.Add("container_id", inst.Rows[0]["container_id"]);
                             ins.Add("id_server", inst.Rows[0]["id_server"]);
                             ins.Add("enviado", inst.Rows[0]["enviado"]);
-                            id = ModuleConnect.Insert("instancia", ins, 1, null);
+                            id = ModuleConnect.Insert("instancia", ins, ModuleConnect.CACHE_MOBILE, null);
                         }
 
                         Dictionary<string, object> ins2 = new Dictionary<string, object>();
@@ -445,7 +445,7 @@ namespace RAASADMobile
                         ins2.Add("titulo_componente", (vals.Rows[i]["titulo_componente"] == null ||
                                     vals.Rows[i]["titulo_componente"] is DBNull) ? "" : vals.Rows[i]["titulo_componente"]);
 
-                        ModuleConnect.Insert("valor", ins2, 1, null);
+                        ModuleConnect.Insert("valor", ins2, ModuleConnect.CACHE_MOBILE, null);
                     }
                 }
             }
@@ -454,9 +454,9 @@ namespace RAASADMobile
         public static void insertUpdatePaciente(Paciente paciente, int database) {
             String sql = "SELECT dh_atualizacao FROM info_paciente WHERE cns = '" + escapaSql(paciente.cns) + "'";
             DataTable dados = null;
-            if (database == 0) {
+            if (database == ModuleConnect.CACHE_DESKTOP) {
                 dados = ModuleConnect.ReadSQLCEDataTable(sql, database);
-            } else if (database == 1) {
+            } else if (database == ModuleConnect.CACHE_MOBILE) {
                 dados = ModuleConnect.executeSQLiteResult(sql, database);
             }
 
@@ -494,9 +494,9 @@ namespace RAASADMobile
                         + escapaSql(paciente.coEquipe) + "', dh_atualizacao = '"
                         + paciente.dhAlteracao.ToString("yyyyMMdd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)
                         + "' WHERE cns = '" + escapaSql(paciente.cns) + "'";
-                    if (database == 0) {
+                    if (database == ModuleConnect.CACHE_DESKTOP) {
                         ModuleConnect.InsertOrUpdateSQLCE(sql, database);
-                    } else if (database == 1) {
+                    } else if (database == ModuleConnect.CACHE_MOBILE) {
                         ModuleConnect.executeSQLiteInsert(sql, database);
                     }
                 }
@@ -518,11 +518,11 @@ namespace RAASADMobile
                             "','" + escapaSql(paciente.prontuario) + "','" + escapaSql(paciente.cnes) + "','" + escapaSql(paciente.coEquipe) + 
                             "', '" + paciente.dhAlteracao.ToString("yyyyMMdd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "')";
 
-                if (database == 0)
+                if (database == ModuleConnect.CACHE_DESKTOP)
                 {
                     dados = ModuleConnect.ReadSQLCEDataTable(sql, database);
                 }
-                else if (database == 1)
+                else if (database == ModuleConnect.CACHE_MOBILE)
                 {
                     dados = ModuleConnect.executeSQLiteResult(sql, database);
                 }

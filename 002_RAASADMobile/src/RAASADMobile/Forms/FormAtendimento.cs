@@ -32,7 +32,7 @@ namespace RAASADMobile.Forms
         private void loadForm()
         {
             String sql = "SELECT * FROM form_valor WHERE instancia_id = " + atendimentoId + " order by linha, componente_id";
-            DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+            DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
             Objects.Paciente paciente = new Objects.Paciente();
 
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -54,7 +54,7 @@ namespace RAASADMobile.Forms
             }
 
             
-            DataTable dtCids = ModuleConnect.ReadSQLCEDataTable("select * from SIGTAP_CID order by co_cid ", 0);
+            DataTable dtCids = ModuleConnect.ReadSQLCEDataTable("select * from SIGTAP_CID order by co_cid ", ModuleConnect.CACHE_DESKTOP);
             
             for (int i = 0; i < dtCids.Rows.Count; i++)
             {
@@ -274,7 +274,7 @@ namespace RAASADMobile.Forms
             if (result == System.Windows.Forms.DialogResult.Yes)
             {
                 String sql = "delete from form_valor where instancia_id = "+atendimentoId+" and linha = "+this.dtProcedimentos.SelectedRows[0].Tag;
-                ModuleConnect.DeleteSQLCE(sql,3);
+                ModuleConnect.DeleteSQLCE(sql,ModuleConnect.LOCAL_DATABASE);
                 this.dtProcedimentos.Rows.Clear();
                 this.cmbCid10Principal.Items.Clear();
                 this.cmbCID10CausasAss.Items.Clear();
@@ -418,7 +418,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor", this.txtCNS.Text);
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 32;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
         }
 
@@ -429,7 +429,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor", this.txtProntuario.Text);
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 7;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
         }
 
@@ -440,7 +440,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor", this.dtAdmissao.Value.ToString("dd/MM/yyyy",CultureInfo.InvariantCulture));
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 4;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
         }
 
         private void alterarMesAtendimento()
@@ -452,7 +452,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor", dt.ToString("MM/yyyy",CultureInfo.InvariantCulture));
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 3;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
         }
 
         private void alterarCIDPrincipal()
@@ -464,7 +464,7 @@ namespace RAASADMobile.Forms
                 var_update.Add("valor", ((ComboCIDItem)cmbCid10Principal.SelectedItem).codCid);
 
                 string where = "instancia_id = " + atendimentoId + " and componente_id = " + 6;
-                ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
             }
         }
 
@@ -477,7 +477,7 @@ namespace RAASADMobile.Forms
                 var_update.Add("valor", ((ComboCIDItem)cmbCID10CausasAss.SelectedItem).codCid);
 
                 string where = "instancia_id = " + atendimentoId + " and componente_id = " + 9;
-                ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
             }
         }
 
@@ -493,7 +493,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor",val_cnes);
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 8;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
         }
 
         private void alterarDataSaida()
@@ -508,7 +508,7 @@ namespace RAASADMobile.Forms
             var_update.Add("valor",data);
 
             string where = "instancia_id = " + atendimentoId + " and componente_id = " + 5;
-            ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+            ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
         }
 
         private void alterarProcedimentos(){
@@ -520,12 +520,12 @@ namespace RAASADMobile.Forms
                     var_update.Add("valor", row.Cells[0].Value.ToString());
 
                     string where = "instancia_id = " + atendimentoId + " and componente_id = " + 44 + " and linha = " + row.Tag;
-                    ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                    ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
                     var_update.Clear();
                     var_update.Add("valor", row.Cells[1].Value.ToString());
 
                     where = "instancia_id = " + atendimentoId + " and componente_id = " + 51 + " and linha = " + row.Tag;
-                    ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                    ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
                     if (row.Cells[2].Value != null)
                     {
@@ -541,24 +541,24 @@ namespace RAASADMobile.Forms
                         var_update.Clear();
                         var_update.Add("valor", strDate);
                         where = "instancia_id = " + atendimentoId + " and componente_id = " + 49 + " and linha = " + row.Tag;
-                        ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                        ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
                     }
                     
 
                     var_update.Clear();
                     var_update.Add("valor", row.Cells[3].Value.ToString());
                     where = "instancia_id = " + atendimentoId + " and componente_id = " + 46 + " and linha = " + row.Tag;
-                    ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                    ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
                     var_update.Clear();
                     var_update.Add("valor", row.Cells[4].Value.ToString());
                     where = "instancia_id = " + atendimentoId + " and componente_id = " + 48 + " and linha = " + row.Tag;
-                    ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                    ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
                     var_update.Clear();
                     var_update.Add("valor", row.Cells[5].Value.ToString());
                     where = "instancia_id = " + atendimentoId + " and componente_id = " + 47 + " and linha = " + row.Tag;
-                    ModuleConnect.UpdateSQLCE("form_valor", var_update, 3, where);
+                    ModuleConnect.UpdateSQLCE("form_valor", var_update, ModuleConnect.LOCAL_DATABASE, where);
 
                 }
         }

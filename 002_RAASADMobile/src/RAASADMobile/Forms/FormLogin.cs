@@ -61,7 +61,7 @@ namespace RAASADMobile.Forms
                 // Single quotes in the login are doubled so the literal stays closed.
                 string sql = "SELECT * FROM usuario_local WHERE login = '" + strLogin.Replace("'", "''") + "'";
                 DataTable dsUser = new DataTable();
-                dsUser = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                dsUser = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 
                 // Only the first matching row is checked, and the comparison is an exact,
                 // case-sensitive string match.

@@ -184,7 +184,7 @@ namespace RAASADMobile.Forms
                         Input.Clear();
                         Input.Add("cnes", txtCNES.Text);
                         whereAnt = "cnes = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("info_paciente", Input, 0, whereAnt);
+                        ModuleConnect.UpdateSQLCE("info_paciente", Input, ModuleConnect.CACHE_DESKTOP, whereAnt);
                         
                         Input.Clear();
                         

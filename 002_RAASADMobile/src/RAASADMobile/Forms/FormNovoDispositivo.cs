@@ -45,7 +45,7 @@ namespace RAASADMobile.Forms
             //declaração do datatable
             System.Data.DataTable dtrCNES = new System.Data.DataTable();
             //leitura de conteudo e preenchimento do datatable
-            dtrCNES = Module.ModuleConnect.ReadSQLCEDataTable(sqlQuery, 3);
+            dtrCNES = Module.ModuleConnect.ReadSQLCEDataTable(sqlQuery, Module.ModuleConnect.LOCAL_DATABASE);
             //declaração da variavel que receberá a posição do cnes encontrado
             int posicaoCombo = -1;
             //percorre o dtr com os cnes encontrados e preenche o combo
@@ -88,7 +88,7 @@ namespace RAASADMobile.Forms
                 //declaração do datatable
                 System.Data.DataTable dtrEquip = new System.Data.DataTable();
                 //leitura de informações para preenchimento do datatable
-                dtrEquip = Module.ModuleConnect.ReadSQLCEDataTable(sqlQuery, 3);
+                dtrEquip = Module.ModuleConnect.ReadSQLCEDataTable(sqlQuery, Module.ModuleConnect.LOCAL_DATABASE);
                 //declaração da variavel que avalia a posição da equipe
                 int posicaoCombo = -1;
                 //percorre o dtr preenchendo o combo equipe
@@ -148,11 +148,11 @@ namespace RAASADMobile.Forms
                 var sqlSelect = "SELECT serial_equip FROM mob_dispositivo WHERE serial_equip = '"
                     + serial.Replace("'", "''") + "'";
 
-                if (!Module.ModuleConnect.ReadSQLCEBoolean(sqlSelect, 3))
+                if (!Module.ModuleConnect.ReadSQLCEBoolean(sqlSelect, Module.ModuleConnect.LOCAL_DATABASE))
                 {
                     //instrução sql atualizada para a busca do id da equipe, com o nome e o cnes escolhidos
                     var sqlCheck = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM mob_equipe WHERE nome_equipe = @nome_equipe AND cnes_pai = @cnes_pai",
-                        Module.ModuleConnect.getConnectionSQLCE(3));
+                        Module.ModuleConnect.getConnectionSQLCE(Module.ModuleConnect.LOCAL_DATABASE));
                     sqlCheck.Parameters.AddWithValue("@nome_equipe", eqp);
                     sqlCheck.Parameters.AddWithValue("@cnes_pai", cnes);
 
@@ -170,7 +170,7 @@ namespace RAASADMobile.Forms
                     dadosInsert.Add("co_equipe", dtrEquipC.Rows[0]["co_equipe"].ToString());
 
                     //chamada do método para realizar a inserção na base
-                    Module.ModuleConnect.InsertSQLCE("mob_dispositivo", dadosInsert, 3);
+                    Module.ModuleConnect.InsertSQLCE("mob_dispositivo", dadosInsert, Module.ModuleConnect.LOCAL_DATABASE);
                     //executa o treeview de equipes para sincronizar as informações contidas no mesmo
                     buscarArvore();
                     //executo o método para libear a sincronização dos dados do dispositivo

@@ -90,7 +90,7 @@ namespace  RAASADMobile.Forms
                 }
 
                 //executa a instrução
-                Module.ModuleConnect.InsertOrUpdateSQLCE(sqlinsert, 3);
+                Module.ModuleConnect.InsertOrUpdateSQLCE(sqlinsert, Module.ModuleConnect.LOCAL_DATABASE);
                 closeForm();
                 System.Windows.Forms.MessageBox.Show("Usuário salvo com sucesso.");
                 buscaUsers();

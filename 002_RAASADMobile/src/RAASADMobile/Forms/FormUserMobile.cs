@@ -123,7 +123,7 @@ namespace RAASADMobile.Forms
                 }
 
                 // 3 is the same database selector FormLogin uses to read usuario_local.
-                ModuleConnect.InsertOrUpdateSQLCE(command, 3);
+                ModuleConnect.InsertOrUpdateSQLCE(command, ModuleConnect.LOCAL_DATABASE);
 
                 // The form is hidden, not disposed, so the owner's instance and its fields survive
                 // for reuse.

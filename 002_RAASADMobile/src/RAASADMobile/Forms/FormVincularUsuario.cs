@@ -43,7 +43,7 @@ namespace RAASADMobile.Forms
             string query = "SELECT * FROM usuario_mobile ORDER BY nome_completo, id";
             DataTable dados = new DataTable();
 
-            dados = ModuleConnect.ReadSQLCEDataTable(query, 3);
+            dados = ModuleConnect.ReadSQLCEDataTable(query, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dados.Rows.Count; i++)
             {
                 this.comboNomeVinc.Items.Add(dados.Rows[i]["nome_completo"].ToString());
@@ -59,7 +59,7 @@ namespace RAASADMobile.Forms
             // entre os de mesmo nome, a linha escolhida na lista (que os traz em ordem de id)
             int linha = this.comboNomeVinc.SelectedIndex - this.comboNomeVinc.Items.IndexOf(userSelected);
 
-            dados = ModuleConnect.ReadSQLCEDataTable(query, 3);
+            dados = ModuleConnect.ReadSQLCEDataTable(query, ModuleConnect.LOCAL_DATABASE);
             txtEmailVinc.Text = dados.Rows[linha]["email"].ToString();
             txtLoginVinc.Text = dados.Rows[linha]["login"].ToString();
             txtCNSVinc.Text = dados.Rows[linha]["cns"].ToString();
@@ -86,7 +86,7 @@ namespace RAASADMobile.Forms
             if (validateForms())
             {
                 string query = "INSERT INTO usuario_mobile_vinculado(id_user_mobile,serial_equip) VALUES('" + EscapeSql(this.id_usuario_selecionado) + "','" + EscapeSql(this.serial_equipamento) + "')";
-                ModuleConnect.InsertOrUpdateSQLCE(query, 3);
+                ModuleConnect.InsertOrUpdateSQLCE(query, ModuleConnect.LOCAL_DATABASE);
 
                 closeForm();
                 this.buscarSelectedUsers();

@@ -209,7 +209,7 @@ namespace RAASADMobile.Module
                     // forms a valid SQL literal.
                     String sqlTabelaTipoAtividade = "select co_nacionalidade from sgas_nacionalidade where ds_nacionalidade = '"+valor.Replace("'", "''")+"'";
 
-                    table = ModuleConnect.ReadSQLCEDataTable(sqlTabelaTipoAtividade, 0);
+                    table = ModuleConnect.ReadSQLCEDataTable(sqlTabelaTipoAtividade, ModuleConnect.CACHE_DESKTOP);
 
                     if (table.Rows.Count > 0)
                     {
@@ -290,7 +290,7 @@ namespace RAASADMobile.Module
                     table = new System.Data.DataTable();
                     String sql = "select co_tribo_indigena from sgas_tribo_indigena where no_tribo_indigena = '" + valor.Replace("'", "''") + "'";                                        
 
-                    table = ModuleConnect.ReadSQLCEDataTable(sql, 0);
+                    table = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.CACHE_DESKTOP);
 
                     if (table.Rows.Count > 0)
                     {
@@ -563,7 +563,7 @@ namespace RAASADMobile.Module
             if (instanciaId > 0)
             {
                 String sql = "select * from form_instancia where id = " + instanciaId;
-                System.Data.DataTable table = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                System.Data.DataTable table = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
                 header.Append(table.Rows[0]["competencia"].ToString());
                 header.Append("1".PadLeft(6, '0'));
@@ -584,7 +584,7 @@ namespace RAASADMobile.Module
         {
             String sql = "select valor from form_valor where instancia_id = " + instanciaId + " and componente_id = 44";
 
-            System.Data.DataTable table = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+            System.Data.DataTable table = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
             Int64 soma = 0;
             // int.Parse accepts the surrounding blanks left by padding, but any non-digit text or
@@ -595,7 +595,7 @@ namespace RAASADMobile.Module
                                     from form_valor cns, form_valor cnes
                                     where cns.[instancia_id] = " + instanciaId + " and cnes.[instancia_id] = " + instanciaId + @" and cns.[componente_id] =  32 and cnes.[componente_id] = 2";
 
-            System.Data.DataTable codCount = ModuleConnect.ReadSQLCEDataTable(sql2, 3);
+            System.Data.DataTable codCount = ModuleConnect.ReadSQLCEDataTable(sql2, ModuleConnect.LOCAL_DATABASE);
 
             Int64 codigoControle = 0;
             // When there is no CNS/CNES pair the base stays 0; a result that is not an integer

@@ -189,7 +189,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                                         "GROUP BY valor) vlrs\r\n" + 
                                         "where vlrs.qtd > 1   ";
 
-            DataTable dtGroupCns = ModuleConnect.ReadSQLCEDataTable(sqlGroupCns, 3);
+            DataTable dtGroupCns = ModuleConnect.ReadSQLCEDataTable(sqlGroupCns, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtGroupCns.Rows.Count; i++)
             {
 
@@ -202,7 +202,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                                             "vlr1.[valor] = '" + escapaSql(cns) + "'" + 
                                             "group by  vlr1.valor, vlr2.valor";
 
-                DataTable dtGroupAtend = ModuleConnect.ReadSQLCEDataTable(sqlGroupAtend, 3);
+                DataTable dtGroupAtend = ModuleConnect.ReadSQLCEDataTable(sqlGroupAtend, ModuleConnect.LOCAL_DATABASE);
                 for(int j = 0; j < dtGroupAtend.Rows.Count; j++)
                 {
                     String atendimento = dtGroupAtend.Rows[j]["atendimento"].ToString();
@@ -214,7 +214,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                                         "vlr2.valor = '" + escapaSql(atendimento) + "' and vlr1.valor = '" + escapaSql(cns) + "'" + 
                                         " order by vlr1.dh_criacao";
 
-                    DataTable dtRow = ModuleConnect.ReadSQLCEDataTable(sqlRow, 3);
+                    DataTable dtRow = ModuleConnect.ReadSQLCEDataTable(sqlRow, ModuleConnect.LOCAL_DATABASE);
                     Int64 instanciaAnterior = 0;
                     for (int k = 0; k < dtRow.Rows.Count; k++)
                     {
@@ -228,7 +228,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                         String sqlMaxLinha = "select max(vlr1.linha)\r\n" +
                                                     "from form_valor vlr1\r\n" +
                                                     "where vlr1.instancia_id = " + instanciaAnterior + " and vlr1.linha >= 0;";
-                        DataTable dtMaxLinha = ModuleConnect.ReadSQLCEDataTable(sqlMaxLinha, 3);
+                        DataTable dtMaxLinha = ModuleConnect.ReadSQLCEDataTable(sqlMaxLinha, ModuleConnect.LOCAL_DATABASE);
                         int linha = dtMaxLinha.Rows.Count > 0 && !dtMaxLinha.Rows[0][0].ToString().Equals("") ? int.Parse(dtMaxLinha.Rows[0][0].ToString()): 0;
                         
                         String pesquisaLinhasArrumar = "select * \r\n" +
@@ -237,7 +237,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
                         Int32 linhaArrumar = linha;
                         Int32 linhaAtual = -1;
-                        DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(pesquisaLinhasArrumar, 3);
+                        DataTable dtLinha = ModuleConnect.ReadSQLCEDataTable(pesquisaLinhasArrumar, ModuleConnect.LOCAL_DATABASE);
                         for (int l = 0; l < dtLinha.Rows.Count; l++)
                         {
                             Int32 novaLinha = Int32.Parse(dtLinha.Rows[l]["linha"].ToString());
@@ -272,98 +272,98 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
             int totalProcessos = 16;
             int percentualFeito = 33;
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_FORM_INSTANCIA, 3, 3, DBHelper.COLS_TB_LOCAL_FORM_INSTANCIA);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_FORM_INSTANCIA, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_FORM_INSTANCIA);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * 33/totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_FORM_VALOR, 3, 3, DBHelper.COLS_TB_LOCAL_FORM_VALOR);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_FORM_VALOR, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_FORM_VALOR);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_CNES, 3, 3, DBHelper.COLS_TB_LOCAL_MOB_CNES);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_CNES, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_MOB_CNES);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_DISPOSITIVO, 3, 3, DBHelper.COLS_TB_LOCAL_MOB_DISPOSITIVO);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_DISPOSITIVO, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_MOB_DISPOSITIVO);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_EMAD_EMAP, 3, 3, DBHelper.COLS_TB_LOCAL_MOB_EMAD_EMAP);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_EMAD_EMAP, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_MOB_EMAD_EMAP);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_EQUIPE, 3, 3, DBHelper.COLS_TB_LOCAL_MOB_EQUIPE);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_MOB_EQUIPE, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_MOB_EQUIPE);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_LOCAL, 3, 3, DBHelper.COLS_TB_LOCAL_USUARIO_LOCAL);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_LOCAL, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_USUARIO_LOCAL);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_MOBILE, 3, 3, DBHelper.COLS_TB_LOCAL_USUARIO_MOBILE);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_MOBILE, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_USUARIO_MOBILE);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_MOBILE_VINCULADO, 3, 3, DBHelper.COLS_TB_LOCAL_USUARIO_MOBILE_VINCULADO);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_LOCAL_USUARIO_MOBILE_VINCULADO, ModuleConnect.LOCAL_DATABASE, ModuleConnect.LOCAL_DATABASE, DBHelper.COLS_TB_LOCAL_USUARIO_MOBILE_VINCULADO);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_INFO_PACIENTE, 0, 0, DBHelper.COLS_TB_CACHE_INFO_PACIENTE);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_INFO_PACIENTE, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, DBHelper.COLS_TB_CACHE_INFO_PACIENTE);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_INFO_APARELHO, 0, 0, DBHelper.COLS_TB_CACHE_INFO_APARELHO);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_INFO_APARELHO, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, DBHelper.COLS_TB_CACHE_INFO_APARELHO);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_STATUS, 0, 0, DBHelper.COLS_TB_CACHE_STATUS);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_STATUS, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, DBHelper.COLS_TB_CACHE_STATUS);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_CONFIG, 0, 0, DBHelper.COLS_TB_CACHE_CONFIG);
+            ModuleConnect.restauraDadosNovoBanco(DBHelper.DB_TABLE_CACHE_CONFIG, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, DBHelper.COLS_TB_CACHE_CONFIG);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.ClearTable(DBHelper.DB_TABLE_CACHE_CONTAINER, 0);
-            ModuleConnect.restauraContainerNovoBanco(DBHelper.DB_TABLE_CACHE_CONTAINER, 0, 0, DBHelper.COLS_TB_CACHE_CONTAINER);
+            ModuleConnect.ClearTable(DBHelper.DB_TABLE_CACHE_CONTAINER, ModuleConnect.CACHE_DESKTOP);
+            ModuleConnect.restauraContainerNovoBanco(DBHelper.DB_TABLE_CACHE_CONTAINER, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, DBHelper.COLS_TB_CACHE_CONTAINER);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraContainerNovoBanco(ModuleConnect.DB_TABLE_SGAS_NACIONALIDADE, 0, 0, ModuleConnect.COLS_TABLE_SGAS_NACIONALIDADE);
+            ModuleConnect.restauraContainerNovoBanco(ModuleConnect.DB_TABLE_SGAS_NACIONALIDADE, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, ModuleConnect.COLS_TABLE_SGAS_NACIONALIDADE);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
             }
 
-            ModuleConnect.restauraContainerNovoBanco(ModuleConnect.DB_TABLE_SGAS_TRIBO_INDIGENA, 0, 0, ModuleConnect.COLS_TABLE_SGAS_TRIBO_INDIGENA);
+            ModuleConnect.restauraContainerNovoBanco(ModuleConnect.DB_TABLE_SGAS_TRIBO_INDIGENA, ModuleConnect.CACHE_DESKTOP, ModuleConnect.CACHE_DESKTOP, ModuleConnect.COLS_TABLE_SGAS_TRIBO_INDIGENA);
             if (worker.WorkerReportsProgress)
             {
                 worker.ReportProgress(System.Convert.ToInt32(qtdProcessos++ * percentualFeito / totalProcessos));
@@ -373,7 +373,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         public bool inserirLatitudeLongitudeLinhasFaltantes()
         {
             String sql = "select id from form_instancia";
-            DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+            DataTable dt = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
             bool retorno = false;
 
@@ -441,7 +441,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                                                        "and vlr2.linha = vlr1.linha \r\n" +
                                                        "and vlr2.componente_id = 52) \r\n" +
                                 "group by linha";
-                DataTable dtLinhas = ModuleConnect.ReadSQLCEDataTable(sqlLinhas, 3);
+                DataTable dtLinhas = ModuleConnect.ReadSQLCEDataTable(sqlLinhas, ModuleConnect.LOCAL_DATABASE);
                 for (int i = 0; i < dtLinhas.Rows.Count; i++)
                 {
                     String linha = dtLinhas.Rows[i]["linha"].ToString();
@@ -457,7 +457,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                     dicLatitude.Add("container_repetivel_id", 0);
                     dicLatitude.Add("titulo_container", "");
                     dicLatitude.Add("titulo_componente", "Latitude");
-                    ModuleConnect.InsertSQLCE("form_valor", dicLatitude, 3);
+                    ModuleConnect.InsertSQLCE("form_valor", dicLatitude, ModuleConnect.LOCAL_DATABASE);
                     dicLatitude.Clear();
 
                     Dictionary<String, Object> dicLongitude = new Dictionary<String, Object>();
@@ -471,7 +471,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                     dicLongitude.Add("container_repetivel_id", 0);
                     dicLongitude.Add("titulo_container", "");
                     dicLongitude.Add("titulo_componente", "Longitude");
-                    ModuleConnect.InsertSQLCE("form_valor", dicLongitude, 3);
+                    ModuleConnect.InsertSQLCE("form_valor", dicLongitude, ModuleConnect.LOCAL_DATABASE);
 
                     vaiInserir = true;
                 }
@@ -494,18 +494,18 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         private void passo1()
         {
             String sqlDeleteEquipe = "delete from mob_equipe where tipo_equipe = 'EMAP' AND CNES_PAI NOT IN (SELECT NUM_CNES FROM MOB_CNES)";
-            ModuleConnect.DeleteSQLCE(sqlDeleteEquipe, 3);
+            ModuleConnect.DeleteSQLCE(sqlDeleteEquipe, ModuleConnect.LOCAL_DATABASE);
         }
 
         private void passo2()
         {
             String sqlTableEMAPEMAD = "select * from mob_emad_emap";
-            DataTable dtTableEMAPEMAD = ModuleConnect.ReadSQLCEDataTable(sqlTableEMAPEMAD, 3);
+            DataTable dtTableEMAPEMAD = ModuleConnect.ReadSQLCEDataTable(sqlTableEMAPEMAD, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtTableEMAPEMAD.Rows.Count; i++)
             {
                 String coEquipeEMAP = dtTableEMAPEMAD.Rows[i]["id_equipe_emap"].ToString();
                 String sqlEquipeEMAP = "select * from mob_equipe where co_equipe = '"+escapaSql(coEquipeEMAP)+"'";
-                DataTable dtEquipeEMAP = ModuleConnect.ReadSQLCEDataTable(sqlEquipeEMAP, 3);
+                DataTable dtEquipeEMAP = ModuleConnect.ReadSQLCEDataTable(sqlEquipeEMAP, ModuleConnect.LOCAL_DATABASE);
                 if (dtEquipeEMAP.Rows.Count == 0)
                 {
                     continue;
@@ -517,19 +517,19 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
 
                 String wheres = " id_equipe_emad = '" + escapaSql(dtTableEMAPEMAD.Rows[i]["id_equipe_emad"].ToString()) + "'";
 
-                ModuleConnect.UpdateSQLCE("mob_emad_emap", dicEMAPEMAD, 3, wheres);
+                ModuleConnect.UpdateSQLCE("mob_emad_emap", dicEMAPEMAD, ModuleConnect.LOCAL_DATABASE, wheres);
             }
         }
 
         private void passo3()
         {
             String sqlEquipe = "select * from mob_equipe where tipo_equipe = 'EMAD'";
-            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, 3);
+            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtEquipe.Rows.Count; i++)
             {
                 String coEquipe = dtEquipe.Rows[i]["co_equipe"].ToString();
                 String sqlEMAPEMAD = "select * from mob_emad_emap where id_equipe_emad = '" + escapaSql(coEquipe) + "'";
-                DataTable dtEMAPEMAD = ModuleConnect.ReadSQLCEDataTable(sqlEMAPEMAD, 3);
+                DataTable dtEMAPEMAD = ModuleConnect.ReadSQLCEDataTable(sqlEMAPEMAD, ModuleConnect.LOCAL_DATABASE);
                 if (dtEMAPEMAD.Rows.Count > 0)
                 { 
                     String cnesPai = dtEMAPEMAD.Rows[0]["cnes_pai"].ToString();
@@ -537,7 +537,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                     Dictionary<String, Object> dicEquipe = new Dictionary<string, object>();
                     dicEquipe.Add("cnes_pai", cnesPai);
 
-                    ModuleConnect.UpdateSQLCE("mob_equipe", dicEquipe, 3, " co_equipe = '" + escapaSql(coEquipe) + "'");
+                    ModuleConnect.UpdateSQLCE("mob_equipe", dicEquipe, ModuleConnect.LOCAL_DATABASE, " co_equipe = '" + escapaSql(coEquipe) + "'");
                 }
             }
         }
@@ -545,47 +545,47 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         private void passo4()
         {
             String sqlEquipes = "select * from mob_equipe";
-            DataTable dtEquipes = ModuleConnect.ReadSQLCEDataTable(sqlEquipes, 3);
+            DataTable dtEquipes = ModuleConnect.ReadSQLCEDataTable(sqlEquipes, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtEquipes.Rows.Count; i++)
             {
                 Dictionary<String, Object> dicDispositivo = new Dictionary<string, object>();
                 dicDispositivo.Add("cnes_pai", dtEquipes.Rows[i]["cnes_pai"].ToString());
-                ModuleConnect.UpdateSQLCE("mob_dispositivo", dicDispositivo, 3, " co_equipe = '" + escapaSql(dtEquipes.Rows[i]["co_equipe"].ToString()) + "' ");
+                ModuleConnect.UpdateSQLCE("mob_dispositivo", dicDispositivo, ModuleConnect.LOCAL_DATABASE, " co_equipe = '" + escapaSql(dtEquipes.Rows[i]["co_equipe"].ToString()) + "' ");
             }
         }
 
         private void passo5()
         {
             String sqlDispositivos = "select * from mob_dispositivo";
-            DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, 3);
+            DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtDispositivos.Rows.Count; i++)
             {
                 Dictionary<String, Object> dicInstancia = new Dictionary<string, object>();
                 dicInstancia.Add("cnes", dtDispositivos.Rows[i]["cnes_pai"].ToString());
-                ModuleConnect.UpdateSQLCE("form_instancia", dicInstancia, 3, " equipamento = '" + escapaSql(dtDispositivos.Rows[i]["serial_equip"].ToString()) + "'");
+                ModuleConnect.UpdateSQLCE("form_instancia", dicInstancia, ModuleConnect.LOCAL_DATABASE, " equipamento = '" + escapaSql(dtDispositivos.Rows[i]["serial_equip"].ToString()) + "'");
             }
         }
 
         private void passo6()
         {
             String sqlInstancias = "select * from form_instancia";
-            DataTable dtInstancias = ModuleConnect.ReadSQLCEDataTable(sqlInstancias, 3);
+            DataTable dtInstancias = ModuleConnect.ReadSQLCEDataTable(sqlInstancias, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtInstancias.Rows.Count; i++)
             {
                 Dictionary<String, Object> dicValor = new Dictionary<string, object>();
                 dicValor.Add("valor", dtInstancias.Rows[i]["cnes"].ToString());
-                ModuleConnect.UpdateSQLCE("form_valor", dicValor, 3, " instancia_id = '" + escapaSql(dtInstancias.Rows[i]["id"].ToString()) + "' and componente_id = 2");
+                ModuleConnect.UpdateSQLCE("form_valor", dicValor, ModuleConnect.LOCAL_DATABASE, " instancia_id = '" + escapaSql(dtInstancias.Rows[i]["id"].ToString()) + "' and componente_id = 2");
             }
         }
         private void passo7()
         {
             String sqlEquipes = "select * from mob_equipe";
-            DataTable dtEquipes = ModuleConnect.ReadSQLCEDataTable(sqlEquipes, 3);
+            DataTable dtEquipes = ModuleConnect.ReadSQLCEDataTable(sqlEquipes, ModuleConnect.LOCAL_DATABASE);
             for (int i = 0; i < dtEquipes.Rows.Count; i++)
             {
                 Dictionary<String, Object> dicInformacao = new Dictionary<string, object>();
                 dicInformacao.Add("cnes", dtEquipes.Rows[i]["cnes_pai"].ToString());
-                ModuleConnect.UpdateSQLCE("info_paciente", dicInformacao, 0, "  id_equipe = '" + escapaSql(dtEquipes.Rows[i]["co_equipe"].ToString()) + "' ");
+                ModuleConnect.UpdateSQLCE("info_paciente", dicInformacao, ModuleConnect.CACHE_DESKTOP, "  id_equipe = '" + escapaSql(dtEquipes.Rows[i]["co_equipe"].ToString()) + "' ");
             }
         }
 
@@ -606,7 +606,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                     + "','" + escapaSql(dtLinha.Rows[idx]["titulo_container"].ToString())
                     + "','" + escapaSql(dtLinha.Rows[idx]["titulo_componente"].ToString()) + "')";
 
-            ModuleConnect.InsertOrUpdateSQLCE(sqlInsertsValor, 3);
+            ModuleConnect.InsertOrUpdateSQLCE(sqlInsertsValor, ModuleConnect.LOCAL_DATABASE);
         }
 
         private void apagarInstancia(long instanciaId)
@@ -614,8 +614,8 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
             String sqlDropInstancia = "delete from form_instancia where id = " + instanciaId;
             String sqlDropValor = "delete from form_valor where instancia_id = " + instanciaId;
 
-            ModuleConnect.DeleteSQLCE(sqlDropInstancia, 3);
-            ModuleConnect.DeleteSQLCE(sqlDropValor, 3);
+            ModuleConnect.DeleteSQLCE(sqlDropInstancia, ModuleConnect.LOCAL_DATABASE);
+            ModuleConnect.DeleteSQLCE(sqlDropValor, ModuleConnect.LOCAL_DATABASE);
         }
 
         private void ConsolidaAtendimentosProgress_Shown(object sender, EventArgs e)

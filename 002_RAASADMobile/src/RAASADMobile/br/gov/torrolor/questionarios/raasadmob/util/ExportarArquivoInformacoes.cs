@@ -49,7 +49,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
         {
             BackgroundWorker worker = sender as BackgroundWorker;
             string sql = "SELECT id FROM form_instancia WHERE status >= 1 AND status < 3 ORDER BY id";
-            DataTable dtInstancias = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+            DataTable dtInstancias = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
             IList<string> lines = new List<string>();
 
             for (int i = 0; i < dtInstancias.Rows.Count; i++)

@@ -88,7 +88,7 @@ WHERE a.[componente_id] = 32
 AND b.[componente_id] = 2 
 AND c.[componente_id] = 5
 and d.[componente_id] = 3";
-            DataTable dtAtMob = ModuleConnect.executeSQLiteResult(sqlMob, 1, null);
+            DataTable dtAtMob = ModuleConnect.executeSQLiteResult(sqlMob, ModuleConnect.CACHE_MOBILE, null);
 
             //para cada atendimento obtido do Coletor
             for (int i = 0; i < dtAtMob.Rows.Count; i++)
@@ -104,7 +104,7 @@ where a.[componente_id] = 32 and
 c.componente_id = 5 and
 b.[componente_id] = 3 and
 a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor] = '" + escapaSql(dtAtMob.Rows[i]["mes_atendimento"].ToString()) + "'";
-                DataTable dtAtLocal = ModuleConnect.ReadSQLCEDataTable(sqlLocal, 3);
+                DataTable dtAtLocal = ModuleConnect.ReadSQLCEDataTable(sqlLocal, ModuleConnect.LOCAL_DATABASE);
 
                 //se o atendimento existe no computador e nao esta concluido => verificar se necessita de atualizacao
                 if (dtAtLocal.Rows.Count > 0
@@ -133,7 +133,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
 
             //obtem a instancia no mobile
             string sqlInstanciaMob = "SELECT * FROM instancia WHERE id = " + numeroSql(idInstanciaMobile);
-            DataTable dtInstMob = ModuleConnect.executeSQLiteResult(sqlInstanciaMob, 1, null);
+            DataTable dtInstMob = ModuleConnect.executeSQLiteResult(sqlInstanciaMob, ModuleConnect.CACHE_MOBILE, null);
             string id_server = dtInstMob.Rows[0]["id_server"].ToString();
            if(id_server == "" || id_server == null){id_server = null;} 
             string dh_criacao = dtInstMob.Rows[0]["dh_criacao"].ToString();
@@ -184,7 +184,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
             values.Add("equipamento", equipamento);
 
             //executa a insercao no banco
-            long idInstanciaLocal = ModuleConnect.InsertSQLCE("form_instancia", values, 3);
+            long idInstanciaLocal = ModuleConnect.InsertSQLCE("form_instancia", values, ModuleConnect.LOCAL_DATABASE);
 
             //inserindo os valores da instancia
             inserirNovosValores(idInstanciaMobile, idInstanciaLocal);
@@ -194,7 +194,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
         private void inserirNovosValores(String instIdMobile, long instanciaId)
         {
             string sqlValorMob = "SELECT * FROM valor WHERE instancia_id = " + numeroSql(instIdMobile);
-            DataTable dtValorMob = ModuleConnect.executeSQLiteResult(sqlValorMob, 1, null);
+            DataTable dtValorMob = ModuleConnect.executeSQLiteResult(sqlValorMob, ModuleConnect.CACHE_MOBILE, null);
             for (int i = 0; i < dtValorMob.Rows.Count; i++)
             {
                 string valor = dtValorMob.Rows[i]["valor"].ToString();
@@ -235,7 +235,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                 valoresInsere.Add("container_repetivel_id", container_repetivel_id);
                 valoresInsere.Add("titulo_container", titulo_container);
                 valoresInsere.Add("titulo_componente", titulo_componente);
-                ModuleConnect.InsertSQLCE("form_valor", valoresInsere, 3);
+                ModuleConnect.InsertSQLCE("form_valor", valoresInsere, ModuleConnect.LOCAL_DATABASE);
 
             }   
         }
@@ -266,7 +266,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                 values.Add("dh_alteracao", dtAtMob.Rows[idxAtMob]["inst_dh_alteracao"].ToString());
                 values.Add("status", 2);    //as FAA's passam a ser gravadas como concluídas
 
-                ModuleConnect.UpdateSQLCE( "form_instancia", values, 3, "id = " + numeroSql(dtAtLocal.Rows[idxAtLocal]["id"].ToString()) );
+                ModuleConnect.UpdateSQLCE( "form_instancia", values, ModuleConnect.LOCAL_DATABASE, "id = " + numeroSql(dtAtLocal.Rows[idxAtLocal]["id"].ToString()) );
 
                 
                 //atualizando os valores da instancia
@@ -283,7 +283,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
         {
             string sqlValorMob = "select * from valor where instancia_id = " + numeroSql(instanciaIdMobile) +
                                  " and dh_alteracao is not null";
-            DataTable dtValorMob = ModuleConnect.executeSQLiteResult(sqlValorMob, 1, null);
+            DataTable dtValorMob = ModuleConnect.executeSQLiteResult(sqlValorMob, ModuleConnect.CACHE_MOBILE, null);
 
             for (int i = 0; i < dtValorMob.Rows.Count; i++)
             {
@@ -297,7 +297,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                                                         " componente_id = " + numeroSql(componente_id) : " container_id = " + numeroSql(container_id);
                 string dh_criacao = dtValorMob.Rows[i]["dh_criacao"].ToString();
 
-                ModuleConnect.UpdateSQLCE("form_valor", values, 3, " instancia_id = " + numeroSql(instanciaIdLocal) +
+                ModuleConnect.UpdateSQLCE("form_valor", values, ModuleConnect.LOCAL_DATABASE, " instancia_id = " + numeroSql(instanciaIdLocal) +
                                                                  " and " + filtro_componente_ou_container +
                                                                  " and dh_criacao = '" + escapaSql(dh_criacao) + "'");
             }   
@@ -307,11 +307,11 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
         {
             string sqlLocal = "SELECT linha, valor, dh_criacao FROM form_valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdLocal) + "'";
             DataTable dtProcedLocal = new DataTable();
-            dtProcedLocal = ModuleConnect.ReadSQLCEDataTable(sqlLocal, 3);
+            dtProcedLocal = ModuleConnect.ReadSQLCEDataTable(sqlLocal, ModuleConnect.LOCAL_DATABASE);
 
             string sqlMobile = "SELECT linha, valor, dh_criacao FROM valor WHERE linha > 0 and componente_id = 49 AND instancia_id = '" + escapaSql(instanciaIdMobile) + "'";
             DataTable dtProcedMob = new DataTable();
-            dtProcedMob = ModuleConnect.executeSQLiteResult(sqlMobile, 1, null);
+            dtProcedMob = ModuleConnect.executeSQLiteResult(sqlMobile, ModuleConnect.CACHE_MOBILE, null);
             for (int i = 0; i < dtProcedMob.Rows.Count; i++)
             {
                 bool proced_novo = true;
@@ -335,7 +335,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
 
             string sqlContLocal = "select max(linha) linha from form_valor where linha > 0 and instancia_id = " + numeroSql(instanciaIdLocal);
 
-            DataTable dtMaxLinhaLocal = ModuleConnect.ReadSQLCEDataTable(sqlContLocal, 3);
+            DataTable dtMaxLinhaLocal = ModuleConnect.ReadSQLCEDataTable(sqlContLocal, ModuleConnect.LOCAL_DATABASE);
             int linhaNova = 1;
             if (dtMaxLinhaLocal.Rows.Count > 0 && dtMaxLinhaLocal.Rows[0]["linha"].ToString().Trim().Length > 0)
             {
@@ -354,7 +354,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                 +" WHERE linha = "+ numeroSql(linha) +" AND instancia_id = '" + escapaSql(instanciaIdMobile) + "'";
             
             DataTable dtBuscaProcedimento = new DataTable();
-            dtBuscaProcedimento = ModuleConnect.executeSQLiteResult(sqlBuscaProcedimento, 1, null);
+            dtBuscaProcedimento = ModuleConnect.executeSQLiteResult(sqlBuscaProcedimento, ModuleConnect.CACHE_MOBILE, null);
 
             for (int i = 0; i < dtBuscaProcedimento.Rows.Count; i++)
             {
@@ -380,7 +380,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
                                     + "','" + escapaSql(container_repetivel_id_procedimento)
                                     + "','" + escapaSql(titulo_container_procedimento)
                                     + "','" + escapaSql(titulo_componente_procedimento) + "')";
-                    ModuleConnect.InsertOrUpdateSQLCE(sqlInsereProcedimento, 3);
+                    ModuleConnect.InsertOrUpdateSQLCE(sqlInsereProcedimento, ModuleConnect.LOCAL_DATABASE);
             }
 
             
@@ -409,7 +409,7 @@ a.[valor] = '" + escapaSql(dtAtMob.Rows[i]["cns"].ToString()) + @"' and b.[valor
             String[] retorno = new String[4];
 
             string sql = "SELECT * FROM info_aparelho";
-            DataTable dtValor = ModuleConnect.executeSQLiteResult(sql, 1, null);
+            DataTable dtValor = ModuleConnect.executeSQLiteResult(sql, ModuleConnect.CACHE_MOBILE, null);
             if ( dtValor != null ) {
                 retorno[ 0 ] = dtValor.Rows[ 0 ][ "competencia" ].ToString();
                 retorno[ 1 ] = dtValor.Rows[ 0 ][ "cnes" ].ToString();

@@ -124,7 +124,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 string sql = "select co_equipe from mob_dispositivo where serial_equip = '" + this.serialDeviceAtivo.Replace("'", "''") + "'";
 
                 string tpEquipe = "";
-                System.Data.DataTable dtRetorno = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                System.Data.DataTable dtRetorno = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (dtRetorno.Rows.Count > 0)
                 {
                     coEquipe = dtRetorno.Rows[0][0].ToString();
@@ -138,7 +138,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 }
 
                 sql = "select tipo_equipe from mob_equipe where co_equipe = '" + coEquipe.Replace("'", "''") + "'";
-                dtRetorno = ModuleConnect.ReadSQLCEDataTable(sql, 3);
+                dtRetorno = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (dtRetorno.Rows.Count > 0)
                 {
                     tpEquipe = dtRetorno.Rows[0][0].ToString();
@@ -165,11 +165,11 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
                 bw.ReportProgress(20);
             }
 
-            dt = ModuleConnect.executeSQLiteResult(sqlQuery, 1, null);
+            dt = ModuleConnect.executeSQLiteResult(sqlQuery, ModuleConnect.CACHE_MOBILE, null);
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 RAASADMobile.Objects.Paciente pac = FormPrincipal.recuperaPaciente(dt.Rows[i]);
-                FormPrincipal.insertUpdatePaciente(pac, 0);
+                FormPrincipal.insertUpdatePaciente(pac, ModuleConnect.CACHE_DESKTOP);
                 if (bw.WorkerReportsProgress)
                 {
                     bw.ReportProgress(Convert.ToInt32((i + 1) * 80 / dt.Rows.Count) + 20);

@@ -146,7 +146,7 @@ namespace RAASADMobile.br.gov.torrolor.questionarios.raasadmob.util
             if (serialMobile != null && serialMobile != String.Empty)
             {
                 String sql2 = "SELECT serial_equip FROM mob_dispositivo WHERE serial_equip = '" + serialMobile.Replace("'", "''") + "'";
-                DataTable dtDisp = ModuleConnect.ReadSQLCEDataTable(sql2, 3);
+                DataTable dtDisp = ModuleConnect.ReadSQLCEDataTable(sql2, ModuleConnect.LOCAL_DATABASE);
 
                 if (dtDisp.Rows.Count > 0)
                 {

@@ -174,7 +174,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
         }
         public void iniciaTabelasSigtap()
         {
-            ModuleConnect.IniciaTabelasSIGTAP(4);
+            ModuleConnect.IniciaTabelasSIGTAP(ModuleConnect.CACHE_SIGTAP);
         }
 
         public void insertValorCid(string[] colunas)
@@ -189,7 +189,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_CID[index], colunas[index++]);
                 row.Add(COLS_TABLE_CID[index], colunas[index++]); 
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_CID, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_CID, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
@@ -206,7 +206,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_PROCEDIMENTO_CID[index], colunas[index++]);
 
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_CID, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_CID, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
@@ -220,7 +220,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_OCUPACAO[index], colunas[index++]);
                 row.Add(COLS_TABLE_OCUPACAO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_OCUPACAO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_OCUPACAO, row, ModuleConnect.CACHE_SIGTAP);
             }
 
         }
@@ -249,7 +249,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_PROCEDIMENTO[index], colunas[index++]);
 
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
@@ -265,7 +265,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], colunas[index++]);
                 row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_OCUPACAO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_OCUPACAO, row, ModuleConnect.CACHE_SIGTAP);
             }
 
         }
@@ -281,7 +281,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_PROCEDIMENTO_REGISTRO[index], colunas[index++]);
                 row.Add(COLS_TABLE_PROCEDIMENTO_REGISTRO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_REGISTRO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_REGISTRO, row, ModuleConnect.CACHE_SIGTAP);
             }
 
         }
@@ -298,7 +298,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_PROCEDIMENTO_SERVICO[index], colunas[index++]);
                 row.Add(COLS_TABLE_PROCEDIMENTO_SERVICO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_SERVICO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_SERVICO, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
@@ -315,7 +315,7 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_SERVICO_CLASSIFICACAO[index], colunas[index++]);
                 row.Add(COLS_TABLE_SERVICO_CLASSIFICACAO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO_CLASSIFICACAO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO_CLASSIFICACAO, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
@@ -330,14 +330,14 @@ namespace ImportacaoSIGTAP.br.gov.torrolor.questionarios.raasadmob.entidade.db
                 row.Add(COLS_TABLE_SERVICO[index], colunas[index++]);
                 row.Add(COLS_TABLE_SERVICO[index], colunas[index++]);
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO, row, 4);
+                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO, row, ModuleConnect.CACHE_SIGTAP);
             }
         }
 
         public void realizaTransferenciaDados(string arquivoDestino, FormPrincipal painelImportacao)
         {
             DBOpenHelper dbOpenDestino = new DBOpenHelper(arquivoDestino);
-            ModuleConnect.IniciaTabelasSIGTAP(0);
+            ModuleConnect.IniciaTabelasSIGTAP(ModuleConnect.CACHE_DESKTOP);
 
             int total = 8;
             int atual = 1;
@@ -370,7 +370,7 @@ FROM            SIGTAP_PROCEDIMENTO_REGISTRO AS reg INNER JOIN
                          SIGTAP_PROCEDIMENTO_SERVICO AS proservico ON reg.co_procedimento = proservico.co_procedimento INNER JOIN
                          SIGTAP_SERVICO AS servico ON proservico.co_servico = servico.co_servico
 GROUP BY servico.co_servico, servico.no_servico, servico.dt_competencia";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -382,7 +382,7 @@ GROUP BY servico.co_servico, servico.no_servico, servico.dt_competencia";
                 row.Add(COLS_TABLE_SERVICO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_SERVICO[index++])));
                 row.Add(COLS_TABLE_SERVICO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_SERVICO[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -397,7 +397,7 @@ GROUP BY servico.co_servico, servico.no_servico, servico.dt_competencia";
 FROM            SIGTAP_PROCEDIMENTO_CID AS proccid INNER JOIN
                          SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON proccid.co_procedimento = reg.co_procedimento
 GROUP BY proccid.co_cid, proccid.co_procedimento, proccid.st_principal, proccid.dt_competencia";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -410,7 +410,7 @@ GROUP BY proccid.co_cid, proccid.co_procedimento, proccid.st_principal, proccid.
                 row.Add(COLS_TABLE_PROCEDIMENTO_CID[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_CID[index++])));
                 row.Add(COLS_TABLE_PROCEDIMENTO_CID[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_CID[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_CID, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_CID, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -427,7 +427,7 @@ FROM            SIGTAP_PROCEDIMENTO_SERVICO AS serv INNER JOIN
                          SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON serv.co_procedimento = reg.co_procedimento INNER JOIN
                          SIGTAP_SERVICO_CLASSIFICACAO AS servclass ON serv.co_servico = servclass.co_servico
 GROUP BY servclass.co_servico, servclass.co_classificacao, servclass.dt_competencia, servclass.no_classificacao";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -440,7 +440,7 @@ GROUP BY servclass.co_servico, servclass.co_classificacao, servclass.dt_competen
                 row.Add(COLS_TABLE_SERVICO_CLASSIFICACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_SERVICO_CLASSIFICACAO[index++])));
                 row.Add(COLS_TABLE_SERVICO_CLASSIFICACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_SERVICO_CLASSIFICACAO[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO_CLASSIFICACAO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_SERVICO_CLASSIFICACAO, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -455,7 +455,7 @@ GROUP BY servclass.co_servico, servclass.co_classificacao, servclass.dt_competen
 FROM            SIGTAP_PROCEDIMENTO_SERVICO AS procserv INNER JOIN
                          SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON procserv.co_procedimento = reg.co_procedimento
 GROUP BY procserv.co_procedimento, procserv.co_servico, procserv.co_classificacao, procserv.dt_competencia";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -468,7 +468,7 @@ GROUP BY procserv.co_procedimento, procserv.co_servico, procserv.co_classificaca
                 row.Add(COLS_TABLE_PROCEDIMENTO_SERVICO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_SERVICO[index++])));
                 row.Add(COLS_TABLE_PROCEDIMENTO_SERVICO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_SERVICO[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_SERVICO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_SERVICO, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -483,7 +483,7 @@ GROUP BY procserv.co_procedimento, procserv.co_servico, procserv.co_classificaca
 FROM            SIGTAP_PROCEDIMENTO_OCUPACAO AS prococup INNER JOIN
                          SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON prococup.co_procedimento = reg.co_procedimento
 GROUP BY prococup.co_procedimento, prococup.co_ocupacao, prococup.dt_competencia";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -495,7 +495,7 @@ GROUP BY prococup.co_procedimento, prococup.co_ocupacao, prococup.dt_competencia
                 row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index++])));
                 row.Add(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO_OCUPACAO[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_OCUPACAO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO_OCUPACAO, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -509,7 +509,7 @@ FROM            SIGTAP_OCUPACAO AS ocup INNER JOIN
                          SIGTAP_PROCEDIMENTO_OCUPACAO AS prococup ON ocup.co_ocupacao = prococup.co_ocupacao INNER JOIN
                          SIGTAP_PROCEDIMENTO_REGISTRO AS reg ON prococup.co_procedimento = reg.co_procedimento
 GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             while (reader.Read())
             {
@@ -521,7 +521,7 @@ GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
                         //no_ocupacao
                 row.Add(COLS_TABLE_OCUPACAO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_OCUPACAO[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_OCUPACAO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_OCUPACAO, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -536,7 +536,7 @@ GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
                                     select distinct(proccid.co_cid) from sigtap_procedimento_cid proccid,
                                         sigtap_procedimento_registro reg       
                                         where reg.co_procedimento = proccid.co_procedimento)";
-            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, 4);
+            SqlCeDataReader reader = ModuleConnect.ReadSQLCE(qry, ModuleConnect.CACHE_SIGTAP);
 
             while (reader.Read())
             {
@@ -553,7 +553,7 @@ GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
                 //tp_sexo
                 row.Add(COLS_TABLE_CID[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_CID[index++])));
 
-                ModuleConnect.InsertSQLCE(DB_TABLE_CID, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_CID, row, ModuleConnect.CACHE_DESKTOP);
             }
 
             reader.Dispose();
@@ -566,7 +566,7 @@ GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
 
             SqlCeDataReader reader = ModuleConnect.ReadSQLCE(
                 @"SELECT SIGTAP_PROCEDIMENTO.* FROM SIGTAP_PROCEDIMENTO INNER JOIN SIGTAP_PROCEDIMENTO_REGISTRO 
-                                                            ON SIGTAP_PROCEDIMENTO.co_procedimento = SIGTAP_PROCEDIMENTO_REGISTRO.co_procedimento",4
+                                                            ON SIGTAP_PROCEDIMENTO.co_procedimento = SIGTAP_PROCEDIMENTO_REGISTRO.co_procedimento",ModuleConnect.CACHE_SIGTAP
                                                                );
             //TRATAR AS COLUNAS SOLICITADAS
             while (reader.Read())
@@ -602,7 +602,7 @@ GROUP BY ocup.co_ocupacao, ocup.no_ocupacao";
                 row.Add(COLS_TABLE_PROCEDIMENTO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO[index++])));
                 //"dt_competencia");
                 row.Add(COLS_TABLE_PROCEDIMENTO[index], reader.GetValue(reader.GetOrdinal(COLS_TABLE_PROCEDIMENTO[index++])));
-                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO, row, 0);
+                ModuleConnect.InsertSQLCE(DB_TABLE_PROCEDIMENTO, row, ModuleConnect.CACHE_DESKTOP);
             }
             reader.Dispose();
         }
