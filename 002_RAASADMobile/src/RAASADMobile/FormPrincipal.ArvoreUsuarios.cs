@@ -49,7 +49,7 @@ namespace RAASADMobile
             string sqlCNES = "SELECT * FROM mob_cnes ORDER BY descricao_cnes";
 
             DataTable dtCNES = new DataTable();
-            dtCNES = ModuleConnect.ReadSQLCEDataTable(sqlCNES, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            dtCNES = ModuleConnect.ReadSQLCEDataTable(sqlCNES, ModuleConnect.LOCAL_DATABASE);
 
            ImageList imgList = new ImageList();
             imgList.Images.Add(Resources.ico_cnes);
@@ -88,7 +88,7 @@ namespace RAASADMobile
                                    "                    where equipe.co_equipe not in (select eq.id_equipe_emad from mob_emad_emap eq)\r\n" +
                                    "                    and equipe.cnes_pai = '" + escaparSql(dtCNES.Rows[i]["num_cnes"].ToString()) + "'  ORDER BY nome_equipe";
                 DataTable dtEquipe = new DataTable();
-                dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, ModuleConnect.LOCAL_DATABASE);
 
                 for (int j = 0; j < dtEquipe.Rows.Count; j++)
                 {
@@ -116,7 +116,7 @@ namespace RAASADMobile
                                     "                        on equipe.co_equipe = emap.id_equipe_emad\r\n" +
                                     "                        where emap.id_equipe_emap = '" + escaparSql(dtEquipe.Rows[j]["co_equipe"].ToString()) + "'";
                     DataTable dtEquipesVinculadas = new DataTable();
-                    dtEquipesVinculadas = ModuleConnect.ReadSQLCEDataTable(sqlEquipesVinculadas, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    dtEquipesVinculadas = ModuleConnect.ReadSQLCEDataTable(sqlEquipesVinculadas, ModuleConnect.LOCAL_DATABASE);
 
                     for (int a = 0; a < dtEquipesVinculadas.Rows.Count; a++)
                     {
@@ -142,7 +142,7 @@ namespace RAASADMobile
                         }
 
                         string sqlDispositivosEquipeVinculada = "select * from mob_dispositivo where id_equipe = " + dtEquipesVinculadas.Rows[a]["id_equipe"].ToString();
-                        DataTable dtDispositivosEquipeVinculada = ModuleConnect.ReadSQLCEDataTable(sqlDispositivosEquipeVinculada, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                        DataTable dtDispositivosEquipeVinculada = ModuleConnect.ReadSQLCEDataTable(sqlDispositivosEquipeVinculada, ModuleConnect.LOCAL_DATABASE);
                         for (int b = 0; b < dtDispositivosEquipeVinculada.Rows.Count; b++)
                         {
                             TreeNode noDispositivo = new TreeNode();
@@ -167,7 +167,7 @@ namespace RAASADMobile
                     }
 
                     string sqlDispositivos = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
-                    DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, ModuleConnect.LOCAL_DATABASE);
 
                     for (int b = 0; b < dtDispositivos.Rows.Count; b++)
                     {
@@ -285,7 +285,7 @@ namespace RAASADMobile
         public Forms.Estabelecimento recuperarEstabelecimento(string cnes)
         {
             string sqlEstabelecimento = "select * from mob_cnes where num_cnes = '" + escaparSql(cnes) + "'";
-            DataTable dtEstabelecimento = ModuleConnect.ReadSQLCEDataTable(sqlEstabelecimento, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtEstabelecimento = ModuleConnect.ReadSQLCEDataTable(sqlEstabelecimento, ModuleConnect.LOCAL_DATABASE);
             Forms.Estabelecimento e = new Forms.Estabelecimento();
             if (dtEstabelecimento.Rows.Count > 0)
             {
@@ -301,7 +301,7 @@ namespace RAASADMobile
         public Forms.Equipe recuperarEquipe (string coEquipe)
         {
             string sqlEquipe = "select * from mob_equipe where co_equipe = '" + escaparSql(coEquipe) + "'";
-            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, ModuleConnect.LOCAL_DATABASE);
             Forms.Equipe e = new Forms.Equipe();
             if(dtEquipe.Rows.Count > 0)
             {
@@ -328,7 +328,7 @@ namespace RAASADMobile
             {
                 string codEquipe = treeViewCNES.SelectedNode.Name.ToString();
                 string sql = "select cnes_pai from mob_equipe where co_equipe = '" + escaparSql(codEquipe) + "'";
-                DataTable result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                DataTable result = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
                 if (result.Rows.Count > 0)
                 {
@@ -346,7 +346,7 @@ namespace RAASADMobile
             {
                 string sql = "SELECT serial_equip FROM mob_dispositivo WHERE serial_equip = '" + escaparSql(SERIAL_DEVICE_ATIVO) + "'";
                 DataTable result = new DataTable();
-                result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                result = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (result.Rows.Count > 0)
                 {
                     TreeNodeCollection nodes = treeViewCNES.Nodes;
@@ -428,7 +428,7 @@ namespace RAASADMobile
                     {
                         string sqlGetCnes = "SELECT cnes_pai FROM mob_equipe WHERE co_equipe = '" + escaparSql(codEquipe) + "'";
                         DataTable dtGetCnes = new DataTable();
-                        dtGetCnes = ModuleConnect.ReadSQLCEDataTable(sqlGetCnes, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                        dtGetCnes = ModuleConnect.ReadSQLCEDataTable(sqlGetCnes, ModuleConnect.LOCAL_DATABASE);
 
                         if (dtGetCnes.Rows.Count > 0)
                         {
@@ -535,7 +535,7 @@ namespace RAASADMobile
             excluirTreeNode(queryDelete);
 
             string sqlGetChilds = "select id_equipe_emad from mob_emad_emap where id_equipe_emap = '" + escaparSql(codEquipe) + "'";
-            DataTable dtGetChilds = ModuleConnect.ReadSQLCEDataTable(sqlGetChilds, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtGetChilds = ModuleConnect.ReadSQLCEDataTable(sqlGetChilds, ModuleConnect.LOCAL_DATABASE);
             for(int i = 0; i < dtGetChilds.Rows.Count; i++)
             {
                 apagarEquipe(dtGetChilds.Rows[i][0].ToString());
@@ -547,7 +547,7 @@ namespace RAASADMobile
 
         private void excluirTreeNode(String querySQL)
         {
-            ModuleConnect.DeleteSQLCE(querySQL, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            ModuleConnect.DeleteSQLCE(querySQL, ModuleConnect.LOCAL_DATABASE);
             buscarArvore();
         }
 
@@ -572,7 +572,7 @@ namespace RAASADMobile
                 string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID + " AND serial_equip = @serial_equip";
                 Dictionary<string, object> vinculo = new Dictionary<string, object>();
                 vinculo.Add("serial_equip", treeViewCNES.SelectedNode.Text);
-                ModuleConnect.ExecuteNonQuerySQLCE("usuario_mobile_vinculado", queryUsuarioVinculado, vinculo, (int) ModuleConnect.tipoConexao.SERVIDOR, false);
+                ModuleConnect.ExecuteNonQuerySQLCE("usuario_mobile_vinculado", queryUsuarioVinculado, vinculo, ModuleConnect.LOCAL_DATABASE, false);
 
                 buscarSelectedUsers();
 
@@ -587,7 +587,7 @@ namespace RAASADMobile
 
             string sql = null;
             sql = "SELECT * FROM usuario_local";
-            listaUsuariosAdmin.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            listaUsuariosAdmin.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
  
         }
 
@@ -628,7 +628,7 @@ namespace RAASADMobile
                 DataGridViewRow adminMobile = listaUsuariosAdmin.SelectedRows[0];
                 selectedRowID = Convert.ToInt32(adminMobile.Cells[0].Value.ToString());
                 sql = "DELETE FROM usuario_local WHERE id=" + selectedRowID;
-                ModuleConnect.DeleteSQLCE(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                ModuleConnect.DeleteSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
                 buscarAdminUsers();
             }
             else

@@ -112,7 +112,7 @@ namespace RAASADMobile.Forms
                     // Checo se cnes já existe
                     select = "SELECT num_cnes FROM mob_cnes WHERE num_cnes = '" + escaparSql(txtCNES.Text) + "'";
 
-                    if (!ModuleConnect.ReadSQLCEBoolean(select, (int)DATABASE.MOBILE))
+                    if (!ModuleConnect.ReadSQLCEBoolean(select, ModuleConnect.LOCAL_DATABASE))
                     {
                         var Input = new Dictionary<string, object>();
                         Input.Add("num_cnes", txtCNES.Text);
@@ -121,7 +121,7 @@ namespace RAASADMobile.Forms
                         Input.Add("uf", comboUF.Text);
                         Input.Add("municipio", "");
 
-                        ModuleConnect.InsertSQLCE("mob_cnes", Input, (int)DATABASE.MOBILE);
+                        ModuleConnect.InsertSQLCE("mob_cnes", Input, ModuleConnect.LOCAL_DATABASE);
 
                         this.closeForm();
                         
@@ -142,7 +142,7 @@ namespace RAASADMobile.Forms
                 	 // Checo se cnes já existe e nao é o que tenho que editar agora
                     select = "SELECT id,num_cnes FROM mob_cnes WHERE num_cnes = '" + escaparSql(txtCNES.Text) + "'";
                     
-                    DataTable consult = ModuleConnect.ReadSQLCEDataTable(select, (int)DATABASE.MOBILE);
+                    DataTable consult = ModuleConnect.ReadSQLCEDataTable(select, ModuleConnect.LOCAL_DATABASE);
                     
                     long consultId = 0;
                     
@@ -160,25 +160,25 @@ namespace RAASADMobile.Forms
                         Input.Add("uf", comboUF.Text);
                             
                         string whereAnt = "num_cnes = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("mob_cnes", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("mob_cnes", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
 
                         //equipes                            
                         Input.Clear();
                         Input.Add("cnes_pai", txtCNES.Text);
                         whereAnt = "cnes_pai = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("mob_equipe", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("mob_equipe", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
                             
                         //emad_emap
                         Input.Clear();
                         Input.Add("cnes_pai", txtCNES.Text);
                         whereAnt = "cnes_pai = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("mob_emad_emap", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("mob_emad_emap", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
                             
                         //dispositivo
                         Input.Clear();
                         Input.Add("cnes_pai", txtCNES.Text);
                         whereAnt = "cnes_pai = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("mob_dispositivo", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("mob_dispositivo", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
                             
                         // Update pacientes                            
                         Input.Clear();
@@ -190,13 +190,13 @@ namespace RAASADMobile.Forms
                         
                         Input.Add("valor", txtCNES.Text);
                         whereAnt = "componente_id = 2 and valor = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("form_valor", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("form_valor", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
                         
                         Input.Clear();
                         
                         Input.Add("cnes",txtCNES.Text);
                         whereAnt = "cnes = '" + escaparSql(estabelecimento.codigo) + "'";
-                        ModuleConnect.UpdateSQLCE("form_instancia", Input, (int)DATABASE.MOBILE, whereAnt);
+                        ModuleConnect.UpdateSQLCE("form_instancia", Input, ModuleConnect.LOCAL_DATABASE, whereAnt);
 
                         closeForm();
                         MessageBox.Show("CNES salvo com sucesso.");
@@ -249,11 +249,5 @@ namespace RAASADMobile.Forms
 
 
 
-    }
-
-    /* Seletor do banco local (local.sdf) */
-    enum DATABASE
-    {
-        MOBILE = ModuleConnect.LOCAL_DATABASE
     }
 }

@@ -252,7 +252,7 @@ namespace RAASADMobile.Forms
         public static void corrigeValoresAtendimentos(Paciente paciente)
         {
             String sqlGet = "select vlr2.instancia_id from form_valor vlr2 where vlr2.componente_id = 32 and vlr2.valor = '" + EscapeSql(FormPaciente.paciente.cns) + "'";
-            DataTable dtFecha = ModuleConnect.ReadSQLCEDataTable(sqlGet, ModuleConnect.ModuleDatabase.Notifica);
+            DataTable dtFecha = ModuleConnect.ReadSQLCEDataTable(sqlGet, ModuleConnect.LOCAL_DATABASE);
             string ids = "";
             for (int i = 0; i < dtFecha.Rows.Count; i++) {
                 if (i > 0)
@@ -262,52 +262,52 @@ namespace RAASADMobile.Forms
                 ids += dtFecha.Rows[i][0].ToString();
             }
             String sql = "update form_valor set valor = '" + EscapeSql(paciente.cep) + "' where componente_id = 40 and instancia_id in ("+ids+")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.cnes) + "' where componente_id = 2 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.codIBGE) + "' where componente_id = 26 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.complemento) + "' where componente_id = 25 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.data_nascimento) + "' where componente_id = 29 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.endereco) + "' where componente_id = 34 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.nome) + "' where componente_id = 35 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.nome_mae) + "' where componente_id = 39 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);            
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);            
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.nome_responsavel) + "' where componente_id = 31 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);            
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);            
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.prontuario) + "' where componente_id = 7 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.tel_celular) + "' where componente_id = 33 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.tel_contato) + "' where componente_id = 30 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);            
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);            
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.cns) + "' where componente_id = 32 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
             
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.nacionalidade) + "' where componente_id = 28 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.raca) + "' where componente_id = 27 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
 
             sql = "update form_valor  set valor = '" + EscapeSql(paciente.etnia) + "' where componente_id = 38 and instancia_id in (" + ids + ")";
-            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.ModuleDatabase.Notifica);
+            ModuleConnect.InsertOrUpdateSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
         }
 
         private void btnCancelarPaciente_Click(object sender, EventArgs e)

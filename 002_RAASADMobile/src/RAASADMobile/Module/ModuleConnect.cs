@@ -41,13 +41,6 @@ namespace RAASADMobile.Module
         public const int LOCAL_RECEIVE = 2;
         public const int LOCAL_DATABASE = 3;
 
-        public enum tipoConexao { SERVIDOR = LOCAL_DATABASE }
-
-        public static class ModuleDatabase
-        {
-            public const int Notifica = LOCAL_DATABASE;
-        }
-
         // Funções para Mobile
         public static SqlCeConnection getConnectionSQLCE(int database)
         {
