@@ -35,7 +35,7 @@ namespace RAASADMobile
                 String coCnes = "";
                 String cnesQuery = "select cnes_pai from mob_equipe where co_equipe = '" + id.Replace("'", "''") + "'";
 
-                DataTable dtCnes = ModuleConnect.ReadSQLCEDataTable(cnesQuery, 3);
+                DataTable dtCnes = ModuleConnect.ReadSQLCEDataTable(cnesQuery, ModuleConnect.LOCAL_DATABASE);
                 if (dtCnes.Rows.Count > 0)
                 {
                     coCnes = dtCnes.Rows[0][0].ToString();
@@ -57,7 +57,7 @@ namespace RAASADMobile
 
                 Paciente paciente = new Paciente();
                 String query = "select * from info_paciente where cns = '" + Convert.ToString(currentRow.Tag).Replace("'", "''") + "'";
-                DataTable dataPacientes = ModuleConnect.ReadSQLCEDataTable(query, 0);
+                DataTable dataPacientes = ModuleConnect.ReadSQLCEDataTable(query, ModuleConnect.CACHE_DESKTOP);
                 if (dataPacientes.Rows.Count > 0)
                 {
                     paciente.cns = dataPacientes.Rows[0]["cns"].ToString();
@@ -121,7 +121,7 @@ namespace RAASADMobile
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 String deleteCommand = "DELETE FROM info_paciente WHERE cns = '" + (selectedCod == null ? null : selectedCod.Replace("'", "''")) + "'";
-                ModuleConnect.DeleteSQLCE(deleteCommand, 0);
+                ModuleConnect.DeleteSQLCE(deleteCommand, ModuleConnect.CACHE_DESKTOP);
                 buscarPacientesCadastrados();
             }
         }
@@ -137,15 +137,15 @@ namespace RAASADMobile
                 query.WithinInterval = new TimeSpan(0, 0, 3);
                 query.Condition = @"TargetInstance ISA 'Win32_USBControllerdevice'";
 
-                w = new ManagementEventWatcher(scope, query);
-                w.EventArrived += new EventArrivedEventHandler(USBRemoved);
-                w.Start();
+                watcherUSB = new ManagementEventWatcher(scope, query);
+                watcherUSB.EventArrived += new EventArrivedEventHandler(USBRemoved);
+                watcherUSB.Start();
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
-                if (w != null)
-                    w.Stop();
+                if (watcherUSB != null)
+                    watcherUSB.Stop();
             }
         }
 
@@ -160,15 +160,15 @@ namespace RAASADMobile
                 query.WithinInterval = new TimeSpan(0, 0, 3);
                 query.Condition = @"TargetInstance ISA 'Win32_USBControllerdevice'";
 
-                w = new ManagementEventWatcher(scope, query);
-                w.EventArrived += new EventArrivedEventHandler(USBInserted);
-                w.Start();
+                watcherUSB = new ManagementEventWatcher(scope, query);
+                watcherUSB.EventArrived += new EventArrivedEventHandler(USBInserted);
+                watcherUSB.Start();
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
-                if (w != null)
-                    w.Stop();
+                if (watcherUSB != null)
+                    watcherUSB.Stop();
             }
         }
 
@@ -205,7 +205,7 @@ namespace RAASADMobile
             imgDispositivoRec.Image = RAASADMobile.Properties.Resources.ico_device_NOTrecharge;
             this.toolStripStatusLabel1.Text = "Nenhum dispositivo conectado.";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             SERIAL_DEVICE_ATIVO = null;
             blockBtnSincronizar();
@@ -228,21 +228,21 @@ namespace RAASADMobile
 
             try
             {
-                dataStatus = ModuleConnect.executeSQLiteResult(upQuery, 1, null);
-                if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 1)
+                dataStatus = ModuleConnect.executeSQLiteResult(upQuery, ModuleConnect.CACHE_MOBILE, null);
+                if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_ZERADO)
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 1;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_ZERADO;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Aparelho com base zerada e pronto para uso";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database;
                     UpdatingLabelQtdMob("0");
                     blockBtnSincronizar();
                     unblockBtnRecarregar();
                 }
-                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 2)
+                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_SINCRONIZAR)
                 {
                     MOBILE_STATUS = true;
-                    MOBILE_DB_STATUS = 2;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_SINCRONIZAR;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Clique em sincronizar para baixar o conteudo";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_con;
                     UpdatingLabelQtdMob(getQtdAtendimentosUpdate().ToString());
@@ -251,10 +251,10 @@ namespace RAASADMobile
                     unblockBtnsDispositivos();
                     unblockBtnsVincular();
                 }
-                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == 3)
+                else if (int.Parse(dataStatus.Rows[0]["id_status"].ToString()) == STATUS_DB_MOBILE_SINCRONIZADO)
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 3;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_SINCRONIZADO;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Aparelho já sincronizado, clique em recarregar para atualizar";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_nodata;
                     UpdatingLabelQtdMob("0");
@@ -266,7 +266,7 @@ namespace RAASADMobile
                 else
                 {
                     MOBILE_STATUS = false;
-                    MOBILE_DB_STATUS = 0;
+                    MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
                     this.toolStripStatusLabel1.Text = "Dispositivo conectado: Banco de dados não detectado.";
                     imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database_nodata;
                     UpdatingLabelQtdMob("0");
@@ -310,7 +310,7 @@ namespace RAASADMobile
             imgDatabaseSinc.Image = RAASADMobile.Properties.Resources.ico_database;
             this.toolStripStatusLabel1.Text = "Dispositivo desconectado: Aparelho com base zerada e pronto para uso";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             systemProgressBar.Value = 0;
             MessageBox.Show("Dispositivo recarregado com sucesso.");
@@ -323,7 +323,7 @@ namespace RAASADMobile
             imgDispositivoRec.Image = RAASADMobile.Properties.Resources.ico_device_NOTrecharge;
             this.toolStripStatusLabel1.Text = "Nenhum dispositivo conectado.";
             MOBILE_STATUS = false;
-            MOBILE_DB_STATUS = 0;
+            MOBILE_DB_STATUS = STATUS_DB_MOBILE_NODATA;
             UpdatingLabelQtdMob("0");
             SERIAL_DEVICE_ATIVO = null;
         }
@@ -487,10 +487,10 @@ namespace RAASADMobile
             portableDeviceManager.DeviceConnected -= new EventHandler<RemoteDeviceConnectEventArgs>(USBInserted);
             portableDeviceManager.DeviceDisconnected -= new EventHandler<RemoteDeviceConnectEventArgs>(USBRemoved);
             base.Dispose();
-            if (w != null)
+            if (watcherUSB != null)
             {
-                w.Stop();
-                w.Dispose();
+                watcherUSB.Stop();
+                watcherUSB.Dispose();
             }
             System.Environment.Exit(0);
         }
@@ -509,7 +509,7 @@ namespace RAASADMobile
                     MessageBox.Show("Não foi possível extrair o arquivo " + sigtapDir, "Erro na importação", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
-                ModuleConnect.IniciaTabelasSIGTAP(4);
+                ModuleConnect.IniciaTabelasSIGTAP(ModuleConnect.CACHE_SIGTAP);
 
                 arquivo.lerArquivoCid(caminhoArquivos, this);
                 arquivo.lerArquivoProcedimento(caminhoArquivos, this);
@@ -593,7 +593,7 @@ namespace RAASADMobile
             if (e.Button == MouseButtons.Right)
             {
                 // Point where the mouse is clicked
-                Point p = new Point(Convert.ToInt32(e.X), Convert.ToInt32(e.Y));
+                Point p = new Point(e.X, e.Y);
 
                 // Get the node that the user has clicked.
                 TreeNode node = this.treeViewCNES.GetNodeAt(p);

@@ -30,26 +30,26 @@ namespace RAASADMobile
                 Console.WriteLine(e.Message);
             }
 
-            TreeNode TnNova = new TreeNode();
+            TreeNode noRaiz = new TreeNode();
 
-            TnNova.Name = "CNES";
-            TnNova.Text = "Estabelecimentos";
-            TnNova.Tag = "GERAL";
+            noRaiz.Name = "CNES";
+            noRaiz.Text = "Estabelecimentos";
+            noRaiz.Tag = "GERAL";
 
             if (!invoke)
             {
-                treeViewCNES.Nodes.Add(TnNova);
+                treeViewCNES.Nodes.Add(noRaiz);
                 treeViewCNES.Nodes[0].Expand();
             }
             else
             {
-                frm.Invoke(new Action<TreeNode>(frm.addTreeNode), TnNova);
+                frm.Invoke(new Action<TreeNode>(frm.addTreeNode), noRaiz);
             }
 
             string sqlCNES = "SELECT * FROM mob_cnes ORDER BY descricao_cnes";
 
             DataTable dtCNES = new DataTable();
-            dtCNES = ModuleConnect.ReadSQLCEDataTable(sqlCNES, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            dtCNES = ModuleConnect.ReadSQLCEDataTable(sqlCNES, ModuleConnect.LOCAL_DATABASE);
 
            ImageList imgList = new ImageList();
             imgList.Images.Add(Resources.ico_cnes);
@@ -69,125 +69,125 @@ namespace RAASADMobile
 
             for (int i = 0; i < dtCNES.Rows.Count; i++)
             {
-                TreeNode newNode1 = new TreeNode();
-                newNode1.Name = dtCNES.Rows[i]["num_cnes"].ToString();
-                newNode1.Text = dtCNES.Rows[i]["descricao_cnes"].ToString();
-                newNode1.Tag = "CNES";
-                newNode1.ImageIndex = 0;
+                TreeNode noCNES = new TreeNode();
+                noCNES.Name = dtCNES.Rows[i]["num_cnes"].ToString();
+                noCNES.Text = dtCNES.Rows[i]["descricao_cnes"].ToString();
+                noCNES.Tag = "CNES";
+                noCNES.ImageIndex = 0;
 
                 if (!invoke)
                 {
-                    treeViewCNES.Nodes[0].Nodes.Add(newNode1);
+                    treeViewCNES.Nodes[0].Nodes.Add(noCNES);
                 }
                 else
                 {
-                    frm.Invoke(new Action<TreeNode>(frm.addSubNode), newNode1);
+                    frm.Invoke(new Action<TreeNode>(frm.addSubNode), noCNES);
                 }
 
                 string sqlEquipe = "select equipe.* from mob_equipe equipe\r\n" +
                                    "                    where equipe.co_equipe not in (select eq.id_equipe_emad from mob_emad_emap eq)\r\n" +
                                    "                    and equipe.cnes_pai = '" + escaparSql(dtCNES.Rows[i]["num_cnes"].ToString()) + "'  ORDER BY nome_equipe";
                 DataTable dtEquipe = new DataTable();
-                dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, ModuleConnect.LOCAL_DATABASE);
 
                 for (int j = 0; j < dtEquipe.Rows.Count; j++)
                 {
-                    TreeNode newNode = new TreeNode();
-                    newNode.Name = dtEquipe.Rows[j]["co_equipe"].ToString();
-                    newNode.Text = dtEquipe.Rows[j]["nome_equipe"].ToString() + " (" + dtEquipe.Rows[j]["tipo_equipe"].ToString() + ")";
-                    newNode.Tag = "EQUIPE " + dtEquipe.Rows[j]["tipo_equipe"].ToString().ToUpper();
-                    newNode.ImageIndex = 1;
-                    newNode.SelectedImageIndex = 1;
+                    TreeNode noEquipe = new TreeNode();
+                    noEquipe.Name = dtEquipe.Rows[j]["co_equipe"].ToString();
+                    noEquipe.Text = dtEquipe.Rows[j]["nome_equipe"].ToString() + " (" + dtEquipe.Rows[j]["tipo_equipe"].ToString() + ")";
+                    noEquipe.Tag = "EQUIPE " + dtEquipe.Rows[j]["tipo_equipe"].ToString().ToUpper();
+                    noEquipe.ImageIndex = 1;
+                    noEquipe.SelectedImageIndex = 1;
 
                     if (!invoke)
                     {
-                        treeViewCNES.Nodes[0].LastNode.Nodes.Add(newNode);
+                        treeViewCNES.Nodes[0].LastNode.Nodes.Add(noEquipe);
                     }
                     else
                     {
-                        frm.Invoke(new Action<TreeNode>(frm.addSubSubNode), newNode);
+                        frm.Invoke(new Action<TreeNode>(frm.addSubSubNode), noEquipe);
                     }
 
-                    inserirNoPaciente(invoke, newNode);
+                    inserirNoPaciente(invoke, noEquipe);
 
 
-                    string subSql = "select equipe.* from mob_equipe equipe\r\n" +
+                    string sqlEquipesVinculadas = "select equipe.* from mob_equipe equipe\r\n" +
                                     "                        inner join mob_emad_emap emap\r\n" +
                                     "                        on equipe.co_equipe = emap.id_equipe_emad\r\n" +
                                     "                        where emap.id_equipe_emap = '" + escaparSql(dtEquipe.Rows[j]["co_equipe"].ToString()) + "'";
-                    DataTable subTable = new DataTable();
-                    subTable = ModuleConnect.ReadSQLCEDataTable(subSql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    DataTable dtEquipesVinculadas = new DataTable();
+                    dtEquipesVinculadas = ModuleConnect.ReadSQLCEDataTable(sqlEquipesVinculadas, ModuleConnect.LOCAL_DATABASE);
 
-                    for (int a = 0; a < subTable.Rows.Count; a++)
+                    for (int a = 0; a < dtEquipesVinculadas.Rows.Count; a++)
                     {
-                        TreeNode subNewNode_1 = new TreeNode();
-                        subNewNode_1.Name = subTable.Rows[a]["co_equipe"].ToString();
-                        subNewNode_1.Text = subTable.Rows[a]["nome_equipe"].ToString() + " (" + subTable.Rows[a]["tipo_equipe"].ToString() + ")";
-                        subNewNode_1.Tag = "EQUIPE " + subTable.Rows[a]["tipo_equipe"].ToString().ToUpper();
-                        subNewNode_1.ImageIndex = 1;
-                        subNewNode_1.SelectedImageIndex = 1;
+                        TreeNode noEquipeVinculada = new TreeNode();
+                        noEquipeVinculada.Name = dtEquipesVinculadas.Rows[a]["co_equipe"].ToString();
+                        noEquipeVinculada.Text = dtEquipesVinculadas.Rows[a]["nome_equipe"].ToString() + " (" + dtEquipesVinculadas.Rows[a]["tipo_equipe"].ToString() + ")";
+                        noEquipeVinculada.Tag = "EQUIPE " + dtEquipesVinculadas.Rows[a]["tipo_equipe"].ToString().ToUpper();
+                        noEquipeVinculada.ImageIndex = 1;
+                        noEquipeVinculada.SelectedImageIndex = 1;
 
-                        inserirNoPaciente(invoke, subNewNode_1);
+                        inserirNoPaciente(invoke, noEquipeVinculada);
 
                         if (!invoke)
                         {
-                            newNode.Nodes.Add(subNewNode_1);
+                            noEquipe.Nodes.Add(noEquipeVinculada);
                         }
                         else
                         {
                             List<object> nodesToBeAdded = new List<object>();
-                            nodesToBeAdded.Add(newNode);
-                            nodesToBeAdded.Add(subNewNode_1);
+                            nodesToBeAdded.Add(noEquipe);
+                            nodesToBeAdded.Add(noEquipeVinculada);
                             frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
                         }
 
-                        string subSql2 = "select * from mob_dispositivo where id_equipe = " + subTable.Rows[a]["id_equipe"].ToString();
-                        DataTable subTable2 = ModuleConnect.ReadSQLCEDataTable(subSql2, (int) ModuleConnect.tipoConexao.SERVIDOR);
-                        for (int b = 0; b < subTable2.Rows.Count; b++)
+                        string sqlDispositivosEquipeVinculada = "select * from mob_dispositivo where id_equipe = " + dtEquipesVinculadas.Rows[a]["id_equipe"].ToString();
+                        DataTable dtDispositivosEquipeVinculada = ModuleConnect.ReadSQLCEDataTable(sqlDispositivosEquipeVinculada, ModuleConnect.LOCAL_DATABASE);
+                        for (int b = 0; b < dtDispositivosEquipeVinculada.Rows.Count; b++)
                         {
-                            TreeNode subNewNode2 = new TreeNode();
-                            subNewNode2.Name = subTable2.Rows[b]["cnes_pai"].ToString();
-                            subNewNode2.Text = subTable2.Rows[b]["serial_equip"].ToString();
-                            subNewNode2.Tag = "DEVICE";
-                            subNewNode2.ImageIndex = 2;
-                            subNewNode2.SelectedImageIndex = 3;
+                            TreeNode noDispositivo = new TreeNode();
+                            noDispositivo.Name = dtDispositivosEquipeVinculada.Rows[b]["cnes_pai"].ToString();
+                            noDispositivo.Text = dtDispositivosEquipeVinculada.Rows[b]["serial_equip"].ToString();
+                            noDispositivo.Tag = "DEVICE";
+                            noDispositivo.ImageIndex = 2;
+                            noDispositivo.SelectedImageIndex = 3;
 
                             if (!invoke)
                             {
-                                subNewNode_1.Nodes.Add(subNewNode2);
+                                noEquipeVinculada.Nodes.Add(noDispositivo);
                             }
                             else
                             {
                                 List<object> nodesToBeAdded = new List<object>();
-                                nodesToBeAdded.Add(subNewNode_1);
-                                nodesToBeAdded.Add(subNewNode2);
+                                nodesToBeAdded.Add(noEquipeVinculada);
+                                nodesToBeAdded.Add(noDispositivo);
                                 frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), nodesToBeAdded);
                             }
                         }
                     }
 
-                    string subSql3 = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
-                    DataTable subTable3 = ModuleConnect.ReadSQLCEDataTable(subSql3, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                    string sqlDispositivos = "select * from mob_dispositivo where id_equipe = " + dtEquipe.Rows[j]["id_equipe"].ToString();
+                    DataTable dtDispositivos = ModuleConnect.ReadSQLCEDataTable(sqlDispositivos, ModuleConnect.LOCAL_DATABASE);
 
-                    for (int b = 0; b < subTable3.Rows.Count; b++)
+                    for (int b = 0; b < dtDispositivos.Rows.Count; b++)
                     {
-                        TreeNode subNewNode2 = new TreeNode();
-                        subNewNode2.Name = subTable3.Rows[b]["cnes_pai"].ToString();
-                        subNewNode2.Text = subTable3.Rows[b]["serial_equip"].ToString();
-                        subNewNode2.Tag = "DEVICE";
-                        subNewNode2.ImageIndex = 2;
-                        subNewNode2.SelectedImageIndex = 3;
+                        TreeNode noDispositivo = new TreeNode();
+                        noDispositivo.Name = dtDispositivos.Rows[b]["cnes_pai"].ToString();
+                        noDispositivo.Text = dtDispositivos.Rows[b]["serial_equip"].ToString();
+                        noDispositivo.Tag = "DEVICE";
+                        noDispositivo.ImageIndex = 2;
+                        noDispositivo.SelectedImageIndex = 3;
 
                         if (!invoke)
                         {
-                            newNode.Nodes.Add(subNewNode2);
+                            noEquipe.Nodes.Add(noDispositivo);
                         }
                         else
                         {
-                            List<object> subNode3 = new List<object>();
-                            subNode3.Add(newNode);
-                            subNode3.Add(subNewNode2);
-                            frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), subNode3);
+                            List<object> nodesToBeAdded = new List<object>();
+                            nodesToBeAdded.Add(noEquipe);
+                            nodesToBeAdded.Add(noDispositivo);
+                            frm.Invoke(new Action<List<object>>(frm.addDeviceInTree), nodesToBeAdded);
                         }
                     }
 
@@ -206,11 +206,11 @@ namespace RAASADMobile
             procurarSerialAtivo();
         }
 
-        private void inserirNoPaciente(bool execInvoke, TreeNode newNode1)
+        private void inserirNoPaciente(bool execInvoke, TreeNode noEquipe)
         {
             if (exibirPacientesArvore)
             {
-                string sqlPaciente = "select nome, cns from info_paciente where id_equipe = '" + escaparSql(newNode1.Name) + "' order by nome";
+                string sqlPaciente = "select nome, cns from info_paciente where id_equipe = '" + escaparSql(noEquipe.Name) + "' order by nome";
                 var dataPacientes = ModuleConnect.ReadSQLCEDataTable(sqlPaciente);
 
                 for (int i = 0; i < dataPacientes.Rows.Count; i++)
@@ -218,22 +218,22 @@ namespace RAASADMobile
                     string nome = dataPacientes.Rows[i][0].ToString();
                     string cns = dataPacientes.Rows[i][1].ToString();
 
-                    TreeNode newNode = new TreeNode();
-                    newNode.Name = cns;
-                    newNode.Text = nome.ToUpper() + " - " + cns;
-                    newNode.Tag = "PACIENTE";
-                    newNode.ImageIndex = 4;
-                    newNode.SelectedImageIndex = 4;
+                    TreeNode noPaciente = new TreeNode();
+                    noPaciente.Name = cns;
+                    noPaciente.Text = nome.ToUpper() + " - " + cns;
+                    noPaciente.Tag = "PACIENTE";
+                    noPaciente.ImageIndex = 4;
+                    noPaciente.SelectedImageIndex = 4;
 
                     if (!execInvoke)
                     {
-                        newNode1.Nodes.Add(newNode);
+                        noEquipe.Nodes.Add(noPaciente);
                     }
                     else
                     {
                         List<object> nodesToBeAdded = new List<object>();
-                        nodesToBeAdded.Add(newNode1);
-                        nodesToBeAdded.Add(newNode);
+                        nodesToBeAdded.Add(noEquipe);
+                        nodesToBeAdded.Add(noPaciente);
                         frm.Invoke(new Action<List<object>>(frm.addSubNodeGenerico), nodesToBeAdded);
                     }
                 }
@@ -285,7 +285,7 @@ namespace RAASADMobile
         public Forms.Estabelecimento recuperarEstabelecimento(string cnes)
         {
             string sqlEstabelecimento = "select * from mob_cnes where num_cnes = '" + escaparSql(cnes) + "'";
-            DataTable dtEstabelecimento = ModuleConnect.ReadSQLCEDataTable(sqlEstabelecimento, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtEstabelecimento = ModuleConnect.ReadSQLCEDataTable(sqlEstabelecimento, ModuleConnect.LOCAL_DATABASE);
             Forms.Estabelecimento e = new Forms.Estabelecimento();
             if (dtEstabelecimento.Rows.Count > 0)
             {
@@ -301,7 +301,7 @@ namespace RAASADMobile
         public Forms.Equipe recuperarEquipe (string coEquipe)
         {
             string sqlEquipe = "select * from mob_equipe where co_equipe = '" + escaparSql(coEquipe) + "'";
-            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtEquipe = ModuleConnect.ReadSQLCEDataTable(sqlEquipe, ModuleConnect.LOCAL_DATABASE);
             Forms.Equipe e = new Forms.Equipe();
             if(dtEquipe.Rows.Count > 0)
             {
@@ -328,7 +328,7 @@ namespace RAASADMobile
             {
                 string codEquipe = treeViewCNES.SelectedNode.Name.ToString();
                 string sql = "select cnes_pai from mob_equipe where co_equipe = '" + escaparSql(codEquipe) + "'";
-                DataTable result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                DataTable result = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
 
                 if (result.Rows.Count > 0)
                 {
@@ -346,7 +346,7 @@ namespace RAASADMobile
             {
                 string sql = "SELECT serial_equip FROM mob_dispositivo WHERE serial_equip = '" + escaparSql(SERIAL_DEVICE_ATIVO) + "'";
                 DataTable result = new DataTable();
-                result = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                result = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
                 if (result.Rows.Count > 0)
                 {
                     TreeNodeCollection nodes = treeViewCNES.Nodes;
@@ -428,7 +428,7 @@ namespace RAASADMobile
                     {
                         string sqlGetCnes = "SELECT cnes_pai FROM mob_equipe WHERE co_equipe = '" + escaparSql(codEquipe) + "'";
                         DataTable dtGetCnes = new DataTable();
-                        dtGetCnes = ModuleConnect.ReadSQLCEDataTable(sqlGetCnes, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                        dtGetCnes = ModuleConnect.ReadSQLCEDataTable(sqlGetCnes, ModuleConnect.LOCAL_DATABASE);
 
                         if (dtGetCnes.Rows.Count > 0)
                         {
@@ -535,7 +535,7 @@ namespace RAASADMobile
             excluirTreeNode(queryDelete);
 
             string sqlGetChilds = "select id_equipe_emad from mob_emad_emap where id_equipe_emap = '" + escaparSql(codEquipe) + "'";
-            DataTable dtGetChilds = ModuleConnect.ReadSQLCEDataTable(sqlGetChilds, (int)ModuleConnect.tipoConexao.SERVIDOR);
+            DataTable dtGetChilds = ModuleConnect.ReadSQLCEDataTable(sqlGetChilds, ModuleConnect.LOCAL_DATABASE);
             for(int i = 0; i < dtGetChilds.Rows.Count; i++)
             {
                 apagarEquipe(dtGetChilds.Rows[i][0].ToString());
@@ -547,7 +547,7 @@ namespace RAASADMobile
 
         private void excluirTreeNode(String querySQL)
         {
-            ModuleConnect.DeleteSQLCE(querySQL, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            ModuleConnect.DeleteSQLCE(querySQL, ModuleConnect.LOCAL_DATABASE);
             buscarArvore();
         }
 
@@ -572,7 +572,7 @@ namespace RAASADMobile
                 string queryUsuarioVinculado = "DELETE FROM usuario_mobile_vinculado WHERE id_user_mobile = " + selectedRowID + " AND serial_equip = @serial_equip";
                 Dictionary<string, object> vinculo = new Dictionary<string, object>();
                 vinculo.Add("serial_equip", treeViewCNES.SelectedNode.Text);
-                ModuleConnect.ExecuteNonQuerySQLCE("usuario_mobile_vinculado", queryUsuarioVinculado, vinculo, (int) ModuleConnect.tipoConexao.SERVIDOR, false);
+                ModuleConnect.ExecuteNonQuerySQLCE("usuario_mobile_vinculado", queryUsuarioVinculado, vinculo, ModuleConnect.LOCAL_DATABASE, false);
 
                 buscarSelectedUsers();
 
@@ -587,7 +587,7 @@ namespace RAASADMobile
 
             string sql = null;
             sql = "SELECT * FROM usuario_local";
-            listaUsuariosAdmin.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+            listaUsuariosAdmin.DataSource = ModuleConnect.ReadSQLCEDataTable(sql, ModuleConnect.LOCAL_DATABASE);
  
         }
 
@@ -628,7 +628,7 @@ namespace RAASADMobile
                 DataGridViewRow adminMobile = listaUsuariosAdmin.SelectedRows[0];
                 selectedRowID = Convert.ToInt32(adminMobile.Cells[0].Value.ToString());
                 sql = "DELETE FROM usuario_local WHERE id=" + selectedRowID;
-                ModuleConnect.DeleteSQLCE(sql, (int) ModuleConnect.tipoConexao.SERVIDOR);
+                ModuleConnect.DeleteSQLCE(sql, ModuleConnect.LOCAL_DATABASE);
                 buscarAdminUsers();
             }
             else
