@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -88,7 +89,8 @@ namespace RAASADMobile.Tests
                 "INSERT INTO info_paciente (cns, nome, id_equipe, dh_atualizacao) VALUES ('898001', 'JOSE DA SILVA', '0001', '20150110 10:00:00');" +
                 "INSERT INTO instancia (id, dh_criacao, dh_alteracao) VALUES (1, '20150102 10:00:00', ''), (2, '20150101 08:00:00', '20150120 10:00:00'), (3, '20150101 09:00:00', '20150105 10:00:00'), (4, '20150101 10:00:00', '20150121 10:00:00');" +
                 atendimento("valor", 1, "898001", "JOSE DA SILVA", "") + atendimento("valor", 2, "898002", "MARIA LIMA", "20150120 10:00:00") +
-                atendimento("valor", 3, "898003", "PEDRO SOUZA", "20150105 10:00:00") + atendimento("valor", 4, "898004", "ANA LIMA", "20150121 10:00:00"));
+                atendimento("valor", 3, "898003", "PEDRO SOUZA", "20150105 10:00:00") + atendimento("valor", 4, "898004", "ANA LIMA", "20150121 10:00:00") +
+                "INSERT INTO valor (instancia_id, container_id, linha, valor) VALUES (1, 8, -1, 'Masculino');"); // resposta do próprio container, sem componente
             string local = Path.Combine(pasta, "data", "base", "local.sdf");
             executar(local, "INSERT INTO form_instancia (id, dh_criacao, dh_alteracao, status) VALUES (1, '20150101 08:00:00', '20150115 10:00:00', 1), (2, '20150101 09:00:00', '20150115 10:00:00', 1), (3, '20150101 10:00:00', '20150116 10:00:00', 2);" +
                 atendimento("form_valor", 1, "898002", "MARIA", "20150115 10:00:00") + atendimento("form_valor", 2, "898003", "PEDRO", "20150115 10:00:00") +
@@ -97,7 +99,7 @@ namespace RAASADMobile.Tests
             rodar(pasta, nameof(atendimentosRecebidos), dispositivo);
 
             Assert.Equal("MARIA LIMA,PEDRO,ANA LIMA,JOSE DA SILVA", consulta(local, "SELECT group_concat(valor) FROM form_valor WHERE componente_id = 35"));
-            Assert.Equal("2,1,2,1", consulta(local, "SELECT group_concat(status) FROM form_instancia"));
+            Assert.Equal("2,1,2,3", consulta(local, "SELECT group_concat(status) FROM form_instancia"));
             Assert.Equal("0", consulta(local, "SELECT count(*) FROM form_valor WHERE linha = '' OR container_id = ''")); // vazios do dispositivo ficam nulos
             Assert.Equal("JOSE DA SILVA", consulta(Path.Combine(pasta, "data", "base", "cachedb.sdf"), "SELECT nome FROM info_paciente WHERE cns = '898001'"));
             Assert.Equal("3", consulta(banco, "SELECT id_status FROM status"));
@@ -112,6 +114,10 @@ namespace RAASADMobile.Tests
                 esperar(() => !Application.OpenForms.OfType<SincronizarPacientes>().Any());
                 Assert.True(principal.Enabled);
                 Assert.Equal(new[] { "Dispositivo Sincronizado com sucesso." }, dialogos.textos);
+                // O atendimento recebido é exportado com o sexo respondido no dispositivo (sem componente).
+                List<string> linhas = new List<string>();
+                principal.exportarAtendimento(4, false, linhas);
+                Assert.Contains("JOSE DA SILVA                 0000000000            M", linhas.Single(l => l.StartsWith("04")));
             }
         }
 

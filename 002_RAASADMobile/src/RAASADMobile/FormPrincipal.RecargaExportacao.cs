@@ -560,10 +560,10 @@ namespace RAASADMobile
 
             for (int w = 0; w < entityFormulario.Rows.Count; w++)
             {
-                int componente_id = Convert.ToInt32(entityFormulario.Rows[w]["componente_id"].ToString());
-                int container_id = Convert.ToInt32(entityFormulario.Rows[w]["container_id"].ToString());
+                int componente_id = entityFormulario.Rows[w]["componente_id"] is DBNull ? 0 : Convert.ToInt32(entityFormulario.Rows[w]["componente_id"].ToString());
+                int container_id = entityFormulario.Rows[w]["container_id"] is DBNull ? 0 : Convert.ToInt32(entityFormulario.Rows[w]["container_id"].ToString());
                 string valor = entityFormulario.Rows[w]["valor"].ToString();
-                int linha = Convert.ToInt32(entityFormulario.Rows[w]["linha"].ToString());
+                int linha = entityFormulario.Rows[w]["linha"] is DBNull ? 0 : Convert.ToInt32(entityFormulario.Rows[w]["linha"].ToString());
 
                 if (componente_id == 0)
                 {

@@ -37,10 +37,10 @@ namespace RAASADMobile.Forms
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                int component = Convert.ToInt32(dt.Rows[i]["componente_id"].ToString());
-                int container = Convert.ToInt32(dt.Rows[i]["container_id"].ToString());
+                int component = dt.Rows[i]["componente_id"] is DBNull ? 0 : Convert.ToInt32(dt.Rows[i]["componente_id"].ToString());
+                int container = dt.Rows[i]["container_id"] is DBNull ? 0 : Convert.ToInt32(dt.Rows[i]["container_id"].ToString());
                 string value = dt.Rows[i]["valor"].ToString();
-                int linha = Convert.ToInt32(dt.Rows[i]["linha"].ToString());
+                int linha = dt.Rows[i]["linha"] is DBNull ? 0 : Convert.ToInt32(dt.Rows[i]["linha"].ToString());
 
 
                 if (component == 0)
